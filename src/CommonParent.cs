@@ -2074,6 +2074,18 @@ public GameObject jinbiLabel;
             }
         }
     }
+    /// <summary>
+    /// Writes the lines kept by Common.Log to a new file in the log folder and clears them.
+    /// </summary>
+    public void savelog()
+    {
+        Directory.CreateDirectory(Application.dataPath + "/../log/");
+        lock (Common.LogText)
+        {
+            File.WriteAllText(Application.dataPath + "/../log/" + System.DateTime.Now.ToString("yyyyMMddHHmmss") + ".log", Common.LogText.ToString());
+            Common.LogText.Length = 0;
+        }
+    }
     public void openlog()
     {
         Application.OpenURL(Application.dataPath + "/../log/");

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 using System.Runtime.CompilerServices;
-using AssetsLoader;
+using static AssetsLoader;
 using MessageStruct;
 
 

@@ -34,7 +34,7 @@ public class GameUpdateEX : MonoBehaviour
     private string updateServerUrl = string.Empty;
     private string localAppPath = string.Empty;
     private string appFileName = string.Empty;
-    private WebClient loader;
+    private System.Net.WebClient loader;
     public static string application_dataPath;
     private string gui_MessageLabel = string.Empty;
 
@@ -154,7 +154,7 @@ public class GameUpdateEX : MonoBehaviour
     public void Downloader(string xml, StateChangeCallBack callBack, UpdateCompleted ucb, StartSingleDownload ssd, SingleDownloadCompleted sdc, OnSingleDownloadError osde)
     {
 
-        loader = new WebClient();
+        loader = new System.Net.WebClient();
         loader.DownloadProgressChanged += new DownloadProgressChangedEventHandler(OnDownloadProgressChanged);
         loader.DownloadFileCompleted += new AsyncCompletedEventHandler(OnDownloadFileCompleted);
 

@@ -36,6 +36,7 @@ public class RoomDeskID
         SystemMisionType = 33,//奖励类型
         SystemMisionCount = 34, //奖励次数
         SystemMisionGameCountLimit = 35,//奖励次数限制
+        客户端请求发起游戏桌公聊 = 43, 客户端请求坐下坐到指定位置 = 51, 客户端获取桌子成员列表 = 52, 客户端请求桌长踢玩家操作 = 56,
     }
 
     #endregion
@@ -127,6 +128,7 @@ public class RoomDeskID
         UserRank = 44,//取得用户排行信息
         UpdateSigleDesk = 20, //更新单个牌桌
         ASS_RESPONSE_DESK_PWD = 45, //发送用户密码回应
+        客户端请求加入桌子 = 30, 客户端请求房间桌子列表 = 31,
     }
 
     #endregion

@@ -1,5 +1,5 @@
 using UnityEngine;
-using AssetsLoader;
+using static AssetsLoader;
 
 /// <summary>
 /// Builds GUIStyle objects for immediate-mode GUI drawing. Most overloads load the "msyh" font from
@@ -182,6 +182,16 @@ public class SetGUIStyle {
             font=font,
         };
 
+        return gs;
+    }
+
+    /// <summary>
+    /// 根据文字大小和颜色得到GUIStyle
+    /// </summary>
+    public static GUIStyle SetFontStyle(int fontSize, Color fontColor)
+    {
+        GUIStyle gs = SetFontStyle(fontSize);
+        gs.normal.textColor = fontColor;
         return gs;
     }
 

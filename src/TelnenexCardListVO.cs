@@ -1410,9 +1410,9 @@ public class TelnenexCardListVO : IDisposable
                                             {
                                                 OutCardsTishi.Clear();
                                             }
-                                            foreach (TelnenexCardVO cardVO in cannonCardList)
+                                            foreach (TelnenexCardVO tishiCard in cannonCardList)
                                             {
-                                                OutCardsTishi.Add(cardVO);
+                                                OutCardsTishi.Add(tishiCard);
                                             }
                                         }
                                         break;
@@ -1552,9 +1552,9 @@ public class TelnenexCardListVO : IDisposable
                                             OutCardsTishi.Clear();
                                         }
 
-                                        foreach (TelnenexCardVO cardVO in boomCardList)
+                                        foreach (TelnenexCardVO tishiCard in boomCardList)
                                         {
-                                            OutCardsTishi.Add(cardVO);
+                                            OutCardsTishi.Add(tishiCard);
                                         }
                                     }
                                     break;
@@ -1713,9 +1713,9 @@ public class TelnenexCardListVO : IDisposable
                                 {
                                     OutCardsTishi.Clear();
                                 }
-                                foreach (TelnenexCardVO cardVO in SisibiCardList)
+                                foreach (TelnenexCardVO tishiCard in SisibiCardList)
                                 {
-                                    OutCardsTishi.Add(cardVO);
+                                    OutCardsTishi.Add(tishiCard);
                                 }
                             }
                             break;
@@ -1933,9 +1933,9 @@ public class TelnenexCardListVO : IDisposable
                                 {
                                     OutCardsTishi.Clear();
                                 }
-                                foreach (TelnenexCardVO cardVO in DragonCards)
+                                foreach (TelnenexCardVO tishiCard in DragonCards)
                                 {
-                                    OutCardsTishi.Add(cardVO);
+                                    OutCardsTishi.Add(tishiCard);
                                 }
                             }
                             break;
@@ -2155,9 +2155,9 @@ public class TelnenexCardListVO : IDisposable
                                 {
                                     OutCardsTishi.Clear();
                                 }
-                                foreach (TelnenexCardVO cardVO in DoubleDragonCardList)
+                                foreach (TelnenexCardVO tishiCard in DoubleDragonCardList)
                                 {
-                                    OutCardsTishi.Add(cardVO);
+                                    OutCardsTishi.Add(tishiCard);
                                 }
                             }
                             break;
@@ -2250,9 +2250,9 @@ public class TelnenexCardListVO : IDisposable
                                 {
                                     OutCardsTishi.Clear();
                                 }
-                                foreach (TelnenexCardVO cardVO in tempDoubleRedTenCardList)
+                                foreach (TelnenexCardVO tishiCard in tempDoubleRedTenCardList)
                                 {
-                                    OutCardsTishi.Add(cardVO);
+                                    OutCardsTishi.Add(tishiCard);
                                 }
                             }
                             break;
@@ -2343,9 +2343,9 @@ public class TelnenexCardListVO : IDisposable
                                 {
                                     OutCardsTishi.Clear();
                                 }
-                                foreach (TelnenexCardVO cardVO in tempDoubleBlackTenCardList)
+                                foreach (TelnenexCardVO tishiCard in tempDoubleBlackTenCardList)
                                 {
-                                    OutCardsTishi.Add(cardVO);
+                                    OutCardsTishi.Add(tishiCard);
                                 }
                             }
                             break;

@@ -201,7 +201,7 @@ public class TelnenexRoleMiniInfoVO : IDisposable
                 
                 // The seat is matched by mapping DeskIndex through the game config, not by the
                 // user's own DeskDirection.
-                int tempDirection = TelnenexGameConfigData.GetPlayerDirection(userInfo.DeskIndex);
+                DeskDircetion tempDirection = TelnenexGameConfigData.GetPlayerDirection((int)userInfo.DeskIndex);
                 if (tempDirection == roleModelInScenes.SeatDirection)
                 {
                     if (GlobalClass.CurrentRoomInfo.bMatchRoom)

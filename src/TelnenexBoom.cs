@@ -1,0 +1,67 @@
+using System.Collections.Generic;
+
+
+/// <summary>
+/// 炸弹（四张同点）
+/// </summary>
+public class TelnenexBoom
+{
+    public static int CardType = (int)EnumTelnenexCardCategory.Zha_Dan;
+
+    public static bool IsEffectiveCardType(List<TelnenexCardVO> currectCards)
+    {
+        if (currectCards.Count != 4)
+        {
+            return false;
+        }
+        foreach (TelnenexCardVO item in currectCards)
+        {
+            if (item.cardData.Point != currectCards[0].cardData.Point)
+            {
+                return false;
+            }
+        }
+        return true;
+    }
+
+    public static int ComparePoint(List<TelnenexCardVO> currectCards, List<TelnenexCardVO> lastCards)
+    {
+        return currectCards[0].CompareTo(lastCards[0]);
+    }
+
+    public static int CompareCardType(int currectCardType)
+    {
+        int retval = -1;
+        if (currectCardType == CardType)
+        {
+            return 0;
+        }
+        foreach (int i in HostileCardTypes)
+        {
+            if (currectCardType == i)
+            {
+                retval = 1;
+            }
+        }
+        return retval;
+    }
+
+    public static int GetNextHostileCardType(int value)
+    {
+        int retval = -1;
+        foreach (int i in HostileCardTypes)
+        {
+            if (i > value)
+            {
+                retval = i;
+                break;
+            }
+        }
+        return retval;
+    }
+
+    public static int[] HostileCardTypes =
+    {
+        (int)EnumTelnenexCardCategory.Tian_Ba
+    };
+}

@@ -1,0 +1,38 @@
+/// <summary>
+/// 等待其他玩家准备：每收到一个准备消息就显示已准备玩家的准备动画。The deal ends it.
+/// </summary>
+public class TelnenexGameStateWaitStart : ITelnenexGameState, System.IDisposable
+{
+	private TelnenexGameStateManager GameStateManager;
+
+	public TelnenexGameStateWaitStart(TelnenexGameStateManager GameStateManager)
+	{
+		this.GameStateManager = GameStateManager;
+	}
+
+	public void Execution()
+	{
+		foreach (UserInfo user in GlobalClass.CurrenDeskInfo.UserList)
+		{
+			if (user == null || !user.IsReady || !GameStateManager.main.GameView.RolesVO.RolesVO.ContainsKey((int)user.DeskDirection))
+			{
+				continue;
+			}
+			GameStateManager.main.GameView.RolesVO.RolesVO[(int)user.DeskDirection].PlayPrefabsReady();
+			GameStateManager.main.GameView.RolesVO.RolesVO[(int)user.DeskDirection].CurrectState = TelnenexRoleStateEnum.SitDown;
+		}
+	}
+
+	public void OnEnd()
+	{
+	}
+
+	public void InitGameData()
+	{
+	}
+
+	public void Dispose()
+	{
+		GameStateManager = null;
+	}
+}
