@@ -65,7 +65,12 @@ public static class Scenes
 			GameObject root = new GameObject("UI Root");
 			root.AddComponent<MessageControl>();
 			root.AddComponent<GlobalUIScript>();
-			new GameObject("UIResultWindowPanel").AddComponent<ResultWindowControl>();
+			// The table's windows and its result window start hidden.
+			foreach (string window in new[] { "UIExitWindowPanel", "UISettingWindowPanel", "UIInviteWindowPanel", "UIBroadCastWindowPanel" })
+				new GameObject(window).AddComponent<UIPanel>().enabled = false;
+			GameObject result = new GameObject("UIResultWindowPanel");
+			result.AddComponent<UIPanel>().enabled = false;
+			result.AddComponent<ResultWindowControl>();
 		});
 	}
 
