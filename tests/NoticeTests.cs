@@ -30,11 +30,6 @@ public class NoticeTests
 		Client.Receive(200, (int)id, body);
 	}
 
-	static byte[] Friend(int id, string login, string nick)
-	{
-		return DataParse.DataPackage(new FriendInfo { userId = id, groupid = 1, status = 1, loginName = Client.Chars(login, 32), userNick = Client.Chars(nick, 32) });
-	}
-
 	[Theory]
 	[InlineData(AssistantID.AnotherLogin, "您的账号在其他地方登陆，被迫下线！")]
 	[InlineData(AssistantID.Get_ServerReset, "服务器即将例行维护，请及时下线！")]
@@ -85,7 +80,7 @@ public class NoticeTests
 	public void PrivateMessageFromFriendIsQueuedAndCountedOncePerSender()
 	{
 		LogIn();
-		Receive(AssistantID.ReceiveFriendList, Friend(9, "red", "小红"));
+		Receive(AssistantID.ReceiveFriendList, DataParse.DataPackage(new FriendInfo { userId = 9, groupid = 1, loginName = Client.Chars("red", 32), userNick = Client.Chars("小红", 32) }));
 		byte[] fromFriend = DataParse.DataPackage(new ChatMessageResult { loginname = Client.Chars("red", 32), msg = Client.Chars("hi", 256) });
 		Receive(AssistantID.ReceiveChatMessage, fromFriend);
 		Receive(AssistantID.ReceiveChatMessage, fromFriend);
