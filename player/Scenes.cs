@@ -22,7 +22,13 @@ public static class Scenes
 				Make("jinruButton", entry.transform).AddComponent<HSRoomSelect>();
 			}
 			ResultPanel();
+			// The tooltips whose text the signup checks set, and the update tip with its two buttons.
+			for (int i = 1; i <= 4; i++)
+				Make("Label", GameObject.Find("SignupPanel/BG/Toogle" + i).transform).AddComponent<UILabel>();
 			GameObject root = new GameObject("UI Root");
+			GameObject versionTip = Make("VersionTip", root.transform);
+			Make("hulue", versionTip.transform);
+			Make("gengxin", versionTip.transform);
 			root.AddComponent<ShareSDK>();
 			root.AddComponent<HSHall>();
 			root.AddComponent<HSLoginUIController>();

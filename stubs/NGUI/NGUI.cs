@@ -163,9 +163,11 @@ public static class NGUITools
 // Tweens end at once at their target value: the game reads only the end state.
 public abstract class UITweener : MonoBehaviour
 {
-	public void Play() { Sample(true); }
+	public float tweenFactor;
 
-	public void ResetToBeginning() { Sample(false); }
+	public void Play() { tweenFactor = 1f; Sample(true); }
+
+	public void ResetToBeginning() { tweenFactor = 0f; Sample(false); }
 
 	protected virtual void Sample(bool atEnd) { }
 

@@ -41,6 +41,7 @@ namespace SmartFoxClientAPI
         {
             LastZone = zone;
             LastUserName = name;
+            LastPassword = pass;
             if (connected)
             {
                 Enqueue(() => SFSEvent.onLogin?.Invoke(true, name, ""));
@@ -142,6 +143,7 @@ namespace SmartFoxClientAPI
         public int LastPort;
         public string LastZone;
         public string LastUserName;
+        public string LastPassword;
 
         // Queues a server message; the next ProcessEventQueue calls onExtensionResponse(base64Frame, "str"),
         // so the data object handed to DataParse.ReceiveData is the Base64 frame string itself.

@@ -38,11 +38,13 @@ public static class Client
 		return copy;
 	}
 
-	public static void Start(string scene = Scenes.First)
+	// before: runs on the fresh engine before the scene loads (saved PlayerPrefs, WWW replies).
+	public static void Start(string scene = Scenes.First, Action before = null)
 	{
 		Host.Reset();
 		foreach (var p in Pristine)
 			p.Item1.SetValue(null, Copy(p.Item2));
+		before?.Invoke();
 		Scenes.Register();
 		Application.LoadLevel(scene);
 		Host.Frames(3);
