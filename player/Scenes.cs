@@ -15,11 +15,14 @@ public static class Scenes
 		Host.RegisterScene("HSHall", () =>
 		{
 			GameObject rooms = new GameObject("FangJianScrollView");
+			rooms.AddComponent<UIScrollView>();
 			for (int i = 0; i < RoomEntries; i++)
 			{
 				GameObject entry = Make("fangjian" + i, rooms.transform);
 				entry.AddComponent<UISprite>();
-				Make("jinruButton", entry.transform).AddComponent<HSRoomSelect>();
+				GameObject button = Make("jinruButton", entry.transform);
+				button.AddComponent<UISprite>();
+				button.AddComponent<HSRoomSelect>();
 			}
 			ResultPanel();
 			GameObject root = new GameObject("UI Root");
@@ -36,6 +39,7 @@ public static class Scenes
 				Make("desk" + i, view.transform).AddComponent<HSUserInfoinDesk>();
 			ResultPanel();
 			GameObject root = new GameObject("UI Root");
+			root.AddComponent<ShareSDK>();
 			root.AddComponent<HSRoom>();
 			root.AddComponent<HSRoomUIController>();
 		});

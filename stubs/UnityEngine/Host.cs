@@ -15,6 +15,8 @@ namespace UnityEngine
         public static void Frames(int n) { for (int i = 0; i < n && !Runtime.hasQuit; i++) Runtime.Frame(); }
         public static int FrameCount { get { return Runtime.frameCount; } }
         public static bool HasQuit { get { return Runtime.hasQuit; } }
+        // Every Application.Quit call, including those a script's OnApplicationQuit cancels.
+        public static int QuitRequests { get { return Runtime.quitRequests; } }
 
         public static List<string> Log { get; } = new List<string>();
         public static List<string> OpenedUrls { get; } = new List<string>();
@@ -67,7 +69,7 @@ namespace UnityEngine
         static readonly List<InvokeRec> invokes = new List<InvokeRec>();
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         static readonly Dictionary<string, Type> componentTypes = new Dictionary<string, Type>();
-        internal static int frameCount;
+        internal static int frameCount, quitRequests;
         internal static bool hasQuit;
         static bool inFrame, loading, quitRequested, quitCancelled;
         static string pendingLoad;
@@ -79,7 +81,7 @@ namespace UnityEngine
         {
             foreach (GameObject go in objects) MarkDestroyed(go);
             objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); scenes.Clear();
-            frameCount = 0; hasQuit = inFrame = loading = quitRequested = quitCancelled = false;
+            frameCount = quitRequests = 0; hasQuit = inFrame = loading = quitRequested = quitCancelled = false;
             pendingLoad = null; pendingOp = null;
             Application.loadedLevelName = "";
         }
@@ -161,6 +163,7 @@ namespace UnityEngine
         internal static void RequestQuit()
         {
             quitRequested = true;
+            quitRequests++;
             if (!inFrame) DoQuit();
         }
         internal static void CancelQuit() { quitCancelled = true; }
