@@ -107,9 +107,9 @@ public class Hall : CommonParent
 			SmartFox.DisConnectServer();
 		}
 
-		if(GlobalClass.IsRequestHallData)
+		if(GlobalClass.IsRequestHallData && SmartFox.IsConnected)
 		{
-			// Once the player is in the hall, quitting is cancelled. The shop is left if it is
+			// While the player is in the hall and connected, quitting is cancelled. The shop is left if it is
 			// open, otherwise the exit dialog is shown, but not while a message box is open.
 			Application.CancelQuit ();
 

@@ -199,20 +199,22 @@ public class HallTests
 		Shown();
 		box.OnClick_OK();
 		Assert.False(Client.Sfs.IsConnected());
-		Assert.Equal(1, Host.QuitRequests);
+		Assert.True(Host.HasQuit);
 	}
 
 	[Theory]
-	[InlineData("网络不给力，请尝试重新登陆", 1)]
-	[InlineData("其他", 0)]
-	public void ClosingDisconnectedMessageQuitsOnKnownTexts(string text, int quits)
+	[InlineData("网络不给力，请尝试重新登陆", true)]
+	[InlineData("其他", false)]
+	public void ClosingDisconnectedMessageQuitsOnKnownTexts(string text, bool quits)
 	{
 		HSLoginUIController hall = InHall(50000);
+		Client.Sfs.DropConnection();
+		Host.Frames(2);
 		GameObject label = GameObject.Find("DisconnectedPanel/msgLabel");
 		label.GetComponent<UILabel>().text = text;
 		hall.PressedCloseDisconnectMsg(label);
 		Assert.Equal(0f, GameObject.Find("DisconnectedPanel").GetComponent<UIPanel>().alpha);
-		Assert.Equal(quits, Host.QuitRequests);
+		Assert.Equal(quits, Host.HasQuit);
 	}
 
 	[Fact]

@@ -41,6 +41,8 @@ public class NoticeTests
 		Assert.False(Client.Sfs.IsConnected());
 		Assert.Equal(text, Shown());
 		Assert.Empty(GlobalClass.MsgBox.MessageBuffer);
+		GameObject.Find("PopupResultPanel").GetComponent<HSShowResult>().OnClick_OK();
+		Assert.True(Host.HasQuit);
 	}
 
 	[Theory]

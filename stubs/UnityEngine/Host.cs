@@ -15,8 +15,6 @@ namespace UnityEngine
         public static void Frames(int n) { for (int i = 0; i < n && !Runtime.hasQuit; i++) Runtime.Frame(); }
         public static int FrameCount { get { return Runtime.frameCount; } }
         public static bool HasQuit { get { return Runtime.hasQuit; } }
-        // Every Application.Quit call, including those a script's OnApplicationQuit cancels.
-        public static int QuitRequests { get { return Runtime.quitRequests; } }
 
         public static List<string> Log { get; } = new List<string>();
         public static List<string> OpenedUrls { get; } = new List<string>();
@@ -69,7 +67,7 @@ namespace UnityEngine
         static readonly List<InvokeRec> invokes = new List<InvokeRec>();
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         static readonly Dictionary<string, Type> componentTypes = new Dictionary<string, Type>();
-        internal static int frameCount, quitRequests;
+        internal static int frameCount;
         internal static bool hasQuit;
         static bool inFrame, loading, quitRequested, quitCancelled;
         static string pendingLoad;
@@ -81,7 +79,7 @@ namespace UnityEngine
         {
             foreach (GameObject go in objects) MarkDestroyed(go);
             objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); scenes.Clear();
-            frameCount = quitRequests = 0; hasQuit = inFrame = loading = quitRequested = quitCancelled = false;
+            frameCount = 0; hasQuit = inFrame = loading = quitRequested = quitCancelled = false;
             pendingLoad = null; pendingOp = null;
             Application.loadedLevelName = "";
         }
@@ -163,7 +161,6 @@ namespace UnityEngine
         internal static void RequestQuit()
         {
             quitRequested = true;
-            quitRequests++;
             if (!inFrame) DoQuit();
         }
         internal static void CancelQuit() { quitCancelled = true; }
