@@ -15,11 +15,14 @@ public static class Scenes
 		Host.RegisterScene("HSHall", () =>
 		{
 			GameObject rooms = new GameObject("FangJianScrollView");
+			rooms.AddComponent<UIScrollView>();
 			for (int i = 0; i < RoomEntries; i++)
 			{
 				GameObject entry = Make("fangjian" + i, rooms.transform);
 				entry.AddComponent<UISprite>();
-				Make("jinruButton", entry.transform).AddComponent<HSRoomSelect>();
+				GameObject button = Make("jinruButton", entry.transform);
+				button.AddComponent<UISprite>();
+				button.AddComponent<HSRoomSelect>();
 			}
 			ResultPanel();
 			GameObject root = new GameObject("UI Root");
@@ -33,11 +36,17 @@ public static class Scenes
 			GameObject desks = new GameObject("DeskBG");
 			GameObject view = Make("Scroll View", desks.transform);
 			for (int i = 0; i < DeskSlots; i++)
-				Make("desk" + i, view.transform).AddComponent<HSUserInfoinDesk>();
+			{
+				GameObject slot = Make("desk" + i, view.transform);
+				slot.AddComponent<UITexture>();
+				slot.AddComponent<HSUserInfoinDesk>();
+			}
 			ResultPanel();
 			GameObject root = new GameObject("UI Root");
+			root.AddComponent<ShareSDK>();
 			root.AddComponent<HSRoom>();
-			root.AddComponent<HSRoomUIController>();
+			root.AddComponent<HSRoomUIController>().deskBG = new Texture[] { new Texture2D(1, 1), new Texture2D(1, 1) };
+			GameObject.Find("ChuangJianZhuoZiPanel/chuangjianzhuoziBG/xianzhiInputLabel").GetComponent<UIPopupList>().items.AddRange(new[] { "不限", "1000", "5000", "10000" });
 		});
 		// The shared loading scene, which loads GlobalClass.LoadLevelName.
 		Host.RegisterScene("MJ_Loading", () =>

@@ -45,4 +45,18 @@ public class UserInfo : ICloneable
 	{
 		return MemberwiseClone();
 	}
+
+	/// <summary>
+	/// The same player: a desk's seat copy matches the room user it was cloned from.
+	/// </summary>
+	public override bool Equals(object obj)
+	{
+		UserInfo other = obj as UserInfo;
+		return other != null && other.UserID == UserID;
+	}
+
+	public override int GetHashCode()
+	{
+		return UserID;
+	}
 }
