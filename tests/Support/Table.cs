@@ -1,0 +1,101 @@
+using System.Linq;
+using MessageStruct;
+using UnityEngine;
+
+// Brings the player from the program's start to the red-ten table: log in, enter a room, sit down,
+// MJ_Loading → HSGame.
+public static class Table
+{
+	public const int MyId = 1001, RoomId = 7, GameId = 10101010;
+
+	public static PlayerList Player(int id, string nick)
+	{
+		PlayerList p = new PlayerList();
+		p.userId = id;
+		p.money = 5000;
+		p.username = Client.Chars("user" + id, 32);
+		p.userNick = Client.Chars(nick, 32);
+		p.logoID = Client.Chars("", 128);
+		return p;
+	}
+
+	public static void LogIn()
+	{
+		Client.Start();
+		HSLoginUIController login = GameObject.Find("UI Root").GetComponent<HSLoginUIController>();
+		GameObject.Find("LoginPanel/BG/InputUserId").transform.Find("Label").GetComponent<UILabel>().text = "user" + MyId;
+		GameObject.Find("LoginPanel/BG/InputPassword").GetComponent<UIInput>().value = "secret";
+		login.PressedDengLuinLoginPanel();
+		Host.Frames(3);
+		LobbyLoginResult me = new LobbyLoginResult();
+		me.dwUserID = MyId;
+		me.coin = 5000;
+		me.szName = Client.Chars("user" + MyId, 32);
+		me.nickName = Client.Chars("Me", 32);
+		me.authCode = Client.Chars("", 64);
+		me.vipEndTime = Client.Chars("", 32);
+		me.myHeadLogo = Client.Chars("/Image/head1.png", 128);
+		Client.Receive(200, 1);
+		Client.Receive(200, 7, me);
+		GameRoomInfo room = new GameRoomInfo();
+		room.uRoomID = RoomId;
+		room.uGameID = GameId;
+		room.uServicePort = 9339;
+		room.coin = 100;
+		room.szGameRoomName = Client.Chars("Room", 64);
+		room.szServiceIP = Client.Chars("localhost", 32);
+		room.beginTime = Client.Chars("", 32);
+		room.endTime = Client.Chars("", 32);
+		Client.Receive(200, 207, DataParse.DataPackage(room));
+	}
+
+	// Logs in, enters the room, sits at desk 1 and loads the table.
+	public static void Sit()
+	{
+		LogIn();
+		GameObject.Find("UI Root").GetComponent<HSLoginUIController>().SelectedRoom(RoomId);
+		Host.Frames(3);
+		RoomLoginInfo login = new RoomLoginInfo();
+		login.deskId = -1;
+		login.uNameID = GameId;
+		Client.Receive(200, 9, login);
+		Host.Frames(3);
+		Client.Receive(300, 12, DataParse.DataPackage(Player(MyId, "Me")));
+		DeskInfo desk = new DeskInfo();
+		desk.deskPlayersInfo = Client.Chars("", 256);
+		Client.Receive(300, 11, desk);
+		GameObject.Find("UI Root").GetComponent<HSRoom>().DoJoin(1);
+		JoinGameDeskResult joined = new JoinGameDeskResult();
+		joined.result = (int)RoomDeskID.JoinDeskError.成功坐下;
+		Client.Receive(300, 13, joined);
+		Host.Frames(5);
+	}
+
+	// The desk as the server lists it: "seat,userId,state;" for each seated player.
+	public static void Desk(string players)
+	{
+		DeskInfo desk = new DeskInfo();
+		desk.deskPlayersInfo = Client.Chars(players, 256);
+		Client.Receive(300, 16, desk);
+	}
+
+	public static void Join(int seat)
+	{
+		UserAction join = new UserAction();
+		join.station = seat;
+		Client.Receive(301, 1, join);
+	}
+
+	// Sits at seat 0 of desk 1 and receives the table's answer to the game data request: the desk,
+	// the own join and the roles chosen so far ("seat,role;").
+	public static TelnenexMain Enter(string roles = "0,-1;1,-1;2,-1;3,-1;")
+	{
+		Sit();
+		Desk("0," + MyId + ",2;");
+		Join(0);
+		TelnenexDataClass.StationRoleID list = new TelnenexDataClass.StationRoleID();
+		list.result = Client.Chars(roles, 64);
+		Client.Receive(302, 134, list);
+		return GameObject.Find("UI Root").GetComponent<TelnenexMain>();
+	}
+}
