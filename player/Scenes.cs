@@ -78,7 +78,7 @@ public static class Scenes
 			Hold("UI_ChattingPanel", "Chat_BG");
 			Hold("UI_YaoqingPanel/YaoqingBG/Scroll View", "User@21");
 			Hold("UI_ShowEmoticonPanel", "Emoticon# MessagePlayer#");
-			Hold("UI_ShowChatHistoryPanel", "Chat Area/Label");
+			GameObject.Find("UI_ShowChatHistoryPanel/Chat Area/Label");
 			// The prefabs, clips and head images HSGameResource's inspector wires.
 			HSGameResource resource = root.AddComponent<HSGameResource>();
 			resource.card = Resources.Load<GameObject>("card");

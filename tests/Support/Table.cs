@@ -60,7 +60,7 @@ public static class Table
 		login.uNameID = GameId;
 		Client.Receive(200, 9, login);
 		Host.Frames(3);
-		Client.Receive(300, 12, DataParse.DataPackage(Player(MyId, "Me")));
+		Client.Receive(300, 12, new[] { "Me", "Right", "Across", "Left" }.SelectMany((nick, i) => DataParse.DataPackage(Player(MyId + i, nick))).ToArray());
 		DeskInfo desk = new DeskInfo();
 		desk.deskPlayersInfo = Client.Chars("", 256);
 		Client.Receive(300, 11, desk);
