@@ -13,7 +13,7 @@ public class TableTests
 
 	void Dump()
 	{
-		foreach (string l in Host.Log.SkipWhile(l => !l.StartsWith("LoadLeve"))) output.WriteLine(l);
+		foreach (string l in Host.Log.SkipWhile(l => !l.StartsWith("LoadLeve")).Where(l => !l.StartsWith("   at System") && !l.Contains("UnityEngine.Runtime") && !l.Contains("InvokeStub"))) output.WriteLine(l);
 		foreach (var s in Client.Sent()) output.WriteLine("SENT " + s.Item1 + "/" + s.Item2);
 	}
 
@@ -77,5 +77,93 @@ public class TableTests
 		Assert.NotNull(Client.LastSent(301, 53));
 		Assert.Equal("由于您长时间未准备，系统已经自动将您请出游戏！", Find("PopupResultPanel/ResultBG/msgLabel").GetComponent<UILabel>().text);
 		Assert.Equal("HSRoom", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void OthersReadyMarksShownWhileWaiting()
+	{
+		TelnenexMain main = Table.Enter();
+		Table.Desk("0,1001,2;1,1002,2;");
+		Table.Join(1);
+		Table.ChooseRole();
+		UserAction ready = new UserAction();
+		ready.station = 1;
+		Client.Receive(301, 4, ready);
+		Dump();
+		Assert.Equal(1f, Find("UI_Gameready/Player1_ready").GetComponent<UISprite>().alpha);
+		Assert.Equal(0f, Find("UI_Gameready/Player2_ready").GetComponent<UISprite>().alpha);
+		Assert.True(main.RightPlayer.IsReady || GlobalClass.CurrenDeskInfo.UserList[1].IsReady);
+	}
+
+	[Fact]
+	public void DealShufflesThenSortsThirteenCardsAndStartsCalling()
+	{
+		TelnenexMain main = Table.Full();
+		Table.Deal("214,103,310,405,111,207,312,104,409,206,113,308,115;");
+		Dump();
+		Assert.Equal("fangkuair_3 fangkuair_4 heitaob_5 meihuab_6 meihuab_7 hongtaor_8 heitaob_9 hongtaor_10 fangkuair_11 hongtaor_12 fangkuair_13 meihuab_1 fangkuair_2", Table.Hand());
+		Assert.Same(main.GameStateManager.StateBidCard, main.GameStateManager.StateCurrect);
+		Assert.Equal(PlayerState.USER_PLAY_GAME, GlobalClass.CurrentPlayer.UserState);
+		Assert.Equal(13, main.GameView.RolesVO.RolesVO[2].GetLastCardCount());
+	}
+
+	[Fact]
+	public void CallingShowsRedTensWhenCalledDuringTheShuffle()
+	{
+		TelnenexMain main = Table.Full();
+		Table.Deal("214,103,310,405,111,207,312,104,409,206,110,308,115;", wait: false);
+		// Phase 1 and our call arrive while the shuffle still plays: held, then replayed after the sort.
+		Table.Phase(1);
+		Table.Calling(0);
+		Host.Frames(160);
+		Dump();
+		Assert.True(Table.Shown("Button_Liangpai"));
+		Assert.True(Table.Shown("Button_Fangqi"));
+		Host.Click(Table.Button("Button_Liangpai"));
+		Assert.NotNull(Client.LastSent(302, 106));
+		Assert.False(Table.Shown("Button_Liangpai"));
+		TelnenexDataClass.LiangCardResult shown = new TelnenexDataClass.LiangCardResult();
+		shown.liangCardResult = Client.Chars("0|110,310;", 32);
+		Client.Receive(302, 107, shown);
+		Assert.Same(main.GameStateManager.StateLiangCard, main.GameStateManager.StateCurrect);
+		Assert.True(main.GameStateManager.GameJudge.IsVisable);
+		Assert.True(main.GameView.RolesVO.RolesVO[1].CanDingPai);
+		Assert.False(main.GameView.RolesVO.RolesVO[0].CanDingPai);
+		Assert.Equal(3, main.GameStateManager.GameJudge.CountDingPai);
+	}
+
+	[Fact]
+	public void JiuNeedsABoomCannonOrSisibiAndRefusesOtherSelections()
+	{
+		TelnenexMain main = Table.Full();
+		Table.Deal("105,205,305,405,111,207,312,104,409,206,113,308,115;");
+		Table.Phase(1);
+		Table.Calling(0);
+		Assert.True(Table.Shown("Button_Jiupai"));
+		Assert.False(Table.Shown("Button_Liangpai"));
+		Host.Click(Table.Card(12));
+		Host.Click(Table.Button("Button_Jiupai"));
+		Dump();
+		Assert.Null(Client.LastSent(302, 108));
+		Assert.Equal(1f, Find("UI_Font_Animation/Tips_Illegal_Card_Rule").GetComponent<UITexture>().alpha);
+		Host.Click(Table.Card(12));
+		for (int i = 0; i < 13; i++)
+			if (Table.Card(i).transform.Find("num0").GetComponent<UISprite>().spriteName.EndsWith("_5")) Host.Click(Table.Card(i));
+		Host.Click(Table.Button("Button_Jiupai"));
+		Assert.Equal("105,205,305,405,", new string(DataParse.AnalysisData<TelnenexDataClass.QiuCard>(Client.LastSent(302, 108)).cardIDs).Trim());
+	}
+
+	[Fact]
+	public void CallingTimeoutGivesUp()
+	{
+		TelnenexMain main = Table.Full();
+		Table.Deal("214,103,309,405,111,207,312,104,409,206,113,308,115;");
+		Table.Phase(1);
+		Table.Calling(0);
+		Assert.True(Table.Shown("Button_Fangqi"));
+		Host.Frames(560);
+		Dump();
+		Assert.NotNull(Client.LastSent(302, 125));
+		Assert.False(Table.Shown("Button_Fangqi"));
 	}
 }

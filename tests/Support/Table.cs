@@ -98,4 +98,73 @@ public static class Table
 		Client.Receive(302, 134, list);
 		return GameObject.Find("UI Root").GetComponent<TelnenexMain>();
 	}
+
+	// Clicks role head 2 and receives the server's answer: the player is seated and ready.
+	public static void ChooseRole(int seat = 0)
+	{
+		Host.Click(GameObject.Find("Role_Head_2"));
+		TelnenexDataClass.ChooseRoleResult chosen = new TelnenexDataClass.ChooseRoleResult();
+		chosen.station = seat;
+		chosen.roleID = 2;
+		Client.Receive(302, 131, chosen);
+	}
+
+	// All four seated (the others already ready) and our own role chosen.
+	public static TelnenexMain Full()
+	{
+		TelnenexMain main = Enter();
+		Desk("0," + MyId + ",2;1," + (MyId + 1) + ",3;2," + (MyId + 2) + ",3;3," + (MyId + 3) + ",3;");
+		Join(1);
+		Join(2);
+		Join(3);
+		ChooseRole();
+		return main;
+	}
+
+	// The deal ("id,id,...;"), then the shuffle's 3 seconds.
+	public static void Deal(string cards, int forehander = 0, bool wait = true)
+	{
+		TelnenexDataClass.SendCard deal = new TelnenexDataClass.SendCard();
+		deal.forehander = forehander;
+		deal.cardID = Client.Chars(cards, 64);
+		Client.Receive(302, 101, deal);
+		if (wait) Host.Frames(160);
+	}
+
+	public static void Phase(int phase)
+	{
+		TelnenexDataClass.PhaseGoto message = new TelnenexDataClass.PhaseGoto();
+		message.phaseID = phase;
+		Client.Receive(302, 102, message);
+	}
+
+	// The server names the seat that calls next.
+	public static void Calling(int seat)
+	{
+		TelnenexDataClass.BidCardResponseData message = new TelnenexDataClass.BidCardResponseData();
+		message.station = (short)seat;
+		Client.Receive(302, 103, message);
+	}
+
+	// The hand as its cards' sprites show it, left to right.
+	public static string Hand()
+	{
+		return string.Join(" ", Enumerable.Range(0, 13).Select(i => GameObject.Find("UI_MyCard/MyCard_" + i)).Where(c => c != null)
+			.Select(c => c.transform.Find("kind0").GetComponent<UISprite>().spriteName + c.transform.Find("num0").GetComponent<UISprite>().spriteName));
+	}
+
+	public static GameObject Card(int index)
+	{
+		return GameObject.Find("UI_MyCard/MyCard_" + index);
+	}
+
+	public static GameObject Button(string name)
+	{
+		return GameObject.Find("UI_Buttons/" + name);
+	}
+
+	public static bool Shown(string button)
+	{
+		return Button(button).GetComponent<UISprite>().enabled;
+	}
 }
