@@ -1,5 +1,6 @@
 // The scenes the code loads, each as the root objects and the scripts the scene would hold.
 // Scene files are not written: anything else a script looks up is made blank by the engine stand-in.
+using System.Collections.Generic;
 using cn.sharesdk.unity3d;
 using EvvaNor;
 using UnityEngine;
@@ -79,6 +80,8 @@ public static class Scenes
 			Hold("UI_YaoqingPanel/YaoqingBG/Scroll View", "User@21");
 			Hold("UI_ShowEmoticonPanel", "Emoticon# MessagePlayer#");
 			GameObject.Find("UI_ShowChatHistoryPanel/Chat Area/Label");
+			Host.ResourceFolders["Sounds/HumanSound"] = VoiceClips();
+			Host.ResourceTypes["Sounds"] = typeof(AudioClip);
 			// The prefabs, clips and head images HSGameResource's inspector wires.
 			HSGameResource resource = root.AddComponent<HSGameResource>();
 			resource.card = Resources.Load<GameObject>("card");
@@ -115,6 +118,27 @@ public static class Scenes
 		result.tongyiContainer = Make("tongyiContainer", panel.transform);
 		result.jinruContainer = Make("jinruContainer", panel.transform);
 		result.exitContainer = Make("exitContainer", panel.transform);
+	}
+
+	// The voice clips TelnenexRoleHumanSound plays, for roles 0-4: plays by type and point (runs by their
+	// last three or four points), calls, passes.
+	static string[] VoiceClips()
+	{
+		string[] points = "3 4 5 6 7 8 9 10 J Q K A 2".Split(' ');
+		List<string> clips = new List<string>();
+		for (int role = 0; role < 5; role++)
+		{
+			foreach (string name in "LiangPai JiuPai DingPai Surrender Pass GiveUp A44 Boom DoubleRenTen DoubleBlackTen Dragon_{0}_MaxDragon Dragon_{0}_LongDragon Cha_{0}_1 Cha_{0}_2 Gou_{0}_1 Gou_{0}_2 Dragon_{0}_LongDragon_1 Dragon_{0}_LongDragon_2 DoubleDragon_{0}_1 DoubleDragon_{0}_2".Split(' '))
+				clips.Add(name.Contains("{0}") ? string.Format(name, role) : name + "_" + role);
+			for (int p = 0; p < points.Length; p++)
+			{
+				foreach (string type in new[] { "Single", "Pair", "Cannon" })
+					clips.Add(type + "_" + role + "_" + points[p]);
+				if (p >= 2) clips.Add(string.Join("_", "Dragon", role, points[p - 2], points[p - 1], points[p]));
+				if (p >= 3) clips.Add(string.Join("_", "Dragon", role, points[p - 3], points[p - 2], points[p - 1], points[p]));
+			}
+		}
+		return clips.ToArray();
 	}
 
 	// Blank children under a panel, made as unwritten scene content is.

@@ -166,4 +166,77 @@ public class TableTests
 		Assert.NotNull(Client.LastSent(302, 125));
 		Assert.False(Table.Shown("Button_Fangqi"));
 	}
+
+	// Deals, lets the server open calling with the given reveal (and pull), then phase 2.
+	static TelnenexMain PhaseTwo(string liang, string jiu = null)
+	{
+		TelnenexMain main = Table.Full();
+		Table.Deal("214,103,309,405,111,207,312,104,409,206,113,308,115;");
+		Table.Phase(1);
+		Table.Calling(1);
+		if (jiu == null)
+		{
+			TelnenexDataClass.LiangCardResult shown = new TelnenexDataClass.LiangCardResult();
+			shown.liangCardResult = Client.Chars(liang, 32);
+			Client.Receive(302, 107, shown);
+		}
+		else
+		{
+			TelnenexDataClass.QiuCardResult pulled = new TelnenexDataClass.QiuCardResult();
+			pulled.liangCardResult = Client.Chars(liang, 32);
+			pulled.jiuCardResult = Client.Chars(jiu, 32);
+			Client.Receive(302, 109, pulled);
+		}
+		Host.Frames(60);
+		Table.Phase(2);
+		return main;
+	}
+
+	[Fact]
+	public void PhaseTwoDingIsSentAndShownOnTheSeat()
+	{
+		// Seat 2 shows both red tens: the other three may ding.
+		TelnenexMain main = PhaseTwo("2|110,310;");
+		Assert.Same(main.GameStateManager.StateDingCardOrSurrender, main.GameStateManager.StateCurrect);
+		Assert.True(Table.Shown("Button_Dingpai"));
+		Assert.False(Table.Shown("Button_Touxiang"));
+		Host.Click(Table.Button("Button_Dingpai"));
+		Assert.NotNull(Client.LastSent(302, 114));
+		Assert.False(Table.Shown("Button_Dingpai"));
+		TelnenexDataClass.CallCard ding = new TelnenexDataClass.CallCard();
+		Client.Receive(302, 115, ding);
+		Dump();
+		Assert.True(main.GameView.RolesVO.RolesVO[0].HasDingPai);
+		Assert.True(Find("UI_DingCard/Prefabs_DingCard_0").GetComponent<UISprite>().enabled);
+		Assert.Contains(main.GameResource.ResourceInScenes.resSounds.Values, s => s.GetComponent<AudioSource>().clip?.name == "DingPai_2");
+	}
+
+	[Fact]
+	public void PhaseTwoSurrenderEndsTheRound()
+	{
+		// We show both red tens and seat 1 pulls us with a boom: we alone may surrender.
+		TelnenexMain main = PhaseTwo("0|110,310;", "1|105,205,305,405;");
+		Assert.True(Table.Shown("Button_Touxiang"));
+		Host.Click(Table.Button("Button_Touxiang"));
+		Assert.NotNull(Client.LastSent(302, 112));
+		TelnenexDataClass.CallCard surrender = new TelnenexDataClass.CallCard();
+		Client.Receive(302, 113, surrender);
+		Dump();
+		Assert.True(main.GameStateManager.GameJudge.GameOver);
+		Assert.Equal(0, main.GameStateManager.GameJudge.SurrenderSeat);
+		Assert.Equal(1f, Find("UI_SurrenderPanel").GetComponent<UIPanel>().alpha);
+	}
+
+	[Fact]
+	public void PhaseTwoTimeoutGivesUpAndWaitsForTheOthers()
+	{
+		TelnenexMain main = PhaseTwo("2|110,310;");
+		Host.Frames(260);
+		TelnenexDataClass.Cancel gaveUp = new TelnenexDataClass.Cancel();
+		Client.Receive(302, 126, gaveUp);
+		Dump();
+		Assert.NotNull(Client.LastSent(302, 125));
+		Assert.False(Table.Shown("Button_Dingpai"));
+		Assert.Equal(1f, Find("UI_Font_Animation/Tips_Wait_For_DingCard").GetComponent<UITexture>().alpha);
+	}
 }

@@ -28,11 +28,17 @@ namespace UnityEngine
 
     public static class Resources
     {
-        public static Object Load(string path) { return Placeholder.Make(typeof(Object), path); }
+        public static Object Load(string path)
+        {
+            Host.ResourceTypes.TryGetValue(path.Substring(0, Math.Max(0, path.LastIndexOf('/'))), out Type type);
+            return Placeholder.Make(type ?? typeof(Object), path);
+        }
         public static Object Load(string path, Type systemTypeInstance) { return Placeholder.Make(systemTypeInstance, path); }
         public static T Load<T>(string path) where T : Object { return (T)Placeholder.Make(typeof(T), path); }
         public static T[] LoadAll<T>(string path) where T : Object
         {
+            if (Host.ResourceFolders.TryGetValue(path, out string[] names))
+                return Array.ConvertAll(names, n => (T)Placeholder.Make(typeof(T), path + "/" + n));
             var o = (T)Placeholder.Make(typeof(T), path);
             return o == null ? new T[0] : new[] { o };
         }

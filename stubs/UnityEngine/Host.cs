@@ -35,6 +35,10 @@ namespace UnityEngine
         public static void SetMouseButtonUp(int b) { Input.mouseUp.Add(b); }
         public static Vector3 MousePosition { get; set; }
         public static float BatteryLevel { get; set; } = 1f;
+        // The asset names a Resources folder holds (the project's assets are not here): LoadAll returns one blank asset per name.
+        public static Dictionary<string, string[]> ResourceFolders { get; } = new Dictionary<string, string[]>();
+        // The asset type a Resources folder holds, for loads that do not name one.
+        public static Dictionary<string, Type> ResourceTypes { get; } = new Dictionary<string, Type>();
 
         public static void Reset()
         {
@@ -49,6 +53,8 @@ namespace UnityEngine
             Random.Reseed();
             MousePosition = Vector3.zero;
             BatteryLevel = 1f;
+            ResourceFolders.Clear();
+            ResourceTypes.Clear();
         }
 
         internal static void AddLog(string line)
