@@ -239,4 +239,40 @@ public class TableTests
 		Assert.False(Table.Shown("Button_Dingpai"));
 		Assert.Equal(1f, Find("UI_Font_Animation/Tips_Wait_For_DingCard").GetComponent<UITexture>().alpha);
 	}
+
+	[Fact]
+	public void CardsSelectedByDragRaisedAndLoweredByDoubleClick()
+	{
+		TelnenexMain main = Table.Full();
+		Table.Deal("214,103,309,405,111,207,312,104,409,206,113,308,115;");
+		TelnenexRoleVO me = main.GameView.RolesVO.RolesVO[0];
+		// Press on the third card, drag over to the sixth and let go: four cards go up.
+		Table.Card(2).SendMessage("OnMouseDown");
+		for (int i = 3; i <= 5; i++)
+		{
+			Table.Card(i - 1).SendMessage("OnMouseExit");
+			Table.Card(i).SendMessage("OnMouseEnter");
+		}
+		Table.Card(2).SendMessage("OnMouseUp");
+		Dump();
+		Assert.Equal(new[] { 405, 206, 207, 308 }, me.GetOutCardWill().Select(c => c.cardData.Id).OrderBy(i => i % 100));
+		// Clicking a raised card lowers it again.
+		Host.Click(Table.Card(3));
+		Assert.Equal(3, me.GetOutCardWill().Count);
+		Find("UI Root").GetComponent<HSGameUIButtons>().DoubleClickBackground();
+		Assert.Empty(me.GetOutCardWill());
+	}
+
+	[Fact]
+	public void ClickingACardRaisesItsMatchingPairAgainstAPair()
+	{
+		TelnenexMain main = Table.Playing("214,103,309,405,111,207,312,104,409,206,113,308,115;", "1|305,105,");
+		// The seven has no partner: only it goes up. A nine raises the pair of nines.
+		Host.Click(Table.Card(4));
+		Assert.Single(main.GameView.RolesVO.RolesVO[0].GetOutCardWill());
+		Find("UI Root").GetComponent<HSGameUIButtons>().DoubleClickBackground();
+		Host.Click(Table.Card(6));
+		Dump();
+		Assert.Equal(new[] { 309, 409 }, main.GameView.RolesVO.RolesVO[0].GetOutCardWill().Select(c => c.cardData.Id).OrderBy(i => i));
+	}
 }

@@ -153,6 +153,37 @@ public static class Table
 			.Select(c => c.transform.Find("kind0").GetComponent<UISprite>().spriteName + c.transform.Find("num0").GetComponent<UISprite>().spriteName));
 	}
 
+	public static void NextTurn(int seat)
+	{
+		TelnenexDataClass.CallCard message = new TelnenexDataClass.CallCard();
+		message.station = (short)seat;
+		Client.Receive(302, 116, message);
+	}
+
+	// A play as the server reports it: "seat|id,id,", the seat's cards left and its finish rank.
+	public static void Played(string play, int left, int place = 0, int type = 0)
+	{
+		TelnenexDataClass.OutCardResult message = new TelnenexDataClass.OutCardResult();
+		message.OutCardType = type;
+		message.OutCardResultData = Client.Chars(play, 64);
+		message.leftCardNum = left;
+		message.place = place;
+		Client.Receive(302, 118, message);
+	}
+
+	// Dealt, calling passed, phase 3 with the right-hand seat leading the given play, then our turn.
+	public static TelnenexMain Playing(string hand, string lead)
+	{
+		TelnenexMain main = Full();
+		Deal(hand);
+		Phase(1);
+		Phase(3);
+		NextTurn(1);
+		Played(lead, 13 - lead.Split(',').Length + 1);
+		NextTurn(0);
+		return main;
+	}
+
 	public static GameObject Card(int index)
 	{
 		return GameObject.Find("UI_MyCard/MyCard_" + index);
