@@ -275,4 +275,43 @@ public class TableTests
 		Dump();
 		Assert.Equal(new[] { 309, 409 }, main.GameView.RolesVO.RolesVO[0].GetOutCardWill().Select(c => c.cardData.Id).OrderBy(i => i));
 	}
+
+	const string Hand = "214,103,309,405,111,207,312,104,409,206,113,308,115;";
+
+	[Fact]
+	public void PlayBeatingTheLastIsSentAndPlaysAreDrawnWithCountsAndRanks()
+	{
+		TelnenexMain main = Table.Playing(Hand, "1|305,105,");
+		// The right-hand seat's pair lies on the table, its count shows 11.
+		Assert.Equal(new[] { 305, 105 }, main.GameView.RolesVO.RolesVO[1].CurrectOutCardList.Select(c => c.cardData.Id));
+		Assert.Equal(11, main.GameView.RolesVO.RolesVO[1].GetLastCardCount());
+		Assert.True(Table.Shown("Button_Chupai"));
+		Host.Click(Table.Card(6));
+		Host.Click(Table.Button("Button_Chupai"));
+		Assert.Equal("309,409,", new string(DataParse.AnalysisData<TelnenexDataClass.OutCard>(Client.LastSent(302, 117)).cardID).Trim());
+		Table.Played("0|309,409,", 11);
+		Table.NextTurn(2);
+		// The seat across goes out first with a pair of jacks.
+		Table.Played("2|211,411,", 0, place: 1);
+		Dump();
+		Assert.Equal(11, Table.HandCards().Length);
+		Assert.DoesNotContain("r_9", Table.Hand());
+		Assert.Equal(11, main.GameView.RolesVO.RolesVO[0].GetLastCardCount());
+		Assert.True(Find("UI_Rank/Role_Rank_2").GetComponent<UISprite>().enabled);
+		Assert.Equal("mingci_1", Find("UI_Rank/Role_Rank_2").GetComponent<UISprite>().spriteName);
+	}
+
+	[Theory]
+	[InlineData("1|105,305,", 4)]  // a single on a pair: not the same kind
+	[InlineData("1|210,410,", 6)]  // nines on tens: too low
+	public void PlayNotBeatingTheLastIsRefusedWithItsTip(string lead, int card)
+	{
+		TelnenexMain main = Table.Playing(Hand, lead);
+		Host.Click(Table.Card(card));
+		Host.Click(Table.Button("Button_Chupai"));
+		Dump();
+		Assert.Null(Client.LastSent(302, 117));
+		Assert.Empty(main.GameView.RolesVO.RolesVO[0].GetOutCardWill());
+		Assert.Equal(1f, Find("UI_Font_Animation/Tips_Illegal_Card_Rule").GetComponent<UITexture>().alpha);
+	}
 }

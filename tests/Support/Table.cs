@@ -149,8 +149,13 @@ public static class Table
 	// The hand as its cards' sprites show it, left to right.
 	public static string Hand()
 	{
-		return string.Join(" ", Enumerable.Range(0, 13).Select(i => GameObject.Find("UI_MyCard/MyCard_" + i)).Where(c => c != null)
-			.Select(c => c.transform.Find("kind0").GetComponent<UISprite>().spriteName + c.transform.Find("num0").GetComponent<UISprite>().spriteName));
+		return string.Join(" ", HandCards().Select(c => c.transform.Find("kind0").GetComponent<UISprite>().spriteName + c.transform.Find("num0").GetComponent<UISprite>().spriteName));
+	}
+
+	public static GameObject[] HandCards()
+	{
+		return GameObject.Find("UI_MyCard").transform.Cast<Transform>().Select(t => t.gameObject)
+			.Where(c => c.activeSelf && c.name.StartsWith("MyCard_")).OrderBy(c => int.Parse(c.name.Substring(7))).ToArray();
 	}
 
 	public static void NextTurn(int seat)
