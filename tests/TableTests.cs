@@ -314,4 +314,59 @@ public class TableTests
 		Assert.Empty(main.GameView.RolesVO.RolesVO[0].GetOutCardWill());
 		Assert.Equal(1f, Find("UI_Font_Animation/Tips_Illegal_Card_Rule").GetComponent<UITexture>().alpha);
 	}
+
+	[Fact]
+	public void HintCyclesThroughBeatingPlaysThenPassIsSent()
+	{
+		TelnenexMain main = Table.Playing(Hand, "1|105,");
+		TelnenexRoleVO me = main.GameView.RolesVO.RolesVO[0];
+		Host.Click(Table.Button("Button_Tishi"));
+		Assert.Equal(new[] { 206 }, me.GetOutCardWill().Select(c => c.cardData.Id));
+		// The second click searches above the last play again (isFirstClickTiShi), the third steps on.
+		Host.Click(Table.Button("Button_Tishi"));
+		Host.Click(Table.Button("Button_Tishi"));
+		Dump();
+		Assert.Equal(new[] { 207 }, me.GetOutCardWill().Select(c => c.cardData.Id));
+		Host.Click(Table.Button("Button_Buchu"));
+		Assert.NotNull(Client.LastSent(302, 135));
+		Assert.Empty(me.GetOutCardWill());
+		Assert.False(Table.Shown("Button_Chupai"));
+	}
+
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void ChaAnsweredWithThePairOrGivenUp(bool answer)
+	{
+		TelnenexMain main = Table.Full();
+		Table.Deal(Hand);
+		Table.Phase(1);
+		Table.Phase(3);
+		Table.NextTurn(2);
+		Table.Played("2|109,", 12);
+		TelnenexDataClass.ChaCardResponseData cha = new TelnenexDataClass.ChaCardResponseData();
+		Client.Receive(302, 120, cha);
+		Assert.True(Table.Shown("Button_Chapai"));
+		Assert.Equal(2, main.GameView.RolesVO.RolesVO[0].GetOutCardWill().Count);
+		Host.Click(Table.Button(answer ? "Button_Chapai" : "Button_Fangqi"));
+		Dump();
+		Assert.Equal(answer, Client.LastSent(302, 117) != null);
+		Assert.Equal(!answer, Client.LastSent(302, 125) != null);
+		Assert.False(Table.Shown("Button_Chapai"));
+	}
+
+	[Fact]
+	public void AutoPlayPassesForUsUntilCancelled()
+	{
+		TelnenexMain main = Table.Playing(Hand, "1|105,");
+		Find("UI Root").GetComponent<HSGameUIButtons>().PressedTuoGuaninControllerPanel();
+		Assert.True(main.GameView.RolesVO.RolesVO[0].IsTuoGuan);
+		Assert.NotNull(Client.LastSent(302, 135));
+		Assert.Equal(1f, Find("UI_Font_Animation/Tips_Hosting").GetComponent<UITexture>().alpha);
+		Assert.True(Table.Shown("Button_Quxiaotuoguan"));
+		Host.Click(Table.Button("Button_Quxiaotuoguan"));
+		Dump();
+		Assert.False(main.GameView.RolesVO.RolesVO[0].IsTuoGuan);
+		Assert.Equal(0f, Find("UI_Font_Animation/Tips_Hosting").GetComponent<UITexture>().alpha);
+	}
 }
