@@ -54,7 +54,7 @@ public static class Scenes
 			Make("UI_Top_Teg", root.transform).AddComponent<ShowBatteryLevel>();
 			// The named panel children TelnenexResourceInScenes enumerates and the views look up
 			// ("#" is each direction 0-3, "@n" each index below n).
-			Hold("UI_ControllerPanel", "TuoGuanButton");
+			Hold("UI Root/UI_ControllerPanel", "TuoGuanButton meirirenwuBG/renwu_bg/prizent_money meirirenwuBG/renwu_bg/prizent_lottery meirirenwuBG/Label meirirenwuBG/showrenwu_button");
 			Hold("UI_DealCard", "Card SendCard");
 			Hold("UI_DingCard", "Prefabs_DingCard_#");
 			Hold("UI_Bubble_Tops", "Bubble_Tips_ChaCard_#/Child0 Bubble_Tips_LiangCard_#");

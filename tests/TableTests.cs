@@ -369,4 +369,27 @@ public class TableTests
 		Assert.False(main.GameView.RolesVO.RolesVO[0].IsTuoGuan);
 		Assert.Equal(0f, Find("UI_Font_Animation/Tips_Hosting").GetComponent<UITexture>().alpha);
 	}
+
+	[Fact]
+	public void RoundEndShowsResultsThenReadyForTheNextRound()
+	{
+		TelnenexMain main = Table.Playing(Hand, "1|105,");
+		// Seat 1 joins again during play (it had left): held until the round is over.
+		TelnenexDataClass.GameSquare square = new TelnenexDataClass.GameSquare();
+		square.result = Client.Chars("0|12,300,W;1|-4,-100,L,113`213;2|-4,-100,L,114;3|-4,-100,L,115;", 512);
+		Client.Receive(302, 127, square);
+		Host.Frames(300);
+		Dump();
+		Assert.Same(main.GameStateManager.StateReadyNextRound, main.GameStateManager.StateCurrect);
+		Assert.Equal(1f, Find("UI_Gameclearingbox").GetComponent<UIPanel>().alpha);
+		Assert.Equal("Right", Find("UI_Gameclearingbox/playername_1").GetComponent<UILabel>().text);
+		Assert.Equal("300", Find("UI_Gameclearingbox/money_0").GetComponent<UILabel>().text);
+		Assert.Equal(TelnenexRoleStateEnum.Happiness, main.GameView.RolesVO.RolesVO[0].CurrectState);
+		Assert.Equal(TelnenexRoleStateEnum.Sad, main.GameView.RolesVO.RolesVO[2].CurrectState);
+		Assert.Contains(Find("Chat Area").GetComponent<UITextList>().lines, l => l.Contains("Me : 300"));
+		Assert.Equal("Win", main.GameView.ScenesVO.OtherSound.GetComponent<AudioSource>().clip.name);
+		Host.Click(Find("UI_Gameclearingbox/jixuButton"));
+		Assert.NotNull(Client.LastSent(301, 54));
+		Assert.Equal(0f, Find("UI_Gameclearingbox").GetComponent<UIPanel>().alpha);
+	}
 }
