@@ -3,20 +3,11 @@ using System.Linq;
 using MessageStruct;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
-// Jobs at the red-ten table (HSGame): entering, seats, role choice, ready, the deal, calling, phase 2, selecting cards.
+// Jobs at the red-ten table (HSGame): entering, seats, role choice, ready, the deal, calling, phase 2,
+// selecting cards, plays, hints, cha, auto-play and the end of the round.
 public class TableTests
 {
-	readonly ITestOutputHelper output;
-	public TableTests(ITestOutputHelper output) { this.output = output; }
-
-	void Dump()
-	{
-		foreach (string l in Host.Log.SkipWhile(l => !l.StartsWith("LoadLeve")).Where(l => !l.StartsWith("   at System") && !l.Contains("UnityEngine.Runtime") && !l.Contains("InvokeStub"))) output.WriteLine(l);
-		foreach (var s in Client.Sent()) output.WriteLine("SENT " + s.Item1 + "/" + s.Item2);
-	}
-
 	static GameObject Find(string path) { return GameObject.Find(path); }
 
 	[Fact]
@@ -24,7 +15,6 @@ public class TableTests
 	{
 		// Seat 1 claims role 3 in the server's list, but nobody sits there yet: the role stays free.
 		TelnenexMain main = Table.Enter("0,-1;1,3;2,-1;3,-1;");
-		Dump();
 		Assert.NotNull(Client.LastSent(301, 51));
 		Assert.Null(Client.LastSent(301, 52));
 		Assert.NotNull(Client.LastSent(302, 133));
@@ -43,7 +33,6 @@ public class TableTests
 		Table.Desk("0,1001,2;1,1002,2;3,1004,3;");
 		Table.Join(1);
 		Table.Join(3);
-		Dump();
 		Assert.Equal("Right", main.RightPlayer.NickName);
 		Assert.Equal("Left", main.LeftPlayer.NickName);
 		Assert.Equal(DeskDircetion.左边, main.LeftPlayer.DeskDirection);
@@ -61,7 +50,6 @@ public class TableTests
 		TelnenexDataClass.ChooseRoleResult chosen = new TelnenexDataClass.ChooseRoleResult();
 		chosen.roleID = 2;
 		Client.Receive(302, 131, chosen);
-		Dump();
 		Assert.True(GlobalClass.CurrentPlayer.IsReady);
 		Assert.True(GlobalClass.CurrentPlayer.HasSelectedRole);
 		Assert.Same(main.GameStateManager.StateWaitStart, main.GameStateManager.StateCurrect);
@@ -73,7 +61,6 @@ public class TableTests
 	{
 		Table.Enter();
 		Host.Frames(1010);
-		Dump();
 		Assert.NotNull(Client.LastSent(301, 53));
 		Assert.Equal("由于您长时间未准备，系统已经自动将您请出游戏！", Find("PopupResultPanel/ResultBG/msgLabel").GetComponent<UILabel>().text);
 		Assert.Equal("HSRoom", Application.loadedLevelName);
@@ -89,7 +76,6 @@ public class TableTests
 		UserAction ready = new UserAction();
 		ready.station = 1;
 		Client.Receive(301, 4, ready);
-		Dump();
 		Assert.Equal(1f, Find("UI_Gameready/Player1_ready").GetComponent<UISprite>().alpha);
 		Assert.Equal(0f, Find("UI_Gameready/Player2_ready").GetComponent<UISprite>().alpha);
 		Assert.True(main.RightPlayer.IsReady || GlobalClass.CurrenDeskInfo.UserList[1].IsReady);
@@ -100,7 +86,6 @@ public class TableTests
 	{
 		TelnenexMain main = Table.Full();
 		Table.Deal("214,103,310,405,111,207,312,104,409,206,113,308,115;");
-		Dump();
 		Assert.Equal("fangkuair_3 fangkuair_4 heitaob_5 meihuab_6 meihuab_7 hongtaor_8 heitaob_9 hongtaor_10 fangkuair_11 hongtaor_12 fangkuair_13 meihuab_1 fangkuair_2", Table.Hand());
 		Assert.Same(main.GameStateManager.StateBidCard, main.GameStateManager.StateCurrect);
 		Assert.Equal(PlayerState.USER_PLAY_GAME, GlobalClass.CurrentPlayer.UserState);
@@ -116,7 +101,6 @@ public class TableTests
 		Table.Phase(1);
 		Table.Calling(0);
 		Host.Frames(160);
-		Dump();
 		Assert.True(Table.Shown("Button_Liangpai"));
 		Assert.True(Table.Shown("Button_Fangqi"));
 		Host.Click(Table.Button("Button_Liangpai"));
@@ -143,7 +127,6 @@ public class TableTests
 		Assert.False(Table.Shown("Button_Liangpai"));
 		Host.Click(Table.Card(12));
 		Host.Click(Table.Button("Button_Jiupai"));
-		Dump();
 		Assert.Null(Client.LastSent(302, 108));
 		Assert.Equal(1f, Find("UI_Font_Animation/Tips_Illegal_Card_Rule").GetComponent<UITexture>().alpha);
 		Host.Click(Table.Card(12));
@@ -162,7 +145,6 @@ public class TableTests
 		Table.Calling(0);
 		Assert.True(Table.Shown("Button_Fangqi"));
 		Host.Frames(560);
-		Dump();
 		Assert.NotNull(Client.LastSent(302, 125));
 		Assert.False(Table.Shown("Button_Fangqi"));
 	}
@@ -205,7 +187,6 @@ public class TableTests
 		Assert.False(Table.Shown("Button_Dingpai"));
 		TelnenexDataClass.CallCard ding = new TelnenexDataClass.CallCard();
 		Client.Receive(302, 115, ding);
-		Dump();
 		Assert.True(main.GameView.RolesVO.RolesVO[0].HasDingPai);
 		Assert.True(Find("UI_DingCard/Prefabs_DingCard_0").GetComponent<UISprite>().enabled);
 		Assert.Contains(main.GameResource.ResourceInScenes.resSounds.Values, s => s.GetComponent<AudioSource>().clip?.name == "DingPai_2");
@@ -221,7 +202,6 @@ public class TableTests
 		Assert.NotNull(Client.LastSent(302, 112));
 		TelnenexDataClass.CallCard surrender = new TelnenexDataClass.CallCard();
 		Client.Receive(302, 113, surrender);
-		Dump();
 		Assert.True(main.GameStateManager.GameJudge.GameOver);
 		Assert.Equal(0, main.GameStateManager.GameJudge.SurrenderSeat);
 		Assert.Equal(1f, Find("UI_SurrenderPanel").GetComponent<UIPanel>().alpha);
@@ -234,7 +214,6 @@ public class TableTests
 		Host.Frames(260);
 		TelnenexDataClass.Cancel gaveUp = new TelnenexDataClass.Cancel();
 		Client.Receive(302, 126, gaveUp);
-		Dump();
 		Assert.NotNull(Client.LastSent(302, 125));
 		Assert.False(Table.Shown("Button_Dingpai"));
 		Assert.Equal(1f, Find("UI_Font_Animation/Tips_Wait_For_DingCard").GetComponent<UITexture>().alpha);
@@ -254,7 +233,6 @@ public class TableTests
 			Table.Card(i).SendMessage("OnMouseEnter");
 		}
 		Table.Card(2).SendMessage("OnMouseUp");
-		Dump();
 		Assert.Equal(new[] { 405, 206, 207, 308 }, me.GetOutCardWill().Select(c => c.cardData.Id).OrderBy(i => i % 100));
 		// Clicking a raised card lowers it again.
 		Host.Click(Table.Card(3));
@@ -272,7 +250,6 @@ public class TableTests
 		Assert.Single(main.GameView.RolesVO.RolesVO[0].GetOutCardWill());
 		Find("UI Root").GetComponent<HSGameUIButtons>().DoubleClickBackground();
 		Host.Click(Table.Card(6));
-		Dump();
 		Assert.Equal(new[] { 309, 409 }, main.GameView.RolesVO.RolesVO[0].GetOutCardWill().Select(c => c.cardData.Id).OrderBy(i => i));
 	}
 
@@ -293,7 +270,6 @@ public class TableTests
 		Table.NextTurn(2);
 		// The seat across goes out first with a pair of jacks.
 		Table.Played("2|211,411,", 0, place: 1);
-		Dump();
 		Assert.Equal(11, Table.HandCards().Length);
 		Assert.DoesNotContain("r_9", Table.Hand());
 		Assert.Equal(11, main.GameView.RolesVO.RolesVO[0].GetLastCardCount());
@@ -309,7 +285,6 @@ public class TableTests
 		TelnenexMain main = Table.Playing(Hand, lead);
 		Host.Click(Table.Card(card));
 		Host.Click(Table.Button("Button_Chupai"));
-		Dump();
 		Assert.Null(Client.LastSent(302, 117));
 		Assert.Empty(main.GameView.RolesVO.RolesVO[0].GetOutCardWill());
 		Assert.Equal(1f, Find("UI_Font_Animation/Tips_Illegal_Card_Rule").GetComponent<UITexture>().alpha);
@@ -325,7 +300,6 @@ public class TableTests
 		// The second click searches above the last play again (isFirstClickTiShi), the third steps on.
 		Host.Click(Table.Button("Button_Tishi"));
 		Host.Click(Table.Button("Button_Tishi"));
-		Dump();
 		Assert.Equal(new[] { 207 }, me.GetOutCardWill().Select(c => c.cardData.Id));
 		Host.Click(Table.Button("Button_Buchu"));
 		Assert.NotNull(Client.LastSent(302, 135));
@@ -349,7 +323,6 @@ public class TableTests
 		Assert.True(Table.Shown("Button_Chapai"));
 		Assert.Equal(2, main.GameView.RolesVO.RolesVO[0].GetOutCardWill().Count);
 		Host.Click(Table.Button(answer ? "Button_Chapai" : "Button_Fangqi"));
-		Dump();
 		Assert.Equal(answer, Client.LastSent(302, 117) != null);
 		Assert.Equal(!answer, Client.LastSent(302, 125) != null);
 		Assert.False(Table.Shown("Button_Chapai"));
@@ -365,7 +338,6 @@ public class TableTests
 		Assert.Equal(1f, Find("UI_Font_Animation/Tips_Hosting").GetComponent<UITexture>().alpha);
 		Assert.True(Table.Shown("Button_Quxiaotuoguan"));
 		Host.Click(Table.Button("Button_Quxiaotuoguan"));
-		Dump();
 		Assert.False(main.GameView.RolesVO.RolesVO[0].IsTuoGuan);
 		Assert.Equal(0f, Find("UI_Font_Animation/Tips_Hosting").GetComponent<UITexture>().alpha);
 	}
@@ -374,12 +346,10 @@ public class TableTests
 	public void RoundEndShowsResultsThenReadyForTheNextRound()
 	{
 		TelnenexMain main = Table.Playing(Hand, "1|105,");
-		// Seat 1 joins again during play (it had left): held until the round is over.
 		TelnenexDataClass.GameSquare square = new TelnenexDataClass.GameSquare();
 		square.result = Client.Chars("0|12,300,W;1|-4,-100,L,113`213;2|-4,-100,L,114;3|-4,-100,L,115;", 512);
 		Client.Receive(302, 127, square);
 		Host.Frames(300);
-		Dump();
 		Assert.Same(main.GameStateManager.StateReadyNextRound, main.GameStateManager.StateCurrect);
 		Assert.Equal(1f, Find("UI_Gameclearingbox").GetComponent<UIPanel>().alpha);
 		Assert.Equal("Right", Find("UI_Gameclearingbox/playername_1").GetComponent<UILabel>().text);
