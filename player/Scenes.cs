@@ -96,6 +96,7 @@ public static class Scenes
 			GameObject.Find("UI_ShowChatHistoryPanel/Chat Area/Label");
 			Host.ResourceFolders["Sounds/HumanSound"] = VoiceClips();
 			Host.ResourceTypes["Sounds"] = typeof(AudioClip);
+			Host.ResourceTypes["jiabei"] = typeof(AudioClip);
 			// The prefabs, clips and head images HSGameResource's inspector wires.
 			HSGameResource resource = root.AddComponent<HSGameResource>();
 			resource.card = Resources.Load<GameObject>("card");

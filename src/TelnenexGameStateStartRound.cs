@@ -663,6 +663,7 @@ public class TelnenexGameStateStartRound : ITelnenexGameState, IDisposable
 		bool result = false;
 		if (GameStateManager.main.GameView.RolesVO.RolesVO[(int)GlobalClass.CurrentPlayer.DeskDirection].isTheFistClickTishiButton())
 		{
+			isFirstClickTiShi = false;
 			result = GameStateManager.main.GameView.RolesVO.RolesVO[(int)GlobalClass.CurrentPlayer.DeskDirection].Tishi(GameStateManager.GameJudge.LastCardType, GameStateManager.GameJudge.LastMaxPoint, GameStateManager.GameJudge.LastOutCardCount, isMoveUp, isContain, cardIdContain);
 			if (!result)
 			{
