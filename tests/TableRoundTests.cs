@@ -62,15 +62,4 @@ public class TableRoundTests
 		Host.Click(GameObject.Find("UI_Gameclearingbox/jixuButton"));
 		Assert.False(GameObject.Find("JiaBei2Container").GetComponent<Animator>().GetBool("Forward") || GameObject.Find("JiaBei4Container").GetComponent<Animator>().GetBool("Forward"));
 	}
-
-	[Fact]
-	public void HintStepsOnWithEveryClick()
-	{
-		TelnenexMain main = Table.Playing(Hand, "1|105,");
-		TelnenexRoleVO me = main.GameView.RolesVO.RolesVO[0];
-		Host.Click(Table.Button("Button_Tishi"));
-		Assert.Equal(new[] { 206 }, me.GetOutCardWill().Select(c => c.cardData.Id));
-		Host.Click(Table.Button("Button_Tishi"));
-		Assert.Equal(new[] { 207 }, me.GetOutCardWill().Select(c => c.cardData.Id));
-	}
 }

@@ -297,8 +297,6 @@ public class TableTests
 		TelnenexRoleVO me = main.GameView.RolesVO.RolesVO[0];
 		Host.Click(Table.Button("Button_Tishi"));
 		Assert.Equal(new[] { 206 }, me.GetOutCardWill().Select(c => c.cardData.Id));
-		// The second click searches above the last play again (isFirstClickTiShi), the third steps on.
-		Host.Click(Table.Button("Button_Tishi"));
 		Host.Click(Table.Button("Button_Tishi"));
 		Assert.Equal(new[] { 207 }, me.GetOutCardWill().Select(c => c.cardData.Id));
 		Host.Click(Table.Button("Button_Buchu"));
