@@ -15,14 +15,23 @@ public static class Scenes
 		Host.RegisterScene("HSHall", () =>
 		{
 			GameObject rooms = new GameObject("FangJianScrollView");
+			rooms.AddComponent<UIScrollView>();
 			for (int i = 0; i < RoomEntries; i++)
 			{
 				GameObject entry = Make("fangjian" + i, rooms.transform);
 				entry.AddComponent<UISprite>();
-				Make("jinruButton", entry.transform).AddComponent<HSRoomSelect>();
+				GameObject button = Make("jinruButton", entry.transform);
+				button.AddComponent<UISprite>();
+				button.AddComponent<HSRoomSelect>();
 			}
 			ResultPanel();
+			// The tooltips whose text the signup checks set, and the update tip with its two buttons.
+			for (int i = 1; i <= 4; i++)
+				Make("Label", GameObject.Find("SignupPanel/BG/Toogle" + i).transform).AddComponent<UILabel>();
 			GameObject root = new GameObject("UI Root");
+			GameObject versionTip = Make("VersionTip", root.transform);
+			Make("hulue", versionTip.transform);
+			Make("gengxin", versionTip.transform);
 			root.AddComponent<ShareSDK>();
 			root.AddComponent<HSHall>();
 			root.AddComponent<HSLoginUIController>();
@@ -33,12 +42,17 @@ public static class Scenes
 			GameObject desks = new GameObject("DeskBG");
 			GameObject view = Make("Scroll View", desks.transform);
 			for (int i = 0; i < DeskSlots; i++)
-				Make("desk" + i, view.transform).AddComponent<HSUserInfoinDesk>();
+			{
+				GameObject slot = Make("desk" + i, view.transform);
+				slot.AddComponent<UITexture>();
+				slot.AddComponent<HSUserInfoinDesk>();
+			}
 			ResultPanel();
 			GameObject root = new GameObject("UI Root");
 			root.AddComponent<ShareSDK>();
 			root.AddComponent<HSRoom>();
-			root.AddComponent<HSRoomUIController>();
+			root.AddComponent<HSRoomUIController>().deskBG = new Texture[] { new Texture2D(1, 1), new Texture2D(1, 1) };
+			GameObject.Find("ChuangJianZhuoZiPanel/chuangjianzhuoziBG/xianzhiInputLabel").GetComponent<UIPopupList>().items.AddRange(new[] { "不限", "1000", "5000", "10000" });
 		});
 		// The shared loading scene, which loads GlobalClass.LoadLevelName.
 		Host.RegisterScene("MJ_Loading", () =>
@@ -100,7 +114,12 @@ public static class Scenes
 			GameObject root = new GameObject("UI Root");
 			root.AddComponent<MessageControl>();
 			root.AddComponent<GlobalUIScript>();
-			new GameObject("UIResultWindowPanel").AddComponent<ResultWindowControl>();
+			// The table's windows and its result window start hidden.
+			foreach (string window in new[] { "UIExitWindowPanel", "UISettingWindowPanel", "UIInviteWindowPanel", "UIBroadCastWindowPanel" })
+				new GameObject(window).AddComponent<UIPanel>().enabled = false;
+			GameObject result = new GameObject("UIResultWindowPanel");
+			result.AddComponent<UIPanel>().enabled = false;
+			result.AddComponent<ResultWindowControl>();
 		});
 	}
 
