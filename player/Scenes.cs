@@ -67,6 +67,7 @@ public static class Scenes
 			Make("UI_Top_Teg", root.transform).AddComponent<ShowBatteryLevel>();
 			// The named panel children TelnenexResourceInScenes enumerates and the views look up
 			// ("#" is each direction 0-3, "@n" each index below n).
+			Hold("UI Root/UI_ControllerPanel", "meirirenwuBG/Label meirirenwuBG/showrenwu_button meirirenwuBG/renwu_bg/prizent_money meirirenwuBG/renwu_bg/prizent_lottery");
 			Hold("UI_ControllerPanel", "TuoGuanButton");
 			Hold("UI_DealCard", "Card SendCard");
 			Hold("UI_DingCard", "Prefabs_DingCard_#");
@@ -92,7 +93,7 @@ public static class Scenes
 			Hold("UI_ChattingPanel", "Chat_BG");
 			Hold("UI_YaoqingPanel/YaoqingBG/Scroll View", "User@21");
 			Hold("UI_ShowEmoticonPanel", "Emoticon# MessagePlayer#");
-			Hold("UI_ShowChatHistoryPanel", "Chat Area/Label");
+			Hold("UI_ShowChatHistoryPanel/Chat Area", "Label");
 			// The prefabs, clips and head images HSGameResource's inspector wires.
 			HSGameResource resource = root.AddComponent<HSGameResource>();
 			resource.card = Resources.Load<GameObject>("card");

@@ -12,6 +12,9 @@ public class TelnenexGameStateWaitStart : ITelnenexGameState, System.IDisposable
 
 	public void Execution()
 	{
+		// The player is ready and the round has not begun: GameParent offers a desk change and shows
+		// a match invitation only in this status.
+		GameStateManager.main.gameStatus = GameStatus.Ready;
 		foreach (UserInfo user in GlobalClass.CurrenDeskInfo.UserList)
 		{
 			if (user == null || !user.IsReady || !GameStateManager.main.GameView.RolesVO.RolesVO.ContainsKey((int)user.DeskDirection))

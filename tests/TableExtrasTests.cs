@@ -98,4 +98,96 @@ public class TableExtrasTests
 		Assert.True(roles[0].IsTuoGuan);
 		Assert.Equal(TelnenexPlayingState.WaitForChuPai, states.GameJudge.PlayingState);
 	}
+
+	static string Text(GameObject go) { return go.GetComponent<UILabel>().text; }
+
+	[Fact]
+	public void SoundSettingsAreSavedAndAppliedWhileCancelKeepsThem()
+	{
+		Table.Enter();
+		Transform setting = Scene.uiSettingPanel.transform;
+		Buttons.PressedSheZhiinControllerPanel();
+		Assert.Equal(1f, Scene.uiSettingPanel.GetComponent<UIPanel>().alpha);
+		Assert.Equal("che_1 che_2", setting.Find("Setting_BG/check_effectsound").GetComponent<UISprite>().spriteName + " " + setting.Find("Setting_BG/check_bgm").GetComponent<UISprite>().spriteName);
+		Buttons.BGMCheckBtn();
+		Buttons.PressedQuxiaoinSettingPanel();
+		Assert.False(PlayerPrefs.HasKey("PlayerTelnenexGameSetting1"));
+		Assert.Equal(0f, Scene.resSounds["BackGround"].GetComponent<AudioSource>().volume);
+		Buttons.PressedSheZhiinControllerPanel();
+		Buttons.BGMCheckBtn();
+		Buttons.EffectSoundCheckBtn();
+		Assert.Equal("che_2 che_1", setting.Find("Setting_BG/check_effectsound").GetComponent<UISprite>().spriteName + " " + setting.Find("Setting_BG/check_bgm").GetComponent<UISprite>().spriteName);
+		Buttons.PressedQuedinginSettingPanel();
+		Assert.Equal(0f, Scene.uiSettingPanel.GetComponent<UIPanel>().alpha);
+		Assert.Equal("010", string.Concat(Enumerable.Range(0, 3).Select(i => PlayerPrefs.GetInt("PlayerTelnenexGameSetting" + i))));
+		Assert.Equal(new[] { 0.1f, 0f, 0f }, new[] { "BackGround", "Deal", "HumanSound_0" }.Select(s => Scene.resSounds[s].GetComponent<AudioSource>().volume));
+	}
+
+	[Fact]
+	public void DailyTaskPanelShowsProgressAndAnnouncesThePrize()
+	{
+		Table.Enter();
+		TaskCount tiers = new TaskCount();
+		tiers.taskOneCount = 20;
+		tiers.taskTwoCount = 40;
+		tiers.taskThreeCount = 80;
+		Client.Receive(301, 35, tiers);
+		GameCountRoomConfig config = new GameCountRoomConfig();
+		config.gameCount = 19;
+		config.money_20 = 500;
+		config.jiangquan_20 = 2;
+		Client.Receive(301, 32, config);
+		GameObject task = GameObject.Find("UI Root/UI_ControllerPanel/meirirenwuBG");
+		Assert.Equal("19 / 20 金币  500 奖券  2", Text(Common.FindChild(task, "Label")) + " " + Text(Common.FindChild(task, "prizent_money")) + " " + Text(Common.FindChild(task, "prizent_lottery")));
+		Assert.Equal(0f, task.transform.Find("renwu_bg").GetComponent<UITexture>().alpha);
+		Buttons.PressedRenwuinControllerPanel();
+		Assert.Equal(1f, task.transform.Find("renwu_bg").GetComponent<UITexture>().alpha);
+		Buttons.HideRenwuinControllerPanel();
+		PlayCount played = new PlayCount();
+		played.playCount = 20;
+		Client.Receive(301, 34, played);
+		// A prize type the task does not know announces nothing.
+		Client.Receive(301, 33, new byte[] { 3 });
+		Assert.Null(Client.LastSent(200, 600));
+		Client.Receive(301, 33, new byte[] { 2 });
+		Assert.Equal("【任务】恭喜【Me】在延边红十100金币场完成20局,奖励:500金币 + 2张奖券.", new string(DataParse.AnalysisData<taskSystemTip>(Client.LastSent(200, 600)).Content).Trim());
+	}
+
+	[Fact]
+	public void AvatarShowsPlayerDetailsWithBroadcastFreeCoinsAndMatchRank()
+	{
+		Table.Enter();
+		Client.Receive(300, 14, Table.Player(1002, "Bob"));
+		Table.Desk("0," + Table.MyId + ",2;1,1002,2;");
+		Table.Join(1);
+		GameObject avatar = GameObject.Find("PlayerInfo_1/Avatar_1"), detail = GameObject.Find("PlayerInfo_1/Player1_Detail");
+		Buttons.PressedAvatar(avatar);
+		Assert.Equal(1f, detail.GetComponent<UIPanel>().alpha);
+		Assert.Equal("Bob 5,000", Text(detail.transform.Find("BG/nickname").gameObject) + " " + Text(detail.transform.Find("BG/money").gameObject));
+		Buttons.ReleasedAvatar(avatar);
+		Assert.Equal(0f, detail.GetComponent<UIPanel>().alpha);
+		ScrollMessage broadcast = new ScrollMessage();
+		broadcast.type = 1;
+		broadcast.message = Client.Chars("Hello all", 512);
+		Client.Receive(200, 11, broadcast);
+		Host.Frames(100);
+		GameObject scroller = GameObject.Find("System_action");
+		Assert.Equal("Hello all", Text(scroller.transform.GetChild(0).gameObject));
+		Assert.Equal(Color.red, scroller.transform.GetChild(0).GetComponent<UILabel>().color);
+		Assert.Equal(1f, scroller.GetComponent<UITexture>().alpha);
+		PresentMoney coins = new PresentMoney();
+		coins.money = 2000;
+		coins.lessMoney = 1000;
+		coins.currentCount = 1;
+		coins.totalCount = 3;
+		Client.Receive(300, 19, coins);
+		Assert.Equal("您金币少于1000，系统第1次赠送2000金币，每天赠送3次。", Text(GameObject.Find("UI_PurchaseBubblePanel/PurchaseBG/Label")));
+		Assert.Equal(1f, GameObject.Find("UI_PurchaseBubblePanel/PurchaseBG").GetComponent<UISprite>().alpha);
+		UserRank rank = new UserRank();
+		rank.level = 3;
+		rank.matchCount = 20;
+		rank.winMoney = 150;
+		Client.Receive(300, 44, rank);
+		Assert.Equal("目前排名：3/20  输赢金币：150", Text(Scene.resTopTegs["RoomInfo"]));
+	}
 }
