@@ -157,9 +157,7 @@ public class TableExtrasTests
 	public void AvatarShowsPlayerDetailsWithBroadcastFreeCoinsAndMatchRank()
 	{
 		Table.Enter();
-		Client.Receive(300, 14, Table.Player(1002, "Bob"));
-		Table.Desk("0," + Table.MyId + ",2;1,1002,2;");
-		Table.Join(1);
+		BobSits();
 		GameObject avatar = GameObject.Find("PlayerInfo_1/Avatar_1"), detail = GameObject.Find("PlayerInfo_1/Player1_Detail");
 		Buttons.PressedAvatar(avatar);
 		Assert.Equal(1f, detail.GetComponent<UIPanel>().alpha);
@@ -189,5 +187,64 @@ public class TableExtrasTests
 		rank.winMoney = 150;
 		Client.Receive(300, 44, rank);
 		Assert.Equal("目前排名：3/20  输赢金币：150", Text(Scene.resTopTegs["RoomInfo"]));
+	}
+
+	// Bob, in the room, sits at seat 1 of our desk.
+	static void BobSits()
+	{
+		Client.Receive(300, 14, Table.Player(1002, "Bob"));
+		Table.Desk("0," + Table.MyId + ",2;1,1002,2;");
+		Table.Join(1);
+	}
+
+	static void Chat(string name, string message)
+	{
+		ChatMessageResult chat = new ChatMessageResult();
+		chat.loginname = Client.Chars(name, 32);
+		chat.msg = Client.Chars(message, 256);
+		Client.Receive(301, 41, chat);
+	}
+
+	static string LastChatSent()
+	{
+		return new string(DataParse.AnalysisData<ChatMessage>(Client.LastSent(301, 43)).msg).Trim();
+	}
+
+	[Fact]
+	public void QuickChatAndEmoticonsShowAsBubblesAndInHistoryButNotInMatchRooms()
+	{
+		Table.Enter();
+		BobSits();
+		Buttons.PressedLiaoTianinControllerPanel();
+		Assert.Equal(1f, Scene.uiChattingPanel.GetComponent<UIPanel>().alpha);
+		Buttons.PressedChattingMsg(new GameObject("Message1"));
+		Assert.Equal("快点吧，牌都长蘑菇了【发自手机】", LastChatSent());
+		Assert.Equal(0f, Scene.uiChattingPanel.GetComponent<UIPanel>().alpha);
+		Assert.False(GameObject.Find("LiaoTianButton").GetComponent<BoxCollider>().enabled);
+		Chat("Bob", "快点吧，牌都长蘑菇了【发自手机】");
+		GameObject bubble = Scene.resShowEmoticon["MessagePlayer1"];
+		Assert.Equal(1f, bubble.GetComponent<UISprite>().alpha);
+		Assert.Equal("快点吧，牌都长蘑菇了【发自手机】", bubble.transform.GetChild(0).GetComponent<UILabel>().text);
+		Buttons.PressedEmoticon(new GameObject("Emoticon3"));
+		Assert.Equal("&高兴&【发自手机】", LastChatSent());
+		Chat("Me", "&高兴&【发自手机】");
+		GameObject emoticon = Scene.resShowEmoticon["Emoticon0"];
+		Assert.Equal("04_1", emoticon.GetComponent<UISprite>().spriteName);
+		Assert.Equal(1f, emoticon.GetComponent<UISprite>().alpha);
+		Assert.Equal(new[] { "[9fa9fd]Bob", "快点吧，牌都长蘑菇了【发自手机】[-]", "[9fa9fd]Me", "&高兴&【发自手机】[-]" },
+			Scene.resShowChatHistory["Chat Area"].GetComponent<UITextList>().lines.Skip(2).Select(l => l.Split("    ")[0]));
+		Host.Frames(300);
+		Assert.Equal(0f, bubble.GetComponent<UISprite>().alpha);
+		Assert.Equal(0f, emoticon.GetComponent<UISprite>().alpha);
+		Assert.True(GameObject.Find("LiaoTianButton").GetComponent<BoxCollider>().enabled);
+		Buttons.PressedJiLuinControllerPanel();
+		Assert.Equal(1f, Scene.uiShowChatHistoryPanel.GetComponent<UIPanel>().alpha);
+		// In a match room nothing is sent and the player is told chat is not allowed.
+		GlobalClass.CurrentRoomInfo.bMatchRoom = true;
+		Client.Sfs.Sent.Clear();
+		Buttons.PressedChattingMsg(new GameObject("Message0"));
+		Buttons.PressedEmoticon(new GameObject("Emoticon0"));
+		Assert.Null(Client.LastSent(301, 43));
+		Assert.Equal("比赛场不允许聊天！", GlobalClass.MsgBox.MessageBuffer.Last().Msg);
 	}
 }
