@@ -247,4 +247,124 @@ public class TableExtrasTests
 		Assert.Null(Client.LastSent(301, 43));
 		Assert.Equal("比赛场不允许聊天！", GlobalClass.MsgBox.MessageBuffer.Last().Msg);
 	}
+
+	// Our player picks role 2, which readies them: the desk waits for the others.
+	static void ChooseRole()
+	{
+		TelnenexDataClass.ChooseRoleResult choice = new TelnenexDataClass.ChooseRoleResult();
+		choice.roleID = 2;
+		Client.Receive(302, 131, choice);
+	}
+
+	// The room's desk list: desk 0 is ours, desk 1 has the given waiting players.
+	static void Desks(string desk1)
+	{
+		DeskInfo ours = new DeskInfo(), other = new DeskInfo();
+		ours.deskPlayersInfo = Client.Chars("0," + Table.MyId + ",2;", 256);
+		other.deskId = 1;
+		other.deskPlayersInfo = Client.Chars(desk1, 256);
+		Client.Receive(300, 11, DataParse.DataPackage(ours).Concat(DataParse.DataPackage(other)).ToArray());
+		Host.Frames(2);
+	}
+
+	[Fact]
+	public void ChangingToADeskWithWaitingPlayersIsForVipsOnly()
+	{
+		Table.Enter();
+		ChooseRole();
+		foreach (int id in new[] { 1003, 1004 })
+			Client.Receive(300, 14, Table.Player(id, "P" + id));
+		Desks("0,1003,2;1,1004,2;");
+		UIPanel offer = GameObject.Find("UI_ShibujiaruPanel").GetComponent<UIPanel>(), member = GameObject.Find("UI_HuiyuangongnengPanel").GetComponent<UIPanel>();
+		Assert.Equal(1f, offer.alpha);
+		Assert.Equal("当前[ff9900]02[-]号桌已有[ff9900]2位[-]玩家正在等待游戏，是否加入？", Text(GameObject.Find("UI_ShibujiaruPanel/wenjiaru_BG/MsgLabel")));
+		// Not a member: the member-feature panel instead of a desk change.
+		Buttons.PressedQuedingButtoninShibujianruPanel();
+		Host.Frames(10);
+		Assert.Equal("0 1", offer.alpha + " " + member.alpha);
+		Assert.Null(Client.LastSent(301, 53));
+		Buttons.PressedQuedingButtoninHuiyuangongnengPanel();
+		Assert.Equal(0f, member.alpha);
+		PlayerList me = Table.Player(Table.MyId, "Me");
+		me.vipPoint = 1;
+		Client.Receive(300, 17, me);
+		// The offer comes back when the other desk changes.
+		Desks("0,1003,2;");
+		Assert.Equal(1f, offer.alpha);
+		Buttons.PressedQuedingButtoninShibujianruPanel();
+		Assert.Equal(0f, offer.alpha);
+		Assert.NotNull(Client.LastSent(301, 53));
+		Client.Receive(301, 23, new UserLeftAction());
+		JoinDesk join = DataParse.AnalysisData<JoinDesk>(Client.LastSent(300, 30));
+		Assert.Equal("1 4", join.quickJoin + " " + join.userNum);
+		Client.Sfs.Sent.Clear();
+		JoinGameDeskResult joined = new JoinGameDeskResult();
+		joined.result = (int)RoomDeskID.JoinDeskError.成功坐下;
+		joined.deskId = 1;
+		Client.Receive(300, 13, joined);
+		Assert.NotNull(Client.LastSent(301, 51));
+		// Seated at seat 1 of desk 1, the table starts over with the new desk's roles.
+		TelnenexGameStateManager before = Main.GameStateManager;
+		DeskInfo desk = new DeskInfo();
+		desk.deskId = 1;
+		desk.deskPlayersInfo = Client.Chars("0,1003,2;1," + Table.MyId + ",2;", 256);
+		Client.Receive(300, 16, desk);
+		UserAction seated = new UserAction();
+		seated.deskID = 1;
+		seated.station = 1;
+		Client.Receive(301, 1, seated);
+		TelnenexDataClass.StationRoleID roles = new TelnenexDataClass.StationRoleID();
+		roles.result = Client.Chars("0,4;1,-1;2,-1;", 64);
+		Client.Receive(302, 134, roles);
+		Assert.Equal("HSGame", Application.loadedLevelName);
+		Assert.NotSame(before, Main.GameStateManager);
+		Assert.Same(Main.GameStateManager.StateSelectRole, Main.GameStateManager.StateCurrect);
+		Assert.Equal(4, Main.GameView.RolesVO.RolesVO[(int)DeskDircetion.左边].RoleId);
+	}
+
+	[Fact]
+	public void InvitingSendsTheChosenUnseatedRoomPlayer()
+	{
+		Table.Enter();
+		BobSits();
+		PlayerList eve = Table.Player(1005, "Eve");
+		eve.vipPoint = 2;
+		Client.Receive(300, 14, eve);
+		Buttons.PressedYaoqinginControllerPanel();
+		Assert.Equal(1f, Scene.uiYaoqingPanel.GetComponent<UIPanel>().alpha);
+		// Only Eve is offered: Bob already sits at the desk.
+		GameObject row = Scene.resYaoqing["User0"];
+		Assert.Equal(new[] { true, false }, new[] { row.activeSelf, Scene.resYaoqing["User1"].activeSelf });
+		Assert.Equal("Eve user1005 icon_hongzuan", Text(row.transform.Find("nickname").gameObject) + " " + Text(row.transform.Find("account").gameObject) + " " + row.transform.Find("vipLevel").GetComponent<UISprite>().spriteName);
+		Buttons.SelectPlayertoYaoqing(row);
+		Assert.Equal(0f, Scene.uiYaoqingPanel.GetComponent<UIPanel>().alpha);
+		InvitePlayerGameWithMeResult invite = DataParse.AnalysisData<InvitePlayerGameWithMeResult>(Client.LastSent(200, 23));
+		Assert.Equal("0 user1005", invite.deskIndex + " " + new string(invite.loginName).Trim());
+	}
+
+	[Fact]
+	public void BrokePlayerIsKickedAfterTheCollapseEffectWithJoinsHeld()
+	{
+		Table.Enter();
+		BobSits();
+		KickPlayerResult broke = new KickPlayerResult();
+		broke.bResult = 2;
+		broke.station = 1;
+		broke.station2 = 1;
+		Client.Receive(301, 7, broke);
+		Animator effect = GameObject.Find("FlyingAllInPrefab1").GetComponent<Animator>();
+		Assert.Empty(effect.Triggers);
+		Client.Receive(300, 14, Table.Player(1003, "Cid"));
+		Table.Desk("0," + Table.MyId + ",2;1,1002,2;2,1003,2;");
+		Table.Join(2);
+		Assert.Equal(-1, Main.GameView.RolesVO.RolesVO[2].RoleId);
+		Host.Frames(60);
+		Assert.Equal(new[] { "Show" }, effect.Triggers);
+		Assert.True(Main.GameStateManager.GameJudge.IsOthersKicked);
+		Host.Frames(100);
+		Assert.False(Main.GameStateManager.GameJudge.IsReceiveCollapseMessage);
+		Assert.Equal("HSGame", Application.loadedLevelName);
+		Host.Frames(150);
+		Assert.Equal(2, Main.GameView.RolesVO.RolesVO[2].RoleId);
+	}
 }

@@ -64,7 +64,9 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-        public void SetTrigger(string name) { }
+        // The triggers set, in order, so a host can see which animations were started.
+        public readonly List<string> Triggers = new List<string>();
+        public void SetTrigger(string name) { Triggers.Add(name); }
         public void SetBool(string name, bool value) { bools[name] = value; }
         public bool GetBool(string name) { return bools.TryGetValue(name, out bool v) && v; }
     }
