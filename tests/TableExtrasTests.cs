@@ -367,4 +367,58 @@ public class TableExtrasTests
 		Host.Frames(150);
 		Assert.Equal(2, Main.GameView.RolesVO.RolesVO[2].RoleId);
 	}
+
+	static int LeaveStatus()
+	{
+		return DataParse.AnalysisData<UserLeftAction>(Client.LastSent(301, 53)).status;
+	}
+
+	static void LeaveReply(int status)
+	{
+		UserLeftAction reply = new UserLeftAction();
+		reply.status = status;
+		Client.Receive(301, 23, reply);
+		Host.Frames(5);
+	}
+
+	[Fact]
+	public void LeavingTheTableReturnsToTheRoom()
+	{
+		Table.Enter();
+		ChooseRole();
+		Buttons.PressedBackinControllerPanel();
+		Assert.Equal(0, LeaveStatus());
+		Assert.False(GlobalClass.CurrentPlayer.HasSelectedRole);
+		LeaveReply(0);
+		Assert.Equal("HSRoom", Application.loadedLevelName);
+		Assert.Equal(DeskPosition.Init, GlobalClass.CurrentPlayer.DeskIndex);
+		Assert.Equal(-1, GlobalClass.RoomUsersList.Find(u => u.UserID == Table.MyId).DeskNumber);
+	}
+
+	[Fact]
+	public void ForcedQuitDuringPlayReturnsToTheHall()
+	{
+		Table.Enter();
+		ChooseRole();
+		TelnenexDataClass.SendCard deal = new TelnenexDataClass.SendCard();
+		deal.cardID = Client.Chars("103,203,303,104,204,105,106,107,108,109,110,111,112;", 64);
+		Client.Receive(302, 101, deal);
+		UIPanel forceQuit = Scene.uiQiangTuiPanel.GetComponent<UIPanel>();
+		// The server refuses a plain leave during play and the force-quit question opens; cancelling
+		// keeps the player at the table.
+		Buttons.PressedBackinControllerPanel();
+		LeaveReply(2);
+		Assert.Equal(1f, forceQuit.alpha);
+		Buttons.PressedQuxiaoQiangTuiPanel();
+		Assert.Equal(0f, forceQuit.alpha);
+		Assert.Equal("HSGame", Application.loadedLevelName);
+		Buttons.PressedBackinControllerPanel();
+		LeaveReply(2);
+		Buttons.PressedQuedinginQiangTuiPanel();
+		Assert.Equal(2, LeaveStatus());
+		Host.Frames(60);
+		Assert.Equal("HSHall", Application.loadedLevelName);
+		Assert.Equal(DeskPosition.Init, GlobalClass.CurrentPlayer.DeskIndex);
+		Assert.False(Client.Sfs.IsConnected());
+	}
 }
