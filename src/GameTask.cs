@@ -40,6 +40,8 @@ public class GameTask
         
         Mission_Content = Mission_Root.transform.Find("renwu_bg").gameObject;
 
+        Mission_Button = Mission_Root;
+
     }
 
     /// <summary>
@@ -82,8 +84,6 @@ public class GameTask
         }
         else
         {
-            // Mission_Button is never assigned in this class, so it must be set from outside
-            // before this branch or ResponseGameCount runs.
             Common.FindChild(Mission_Button, "Label").GetComponent<UILabel>().text = "任务完成!";
             Common.FindChild(Mission_Button, "showrenwu_button").GetComponent<UISprite>().enabled = false;
         }

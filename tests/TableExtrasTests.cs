@@ -151,6 +151,9 @@ public class TableExtrasTests
 		Assert.Null(Client.LastSent(200, 600));
 		Client.Receive(301, 33, new byte[] { 2 });
 		Assert.Equal("【任务】恭喜【Me】在延边红十100金币场完成20局,奖励:500金币 + 2张奖券.", new string(DataParse.AnalysisData<taskSystemTip>(Client.LastSent(200, 600)).Content).Trim());
+		played.playCount = 80;
+		Client.Receive(301, 34, played);
+		Assert.Equal("任务完成!", Text(Common.FindChild(task, "Label")));
 	}
 
 	[Fact]
