@@ -21,7 +21,6 @@ public static class ConstantData
     /// </summary>
     public enum GameMaxPlayer
     {
-        THREE = 3,
         GB = 5
     }
 }

@@ -764,15 +764,14 @@ public class GameParent : CommonParent
         {
             ClientDeskInfo tempDesk = null;
             
-                // GB desks use the GB seat count; every other game gets three seats. A seat index
-                // past that size throws when it is written at line 711.
+                // GB desks use the GB seat count; every other game gets four seats, as in RoomParent.
                 if (GlobalClass.CurrentRoomInfo.GameID == (int)ConstantData.GameID.GB)
                 {
                     tempDesk = new ClientDeskInfo((int)ConstantData.GameMaxPlayer.GB);
             }
             else
                 {
-                    tempDesk = new ClientDeskInfo((int)ConstantData.GameMaxPlayer.THREE);
+                    tempDesk = new ClientDeskInfo(4);
                 }
  
             tempDesk.DeskID = desk.deskId;

@@ -277,7 +277,7 @@ public class TableExtrasTests
 		ChooseRole();
 		foreach (int id in new[] { 1003, 1004 })
 			Client.Receive(300, 14, Table.Player(id, "P" + id));
-		Desks("0,1003,2;1,1004,2;");
+		Desks("0,1003,2;3,1004,2;");
 		UIPanel offer = GameObject.Find("UI_ShibujiaruPanel").GetComponent<UIPanel>(), member = GameObject.Find("UI_HuiyuangongnengPanel").GetComponent<UIPanel>();
 		Assert.Equal(1f, offer.alpha);
 		Assert.Equal("当前[ff9900]02[-]号桌已有[ff9900]2位[-]玩家正在等待游戏，是否加入？", Text(GameObject.Find("UI_ShibujiaruPanel/wenjiaru_BG/MsgLabel")));
