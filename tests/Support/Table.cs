@@ -37,6 +37,7 @@ public static class Table
 		me.myHeadLogo = Client.Chars("/Image/head1.png", 128);
 		Client.Receive(200, 1);
 		Client.Receive(200, 7, me);
+		Client.Receive(200, (int)MessageID.AssistantID.MoneyRank, Enumerable.Range(0, 20).SelectMany(i => DataParse.DataPackage(new TopListResult { money = 100, userNick = Client.Chars("rich" + i, 32) })).ToArray());
 		GameRoomInfo room = new GameRoomInfo();
 		room.uRoomID = RoomId;
 		room.uGameID = GameId;
