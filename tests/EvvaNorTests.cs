@@ -15,15 +15,11 @@ public class EvvaNorTests
 
 	// Logs in (the server grants two loudspeakers), then the server's allow message loads EvvaNor.
 	// beforePassword runs while the password field is still empty.
-	static MessageControl Enter(Action<HSLoginUIController> beforePassword = null)
+	static MessageControl Enter(Action mistake = null)
 	{
 		Client.Start();
-		HSLoginUIController login = GameObject.Find("UI Root").GetComponent<HSLoginUIController>();
-		GameObject.Find("LoginPanel/BG/InputUserId/Label").GetComponent<UILabel>().text = "player1";
-		beforePassword?.Invoke(login);
-		GameObject.Find("LoginPanel/BG/InputPassword").GetComponent<UIInput>().value = "secret";
-		login.PressedDengLuinLoginPanel();
-		Host.Frames(3);
+		mistake?.Invoke();
+		Client.LogIn("player1", "secret");
 		LobbyLoginResult ok = new LobbyLoginResult { dwUserID = 7, szName = Client.Chars("player1", 32), nickName = Client.Chars("p1", 32), authCode = Client.Chars("", 64), vipEndTime = Client.Chars("", 32), myHeadLogo = Client.Chars("", 128) };
 		Client.Receive(Main, (int)MessageID.AssistantID.LobbyLoginSuccess, ok);
 		Client.Receive(Main, (int)MessageID.AssistantID.ReceivedPropCount, new GetPropNumResult { propID = 14, num = 2 });
@@ -36,10 +32,9 @@ public class EvvaNorTests
 	[Fact]
 	public void EnteringEvvaNorOnTheServersAllowMessage()
 	{
-		MessageControl table = Enter(login =>
+		MessageControl table = Enter(() =>
 		{
-			login.PressedDengLuinLoginPanel();
-			Host.Frames(3);
+			Client.LogIn("player1", "");
 			Assert.False(SmartFox.IsConnected);
 			Assert.Equal("HSHall", Application.loadedLevelName);
 		});

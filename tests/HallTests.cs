@@ -13,11 +13,7 @@ public class HallTests
 	static HSLoginUIController LogIn()
 	{
 		Client.Start();
-		HSLoginUIController login = GameObject.Find("UI Root").GetComponent<HSLoginUIController>();
-		GameObject.Find("LoginPanel/BG/InputUserId/Label").GetComponent<UILabel>().text = "player1";
-		GameObject.Find("LoginPanel/BG/InputPassword").GetComponent<UIInput>().value = "secret1";
-		login.PressedDengLuinLoginPanel();
-		Host.Frames(3);
+		HSLoginUIController login = Client.LogIn("player1", "secret1");
 		Client.Receive(200, (int)AssistantID.LobbyLoginSuccess, new LobbyLoginResult());
 		return login;
 	}

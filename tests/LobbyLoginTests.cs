@@ -20,14 +20,6 @@ public class LobbyLoginTests
 
 	static float Tip(GameObject tooltip) { return tooltip.GetComponent<TweenAlpha>().tweenFactor; }
 
-	static void LogIn(string account, string password)
-	{
-		Ui.inputUserId.transform.Find("Label").GetComponent<UILabel>().text = account;
-		Ui.inputPassword.GetComponent<UIInput>().value = password;
-		Ui.PressedDengLuinLoginPanel();
-		Host.Frames(3);
-	}
-
 	[Fact]
 	public void StartRestoresSavedAccountsAndStartsHeartbeatAndVersionCheck()
 	{
@@ -67,13 +59,13 @@ public class LobbyLoginTests
 	public void LoginChecksFieldsThenLogsInAndSavesHistory()
 	{
 		Client.Start();
-		LogIn("", "secret");
+		Client.LogIn("", "secret");
 		Assert.Equal(1f, Tip(Ui.ToogleLogin3));
-		LogIn("carol9", "");
+		Client.LogIn("carol9", "");
 		Assert.Equal(1f, Tip(Ui.ToogleLogin2));
 		Assert.False(SmartFox.IsConnected);
 		Ui.PressedCheckinLoginPanel(Ui.checkJiZhuMiMa);
-		LogIn("carol9", "secret");
+		Client.LogIn("carol9", "secret");
 		Assert.Equal("carol9", Client.Sfs.LastUserName);
 		Assert.Equal(DataParse.Encrypt("secret"), Client.Sfs.LastPassword);
 		Client.Receive(200, (int)MessageID.AssistantID.LobbyLoginSuccess);
@@ -92,7 +84,7 @@ public class LobbyLoginTests
 	public void RefusedLoginShowsErrorTip(MessageID.AssistantID refusal)
 	{
 		Client.Start();
-		LogIn("carol9", "wrong1");
+		Client.LogIn("carol9", "wrong1");
 		Client.Receive(200, (int)refusal);
 		Assert.Equal(1f, Tip(Ui.ToogleLogin1));
 		Assert.Equal(0f, Ui.loadingPanel.GetComponent<UIPanel>().alpha);
@@ -157,7 +149,7 @@ public class LobbyLoginTests
 	public void HallProfileBarShowsPlayerAndBubblesOpenAndClose()
 	{
 		Client.Start();
-		LogIn("carol9", "secret");
+		Client.LogIn("carol9", "secret");
 		Client.Receive(200, (int)MessageID.AssistantID.LobbyLoginSuccess);
 		LobbyLoginResult me = new LobbyLoginResult { coin = 12345, shenqi = 125, jiangquan = 1500, bBoy = 1, isVip = 2,
 			szName = Client.Chars("carol9", 32), nickName = Client.Chars("Carol", 32), authCode = Client.Chars("", 64),

@@ -10,10 +10,7 @@ public class NoticeTests
 	static void LogIn()
 	{
 		Client.Start();
-		GameObject.Find("LoginPanel/BG/InputUserId/Label").GetComponent<UILabel>().text = "player1";
-		GameObject.Find("LoginPanel/BG/InputPassword").GetComponent<UIInput>().value = "secret1";
-		GameObject.Find("UI Root").GetComponent<HSLoginUIController>().PressedDengLuinLoginPanel();
-		Host.Frames(3);
+		Client.LogIn("player1", "secret1");
 		Client.Receive(200, (int)AssistantID.LobbyLoginSuccess);
 	}
 

@@ -226,10 +226,7 @@ public class RoomTests
 	static void EnterRoom(int vip = 0)
 	{
 		Client.Start();
-		GameObject.Find("LoginPanel/BG/InputUserId/Label").GetComponent<UILabel>().text = "player1";
-		GameObject.Find("LoginPanel/BG/InputPassword").GetComponent<UIInput>().value = "secret1";
-		GameObject.Find("UI Root").GetComponent<HSLoginUIController>().PressedDengLuinLoginPanel();
-		Host.Frames(2);
+		Client.LogIn("player1", "secret1");
 		Client.Receive(200, (int)AssistantID.UserInfo, new LobbyLoginResult { dwUserID = 7, coin = 20000, isVip = vip, bBoy = 1, szName = Client.Chars("player1", 32), nickName = Client.Chars("Me", 32), authCode = Client.Chars("", 64), vipEndTime = Client.Chars("", 32), myHeadLogo = Client.Chars("images/boy1.png", 128) });
 		Client.Receive(200, (int)AssistantID.LobbyLoginSuccess);
 		Client.Receive(200, (int)AssistantID.MoneyRank, Enumerable.Range(0, 20).SelectMany(i => DataParse.DataPackage(new TopListResult { money = 100, userNick = Client.Chars("rich" + i, 32) })).ToArray());

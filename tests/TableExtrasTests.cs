@@ -17,10 +17,7 @@ public class TableExtrasTests
 	static void Reconnect()
 	{
 		Client.Start();
-		GameObject.Find("LoginPanel/BG/InputUserId").transform.Find("Label").GetComponent<UILabel>().text = "user" + Table.MyId;
-		GameObject.Find("LoginPanel/BG/InputPassword").GetComponent<UIInput>().value = "secret";
-		GameObject.Find("UI Root").GetComponent<HSLoginUIController>().PressedDengLuinLoginPanel();
-		Host.Frames(3);
+		Client.LogIn("user" + Table.MyId, "secret");
 		LobbyLoginResult me = new LobbyLoginResult();
 		me.dwUserID = Table.MyId;
 		me.coin = 5000;

@@ -50,6 +50,17 @@ public static class Client
 		Host.Frames(3);
 	}
 
+	// Types the account and password into the login panel and presses its login button.
+	public static HSLoginUIController LogIn(string account, string password)
+	{
+		HSLoginUIController login = GameObject.Find("UI Root").GetComponent<HSLoginUIController>();
+		GameObject.Find("LoginPanel/BG/InputUserId/Label").GetComponent<UILabel>().text = account;
+		GameObject.Find("LoginPanel/BG/InputPassword").GetComponent<UIInput>().value = password;
+		login.PressedDengLuinLoginPanel();
+		Host.Frames(3);
+		return login;
+	}
+
 	public static SmartFoxClient Sfs { get { return SmartFox.Connection; } }
 
 	// Hands in one server message (head + body), delivered on the next frames.

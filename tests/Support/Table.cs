@@ -22,11 +22,7 @@ public static class Table
 	public static void LogIn()
 	{
 		Client.Start();
-		HSLoginUIController login = GameObject.Find("UI Root").GetComponent<HSLoginUIController>();
-		GameObject.Find("LoginPanel/BG/InputUserId").transform.Find("Label").GetComponent<UILabel>().text = "user" + MyId;
-		GameObject.Find("LoginPanel/BG/InputPassword").GetComponent<UIInput>().value = "secret";
-		login.PressedDengLuinLoginPanel();
-		Host.Frames(3);
+		Client.LogIn("user" + MyId, "secret");
 		LobbyLoginResult me = new LobbyLoginResult();
 		me.dwUserID = MyId;
 		me.coin = 5000;
