@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
-using System.Security.Cryptography;
-using System.Text;
 
 /// <summary>
 /// Packs and unpacks the MessageStruct wire structs: sequential layout, little-endian ints and
@@ -82,12 +80,11 @@ public static class DataParse
     }
 
     /// <summary>
-    /// MD5 of the UTF-8 password as lower-case hex.
+    /// The same one-way hash as Common.Encrypt.
     /// </summary>
     public static string Encrypt(string password)
     {
-        byte[] hash = MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(password));
-        return BitConverter.ToString(hash).Replace("-", "").ToLower();
+        return Common.Encrypt(password);
     }
 
     // A short record is zero-padded, so missing trailing fields read as 0.
