@@ -30,15 +30,7 @@ public class TableExtrasTests
 		me.roomID = Table.RoomId;
 		Client.Receive(200, 1);
 		Client.Receive(200, 7, me);
-		GameRoomInfo room = new GameRoomInfo();
-		room.uRoomID = Table.RoomId;
-		room.uGameID = Table.GameId;
-		room.uServicePort = 9339;
-		room.szGameRoomName = Client.Chars("Room", 64);
-		room.szServiceIP = Client.Chars("localhost", 32);
-		room.beginTime = Client.Chars("", 32);
-		room.endTime = Client.Chars("", 32);
-		Client.Receive(200, 207, DataParse.DataPackage(room));
+		Table.RoomList();
 		RoomLoginInfo login = new RoomLoginInfo();
 		login.uNameID = Table.GameId;
 		Client.Receive(200, 9, login);

@@ -34,6 +34,12 @@ public static class Table
 		Client.Receive(200, 1);
 		Client.Receive(200, 7, me);
 		Client.Receive(200, (int)MessageID.AssistantID.MoneyRank, Enumerable.Range(0, 20).SelectMany(i => DataParse.DataPackage(new TopListResult { money = 100, userNick = Client.Chars("rich" + i, 32) })).ToArray());
+		RoomList();
+	}
+
+	// The server's room list: the one red-ten room.
+	public static void RoomList()
+	{
 		GameRoomInfo room = new GameRoomInfo();
 		room.uRoomID = RoomId;
 		room.uGameID = GameId;
