@@ -10,7 +10,6 @@ namespace cn.sharesdk.unity3d
         public delegate void EventHandler(int reqID, ResponseState state, PlatformType type, Hashtable data);
 
         public EventHandler shareHandler;
-        public EventHandler authHandler;
         public EventHandler showUserHandler;
 
         private struct PendingReply

@@ -98,7 +98,7 @@ namespace SmartFoxClientAPI
             }
             if (activeRoom == null)
             {
-                activeRoom = new Room(1, "Lobby");
+                activeRoom = new Room();
             }
             Room room = activeRoom;
             Enqueue(() => SFSEvent.onJoinRoom?.Invoke(room));

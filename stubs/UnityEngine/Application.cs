@@ -8,7 +8,6 @@ namespace UnityEngine
     public class Application
     {
         public static string dataPath { get { return Path.Combine(Environment.CurrentDirectory, "Data"); } }
-        public static string persistentDataPath { get { return Path.Combine(Environment.CurrentDirectory, "PersistentData"); } }
         public static string loadedLevelName { get; internal set; } = "";
         public static bool isEditor { get { return false; } }
         public static bool isPlaying { get { return true; } }
@@ -46,7 +45,6 @@ namespace UnityEngine
         public static float time { get { return (float)(Host.FrameCount * (double)Host.FrameTime); } }
         public static float deltaTime { get { return Host.FrameTime; } }
         public static int frameCount { get { return Host.FrameCount; } }
-        public static float realtimeSinceStartup { get { return time; } }
     }
 
     public static class Screen
@@ -82,7 +80,6 @@ namespace UnityEngine
         public static void SetInt(string key, int value) { Set(key, value); }
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { return Get(key) is int i ? i : defaultValue; }
-        public static void SetFloat(string key, float value) { Set(key, value); }
         public static float GetFloat(string key) { return GetFloat(key, 0f); }
         public static float GetFloat(string key, float defaultValue) { return Get(key) is float f ? f : defaultValue; }
         public static void SetString(string key, string value) { Set(key, value); }
@@ -124,7 +121,6 @@ namespace UnityEngine
         public static void LogWarning(object message, Object context) { LogWarning(message); }
         public static void LogError(object message) { Host.AddLog("[Error] " + Text(message)); }
         public static void LogError(object message, Object context) { LogError(message); }
-        public static void LogException(Exception exception) { LogError(exception); }
         static string Text(object message) { return message == null ? "Null" : message.ToString(); }
     }
 }

@@ -42,12 +42,10 @@ namespace UnityEngine
             var o = (T)Placeholder.Make(typeof(T), path);
             return o == null ? new T[0] : new[] { o };
         }
-        public static void UnloadUnusedAssets() { }
     }
 
     public class AssetBundle : Object
     {
-        public Object mainAsset { get { return Placeholder.Make(typeof(Object), name); } }
         public Object Load(string name) { return Placeholder.Make(typeof(Object), name); }
         public Object Load(string name, Type type) { return Placeholder.Make(type, name); }
         public Object LoadAsset(string name) { return Placeholder.Make(typeof(Object), name); }
@@ -76,7 +74,6 @@ namespace UnityEngine
         internal Texture2D() { }
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
         public bool LoadImage(byte[] data) { return true; }
-        public void Apply() { }
     }
 
     public sealed class Font : Object { }

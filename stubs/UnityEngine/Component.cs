@@ -37,7 +37,6 @@ namespace UnityEngine
                 if (value && go != null && go.activeInHierarchy) Runtime.OnBehaviourEnabled(this);
             }
         }
-        public bool isActiveAndEnabled { get { return _enabled && go != null && go.activeInHierarchy; } }
     }
 
     public class Transform : Component, IEnumerable
@@ -55,8 +54,6 @@ namespace UnityEngine
         public Vector3 localScale { get; set; } = Vector3.one;
         public Quaternion rotation { get; set; } = Quaternion.identity;
         public Quaternion localRotation { get; set; } = Quaternion.identity;
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value.x, value.y, value.z); } }
-        public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value.x, value.y, value.z); } }
 
         public Transform parent { get { return parentValue; } set { SetParent(value, true); } }
         public void SetParent(Transform p) { SetParent(p, true); }

@@ -30,7 +30,6 @@ namespace UnityEngine
         public float volume { get; set; } = 1f;
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
-        public bool mute { get; set; }
         public bool isPlaying { get { return false; } }
         public void Play() { }
         public void PlayOneShot(AudioClip clip) { }
@@ -47,7 +46,6 @@ namespace UnityEngine
         public AnimationClip clip { get; set; }
         public WrapMode wrapMode { get; set; }
         public bool isPlaying { get { return playing != null; } }
-        public bool IsPlaying(string name) { return playing == name; }
         public bool Play() { playing = clip?.name ?? ""; return true; }
         public bool Play(string animation) { playing = animation ?? ""; return true; }
         public void Stop() { playing = null; }
@@ -92,7 +90,6 @@ namespace UnityEngine
             }
         }
         public float orthographicSize { get; set; } = 1f;
-        public bool orthographic { get; set; } = true;
         public float depth { get; set; }
         public Ray ScreenPointToRay(Vector3 position) { return new Ray(position, new Vector3(0, 0, 1)); }
     }

@@ -26,7 +26,7 @@ namespace UnityEngine
         {
             pressed.Clear(); fieldValues.Clear(); nextControlName = null; _skin = null;
             color = contentColor = backgroundColor = Color.white; depth = 0; changed = false; enabled = true;
-            matrix = Matrix4x4.identity; GUIUtility.hotControl = 0; focusedControl = null;
+            matrix = Matrix4x4.identity; GUIUtility.hotControl = 0;
         }
 
         internal static bool Pressed(string text)
@@ -86,8 +86,6 @@ namespace UnityEngine
         public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect) { Drawn(); return scrollPosition; }
         public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect, bool alwaysShowHorizontal, bool alwaysShowVertical) { Drawn(); return scrollPosition; }
         public static void EndScrollView() { }
-        public static void BeginGroup(Rect position) { }
-        public static void EndGroup() { }
 
         public static Rect Window(int id, Rect clientRect, WindowFunction func, string text) { return RunWindow(id, clientRect, func); }
         public static Rect Window(int id, Rect clientRect, WindowFunction func, string text, GUIStyle style) { return RunWindow(id, clientRect, func); }
@@ -107,10 +105,8 @@ namespace UnityEngine
         public static void BringWindowToBack(int windowID) { }
         public static void FocusWindow(int windowID) { }
 
-        static string focusedControl;
         public static void SetNextControlName(string name) { nextControlName = name; }
-        public static void FocusControl(string name) { focusedControl = name; }
-        public static string GetNameOfFocusedControl() { return focusedControl ?? ""; }
+        public static void FocusControl(string name) { }
     }
 
     public sealed class GUILayoutOption
@@ -141,7 +137,6 @@ namespace UnityEngine
         public static Vector2 BeginScrollView(Vector2 scrollPosition, bool alwaysShowHorizontal, bool alwaysShowVertical, params GUILayoutOption[] options) { return scrollPosition; }
         public static void EndScrollView() { }
         public static void Space(float pixels) { }
-        public static void FlexibleSpace() { }
     }
 
     public sealed class GUIStyle
@@ -184,8 +179,6 @@ namespace UnityEngine
         public bool stretchHeight { get; set; }
         public float fixedWidth { get; set; }
         public float fixedHeight { get; set; }
-        public Vector2 CalcSize(GUIContent content) { return new Vector2((content?.text?.Length ?? 0) * Math.Max(fontSize, 12) * 0.6f, Math.Max(fontSize, 12) * 1.2f); }
-        public float CalcHeight(GUIContent content, float width) { return Math.Max(fontSize, 12) * 1.2f; }
     }
 
     public class GUIStyleState
@@ -203,7 +196,6 @@ namespace UnityEngine
         public int right { get; set; }
         public int top { get; set; }
         public int bottom { get; set; }
-        public int horizontal { get { return left + right; } }
         public int vertical { get { return top + bottom; } }
         internal RectOffset Copy() { return (RectOffset)MemberwiseClone(); }
     }
@@ -229,7 +221,6 @@ namespace UnityEngine
         public GUIStyle label { get { return GetStyle("label"); } set { styles["label"] = value; } }
         public GUIStyle button { get { return GetStyle("button"); } set { styles["button"] = value; } }
         public GUIStyle box { get { return GetStyle("box"); } set { styles["box"] = value; } }
-        public GUIStyle textField { get { return GetStyle("textfield"); } set { styles["textfield"] = value; } }
         public GUIStyle window { get { return GetStyle("window"); } set { styles["window"] = value; } }
         public GUIStyle GetStyle(string styleName)
         {
@@ -240,7 +231,6 @@ namespace UnityEngine
                 return s;
             }
         }
-        public GUIStyle FindStyle(string styleName) { return GetStyle(styleName); }
     }
 
     public sealed class GUISettings
@@ -253,10 +243,8 @@ namespace UnityEngine
     {
         static int nextId = 1000;
         public static int hotControl { get; set; }
-        public static int keyboardControl { get; set; }
         public static int GetControlID(FocusType focus) { return nextId++; }
         public static Vector2 GUIToScreenPoint(Vector2 guiPoint) { return guiPoint; }
-        public static Vector2 ScreenToGUIPoint(Vector2 screenPoint) { return screenPoint; }
     }
 
     public sealed class Event

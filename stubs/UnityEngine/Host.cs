@@ -444,11 +444,6 @@ namespace UnityEngine
             return co;
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner)
-        {
-            foreach (Coroutine co in coroutines) if (co.owner == (object)owner) co.done = true;
-        }
-
         static void RunCoroutines()
         {
             foreach (Coroutine co in coroutines.ToArray())

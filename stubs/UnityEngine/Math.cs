@@ -45,8 +45,6 @@ namespace UnityEngine
         Vector3 euler;
         public static Quaternion identity { get { return new Quaternion(); } }
         public Vector3 eulerAngles { get { return euler; } set { euler = value; } }
-        public static Quaternion Euler(float x, float y, float z) { return new Quaternion { euler = new Vector3(x, y, z) }; }
-        public static Quaternion Euler(Vector3 e) { return new Quaternion { euler = e }; }
     }
 
     public struct Matrix4x4

@@ -24,8 +24,6 @@ namespace UnityEngine
             object r = Runtime.Call(this, m, m.GetParameters().Length == 1 ? new[] { value } : null);
             return r is IEnumerator e ? StartCoroutine(e) : null;
         }
-        public void StopAllCoroutines() { Runtime.StopCoroutines(this); }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
 
         public void Invoke(string methodName, float time) { Runtime.AddInvoke(this, methodName, time, 0f); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Runtime.AddInvoke(this, methodName, time, repeatRate); }
@@ -47,7 +45,6 @@ namespace UnityEngine
     {
         public bool isDone { get; internal set; }
         public float progress { get { return isDone ? 1f : 0f; } }
-        public bool allowSceneActivation { get; set; } = true;
     }
 
     public sealed class Coroutine : YieldInstruction
