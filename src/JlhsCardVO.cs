@@ -5,9 +5,10 @@ using System;
 /// One card's data plus its scene object. Cards compare by cardData.Point only, so equal points
 /// give 0 and sorting gives no order between them.
 /// </summary>
-public class JlhsCardVO : IComparable<JlhsCardVO>, IDisposable {
+public class JlhsCardVO : IComparable<JlhsCardVO>, IDisposable, ITelnenexCard {
 	private JlhsCardListVO cardListVO;
 	public JlhsCardData cardData;
+	public TelnenexCardData CardData { get { return cardData; } }
 	public GameObject cardVO  = null;
 	public GameObject hightLight  = null; //高亮
 	private MouseEvent mouseEvent = null;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
 /// End-of-round state, run as a chain of timer callbacks. It shows remaining cards, then moods,

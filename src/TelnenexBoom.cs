@@ -8,15 +8,15 @@ public class TelnenexBoom
 {
     public static int CardType = (int)EnumTelnenexCardCategory.Zha_Dan;
 
-    public static bool IsEffectiveCardType(List<TelnenexCardVO> currectCards)
+    public static bool IsEffectiveCardType(IReadOnlyList<ITelnenexCard> currectCards)
     {
         if (currectCards.Count != 4)
         {
             return false;
         }
-        foreach (TelnenexCardVO item in currectCards)
+        foreach (ITelnenexCard item in currectCards)
         {
-            if (item.cardData.Point != currectCards[0].cardData.Point)
+            if (item.CardData.Point != currectCards[0].CardData.Point)
             {
                 return false;
             }
@@ -24,9 +24,9 @@ public class TelnenexBoom
         return true;
     }
 
-    public static int ComparePoint(List<TelnenexCardVO> currectCards, List<TelnenexCardVO> lastCards)
+    public static int ComparePoint(IReadOnlyList<ITelnenexCard> currectCards, IReadOnlyList<ITelnenexCard> lastCards)
     {
-        return currectCards[0].CompareTo(lastCards[0]);
+        return currectCards[0].CardData.Point.CompareTo(lastCards[0].CardData.Point);
     }
 
     public static int CompareCardType(int currectCardType)

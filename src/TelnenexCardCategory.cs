@@ -1,6 +1,13 @@
 using System;
 using System.Collections.Generic;
 
+/// <summary>
+/// A hand card of either red-ten game (TelnenexCardVO, JlhsCardVO), as the card-type checks below read it.
+/// </summary>
+public interface ITelnenexCard
+{
+    TelnenexCardData CardData { get; }
+}
 
 /// <summary>
 /// Accepts a pair played onto a single card of the same point. Any last play that is not exactly
@@ -152,7 +159,7 @@ public class TelnenexDoubleDragon
     /// must already be sorted by point. Example: 3,3,4,4,5,5 is valid, and 3,3,5,5,6,6 fails at the
     /// first step.
     /// </summary>
-    public static bool IsEffectiveCardType(List<TelnenexCardVO> currectCards)
+    public static bool IsEffectiveCardType(IReadOnlyList<ITelnenexCard> currectCards)
     {
         bool retValue = false;
         int offset;
@@ -163,20 +170,20 @@ public class TelnenexDoubleDragon
         for (int i = 0; i < currectCards.Count - 1; i += 2)
         {
             offset = currectCards.Count - i;
-            if (currectCards[i].cardData.Point == EnumTelnenexCardPoint.Two
-            || currectCards[i + 1].cardData.Point == EnumTelnenexCardPoint.Two)
+            if (currectCards[i].CardData.Point == EnumTelnenexCardPoint.Two
+            || currectCards[i + 1].CardData.Point == EnumTelnenexCardPoint.Two)
             {
                 return false;
             }
             // On the last pair there is no following pair to step to, so only equality is checked.
             if (offset == 2)
             {
-                retValue = currectCards[i].cardData.Point == currectCards[i + 1].cardData.Point;
+                retValue = currectCards[i].CardData.Point == currectCards[i + 1].CardData.Point;
             }
             else
             {
-                if (currectCards[i].cardData.Point == currectCards[i + 1].cardData.Point
-                && (int)(currectCards[i + 2].cardData.Point - currectCards[i].cardData.Point) == 1)
+                if (currectCards[i].CardData.Point == currectCards[i + 1].CardData.Point
+                && (int)(currectCards[i + 2].CardData.Point - currectCards[i].CardData.Point) == 1)
                 {
                     retValue = true;
                 }
@@ -192,9 +199,9 @@ public class TelnenexDoubleDragon
     /// <summary>
     /// Compares the last and highest cards, which assumes both lists are sorted ascending.
     /// </summary>
-    public static int ComparePoint(List<TelnenexCardVO> currectCards, List<TelnenexCardVO> lastCards)
+    public static int ComparePoint(IReadOnlyList<ITelnenexCard> currectCards, IReadOnlyList<ITelnenexCard> lastCards)
     {        
-        int retValue = currectCards[currectCards.Count - 1].CompareTo(lastCards[lastCards.Count - 1]);
+        int retValue = currectCards[currectCards.Count - 1].CardData.Point.CompareTo(lastCards[lastCards.Count - 1].CardData.Point);
         return retValue;
                 
     }
@@ -253,20 +260,20 @@ public class TelnenexDoubleRedTen
     /// <summary>
     /// Two tens, each of which must be FANGKUAI or HONGTAO.
     /// </summary>
-    public static bool IsEffectiveCardType(List<TelnenexCardVO> currectCards)
+    public static bool IsEffectiveCardType(IReadOnlyList<ITelnenexCard> currectCards)
     {
         bool retValue = false;
         if (currectCards.Count != 2)
         {
             return false;
         }
-        if (currectCards[0].cardData.Point == EnumTelnenexCardPoint.Ten
-            && currectCards[1].cardData.Point == EnumTelnenexCardPoint.Ten)
+        if (currectCards[0].CardData.Point == EnumTelnenexCardPoint.Ten
+            && currectCards[1].CardData.Point == EnumTelnenexCardPoint.Ten)
         {
-            if ((currectCards[0].cardData.Variety == EnumCardVariety.FANGKUAI
-                || currectCards[0].cardData.Variety == EnumCardVariety.HONGTAO)
-                && (currectCards[1].cardData.Variety == EnumCardVariety.FANGKUAI
-                || currectCards[1].cardData.Variety == EnumCardVariety.HONGTAO))
+            if ((currectCards[0].CardData.Variety == EnumCardVariety.FANGKUAI
+                || currectCards[0].CardData.Variety == EnumCardVariety.HONGTAO)
+                && (currectCards[1].CardData.Variety == EnumCardVariety.FANGKUAI
+                || currectCards[1].CardData.Variety == EnumCardVariety.HONGTAO))
             {
                 retValue = true;
             }
@@ -277,7 +284,7 @@ public class TelnenexDoubleRedTen
     /// <summary>
     /// Always -1, so only ShiZi, through CompareCardType, can beat this play.
     /// </summary>
-    public static int ComparePoint(List<TelnenexCardVO> currectCards, List<TelnenexCardVO> lastCards)
+    public static int ComparePoint(IReadOnlyList<ITelnenexCard> currectCards, IReadOnlyList<ITelnenexCard> lastCards)
     {
         int retValue = -1;
         return retValue;
@@ -330,7 +337,7 @@ public class TelnenexDragon
     /// Three or more cards, each exactly one point above the card before it, with no Two after the
     /// first. Example: 5,6,7 is valid and 5,6,8 is not. The list must already be sorted.
     /// </summary>
-    public static bool IsEffectiveCardType(List<TelnenexCardVO> currectCards)
+    public static bool IsEffectiveCardType(IReadOnlyList<ITelnenexCard> currectCards)
     {
         bool retValue = false;
         if (currectCards.Count < 3)
@@ -339,14 +346,14 @@ public class TelnenexDragon
         }
         for (int i = 1; i < currectCards.Count; i++)
         {
-            if (currectCards[i].cardData.Point == EnumTelnenexCardPoint.Two)
+            if (currectCards[i].CardData.Point == EnumTelnenexCardPoint.Two)
             {
                 return false;
             }
             // The loop returns as soon as a gap is found, so retValue is true only if every step
             // was exactly 1.
-            retValue = (int)(currectCards[i].cardData.Point
-                - currectCards[i - 1].cardData.Point) == 1;
+            retValue = (int)(currectCards[i].CardData.Point
+                - currectCards[i - 1].CardData.Point) == 1;
             if (!retValue)
             {
                 return retValue;
@@ -358,9 +365,9 @@ public class TelnenexDragon
     /// <summary>
     /// Compares the highest cards, so a longer run is not ranked above a shorter one by length.
     /// </summary>
-    public static int ComparePoint(List<TelnenexCardVO> currectCards, List<TelnenexCardVO> lastCards)
+    public static int ComparePoint(IReadOnlyList<ITelnenexCard> currectCards, IReadOnlyList<ITelnenexCard> lastCards)
     {
-        int retValue = currectCards[currectCards.Count - 1].CompareTo(lastCards[lastCards.Count - 1]);
+        int retValue = currectCards[currectCards.Count - 1].CardData.Point.CompareTo(lastCards[lastCards.Count - 1].CardData.Point);
         return retValue;
     }
 
@@ -453,19 +460,19 @@ public class TelnenexGouCard
 public class TelnenexPair
 {
     public static int CardType = (int)EnumTelnenexCardCategory.Dui_Zi;
-    public static bool IsEffectiveCardType(List<TelnenexCardVO> currectCards)
+    public static bool IsEffectiveCardType(IReadOnlyList<ITelnenexCard> currectCards)
     {
         bool retValue = false;
         if (currectCards.Count == 2)
         {
             // Ids 110 and 310 together are rejected before the point check, in either order, so
             // this combination is never a pair.
-            if ((currectCards[0].cardData.Id == 110 && currectCards[1].cardData.Id == 310)
-                || (currectCards[0].cardData.Id == 310 && currectCards[1].cardData.Id == 110))
+            if ((currectCards[0].CardData.Id == 110 && currectCards[1].CardData.Id == 310)
+                || (currectCards[0].CardData.Id == 310 && currectCards[1].CardData.Id == 110))
             {
                 return retValue; ;
             }
-            if (currectCards[0].cardData.Point == currectCards[1].cardData.Point) 
+            if (currectCards[0].CardData.Point == currectCards[1].CardData.Point) 
             {
                 retValue = true;
             }
@@ -473,9 +480,9 @@ public class TelnenexPair
         }
         return retValue;
     }
-    public static int ComparePoint(List<TelnenexCardVO> currectCards, List<TelnenexCardVO> lastCards)
+    public static int ComparePoint(IReadOnlyList<ITelnenexCard> currectCards, IReadOnlyList<ITelnenexCard> lastCards)
     {
-        int retValue = currectCards[0].CompareTo(lastCards[0]);
+        int retValue = currectCards[0].CardData.Point.CompareTo(lastCards[0].CardData.Point);
         return retValue;        
     }
 
@@ -536,7 +543,7 @@ public class TelnenexPair
 public class TelnenexSingleCard
 {
     public static int CardType = (int)EnumTelnenexCardCategory.Single;
-    public static bool IsEffectiveCardType(List<TelnenexCardVO> currectCards)
+    public static bool IsEffectiveCardType(IReadOnlyList<ITelnenexCard> currectCards)
     {
         bool retValue = false;
         if (currectCards.Count == 1)
@@ -549,13 +556,13 @@ public class TelnenexSingleCard
     /// <summary>
     /// With nothing on the table, any single card wins (returns 1) and no comparison is made.
     /// </summary>
-    public static int ComparePoint(List<TelnenexCardVO> currectCards, List<TelnenexCardVO> lastCards)
+    public static int ComparePoint(IReadOnlyList<ITelnenexCard> currectCards, IReadOnlyList<ITelnenexCard> lastCards)
     {
         if (lastCards.Count == 0)
         {
             return 1;
         }
-        int retValue = currectCards[0].CompareTo(lastCards[0]);
+        int retValue = currectCards[0].CardData.Point.CompareTo(lastCards[0].CardData.Point);
         return retValue;
     }
 

@@ -7,7 +7,7 @@ using UnityEngine;
 /// One card in the local player's hand: its data, its sprite object and the mouse handlers that
 /// drive drag selection. Cards order by Point alone.
 /// </summary>
-public class TelnenexCardVO : IComparable<TelnenexCardVO>, IDisposable
+public class TelnenexCardVO : IComparable<TelnenexCardVO>, IDisposable, ITelnenexCard
 {
     /// <summary>
     /// The card the mouse was pressed on. It is shared by every card, so only one drag runs at a
@@ -21,6 +21,7 @@ public class TelnenexCardVO : IComparable<TelnenexCardVO>, IDisposable
     private TelnenexCardListVO cardListVO;
     //牌信息
     public TelnenexCardData cardData;
+    public TelnenexCardData CardData { get { return cardData; } }
     //针对牌面物件做的操作
     public GameObject cardVO;
     //高光物件
