@@ -63,54 +63,28 @@ public static class Scenes
 		// The red-ten table.
 		Host.RegisterScene("HSGame", () =>
 		{
-			ResultPanel();
-			GameObject root = new GameObject("UI Root");
-			Make("UI_Top_Teg", root.transform).AddComponent<ShowBatteryLevel>();
-			// The named panel children TelnenexResourceInScenes enumerates and the views look up
-			// ("#" is each direction 0-3, "@n" each index below n).
-			Hold("UI Root/UI_ControllerPanel", "TuoGuanButton meirirenwuBG/renwu_bg/prizent_money meirirenwuBG/renwu_bg/prizent_lottery meirirenwuBG/Label meirirenwuBG/showrenwu_button");
-			Hold("UI_DealCard", "Card SendCard");
-			Hold("UI_DingCard", "Prefabs_DingCard_#");
-			Hold("UI_Bubble_Tops", "Bubble_Tips_ChaCard_#/Child0 Bubble_Tips_LiangCard_#");
-			Hold("UI_Font_Animation", "Tips_Hosting Tips_Illegal_Card_Rule Tips_No_Card_Big Tips_Wait_For_DingCard Tips_Wait_For_LiangCard_Or_QiuCard Tips_Pass_#");
-			Hold("UI_Gameclearingbox", "Gameclearingbox_bg jixuButton tuichuButton exp_# level_# money_# playername_# vip_#");
-			Hold("UI_MyInformation", "Role_Information_BlueDiamond Role_Information_DrawNum Role_Information_EscapeNum Role_Information_Head Role_Information_Level Role_Information_LoseNum Role_Information_Money Role_Information_NeedExp Role_Information_NickName Role_Information_WinNum Role_Information_WinProbability");
-			Hold("UI_Gameready", "Player#_ready");
-			Hold("UI_LiangCard", "UI_DoubleRedTen_#/Hong10Card1_# UI_DoubleRedTen_#/Hong10Card2_# UI_DoubleRedTen_#/hong10_dust_# UI_DoubleRedTen_#/fangkuai_# UI_DoubleRedTen_#/hongtao_# UI_SingleRedTen_#/#_Danhong10Card1 UI_SingleRedTen_#/#_Danhong10_Dust");
-			Hold("UI_LastCard_Count", "LastCards#");
-			Hold("UI_PlayerInfo", "PlayerInfo_#/Avatar_# PlayerInfo_#/UI_Name_# PlayerInfo_#/Player#_Detail");
-			Hold("UI_Rank", "Role_Rank_#");
-			Hold("UI Root/UI_Top_Teg", "RoomInfo");
-			Hold("UI_TimerCounter", "Timer_Background/Timer_Count Timer_Arrow# Timer_Flash_# Timert_#");
-			Hold("UI_TiePanel", "tie_left tie_right");
-			Hold("UI_SurrenderPanel", "surrender_left surrender_right");
-			Hold("UI_Buttons", "Button_Buchu Button_Buchu_Gray Button_Chapai Button_Chupai Button_Dingpai Button_Dingpai_Gray Button_Fangqi Button_Fangqi_Gray Button_Goupai Button_Jiupai Button_Jiupai_Gray Button_Liangpai Button_Liangpai_Gray Button_Quxiaotuoguan Button_Tishi Button_Touxiang Button_Touxiang_Gray Button_@5");
-			Hold("UI_MyCard", "Card@13");
-			Hold("UI_TableCard", "Container#");
-			Hold("UI_Role_Select_Frame", "Role_Select_BG Role_Select_Out_Frame/Role_Close Role_Select_Out_Frame/Role_Head_@5");
-			Hold("UI_Sounds", "BackGround Deal OtherSound ShowCard Shuffling HumanSound_@5");
-			Hold("UI_JiuCard", "JiuPaiBoom_#/#_Card_1 JiuPaiBoom_#/#_Card_2 JiuPaiBoom_#/#_Card_3 JiuPaiBoom_#/#_Card_4 JiuPaiBoom_#/#_Dust JiuPaiCannon_#/#_CannonCard_1 JiuPaiCannon_#/#_CannonCard_2 JiuPaiCannon_#/#_CannonCard_3 JiuPaiCannon_#/#_CannonDust");
-			Hold("UI_ChattingPanel", "Chat_BG");
-			Hold("UI_YaoqingPanel/YaoqingBG/Scroll View", "User@21");
-			Hold("UI_ShowEmoticonPanel", "Emoticon# MessagePlayer#");
-			GameObject.Find("UI_ShowChatHistoryPanel/Chat Area/Label");
-			Host.ResourceFolders["Sounds/HumanSound"] = VoiceClips();
-			Host.ResourceTypes["Sounds"] = typeof(AudioClip);
-			Host.ResourceTypes["jiabei"] = typeof(AudioClip);
-			// The prefabs, clips and head images HSGameResource's inspector wires.
-			HSGameResource resource = root.AddComponent<HSGameResource>();
-			resource.card = Resources.Load<GameObject>("card");
-			resource.tableCard = Resources.Load<GameObject>("tableCard");
-			resource.shufflingPrefab = Resources.Load<GameObject>("shufflingPrefab");
-			resource.ssg_fx_User_out = Resources.Load<AudioClip>("ssg_fx_User_out");
-			resource.role_head0 = resource.role_head1 = resource.role_head2 = resource.role_head3 = resource.role_head4 = new[] { new Texture2D(1, 1), new Texture2D(1, 1) };
+			GameObject root = TableScene();
 			root.AddComponent<TelnenexMain>();
 			root.AddComponent<HSGameUIButtons>();
+		});
+		// The sister game's table: the red-ten table's panels, with the Jlhs views' own objects.
+		Host.RegisterScene("JiLinHongShiMain", () =>
+		{
+			GameObject root = TableScene();
+			Hold("UI_TimerCounter", "Telnenex_Backgroud");
+			Hold("UI_TiePanel", "tie tie_tex tie_light");
+			Hold("UI_SurrenderPanel", "Surrender surrender_tex surrender_light");
+			Hold("UI_Gameclearingbox", "sex_#");
+			Hold("UI_DealCard", "UI_DealCard");
+			root.AddComponent<JlhsMain>();
 		});
 		// The sister game's room.
 		Host.RegisterScene("JiLinHongShiRoom", () =>
 		{
-			new GameObject("UI Root").AddComponent<JlhsRoom>();
+			ResultPanel();
+			GameObject root = new GameObject("UI Root");
+			root.AddComponent<ShareSDK>();
+			root.AddComponent<JlhsRoom>();
 		});
 		// The EvvaNor table.
 		Host.RegisterScene("EvvaNor", () =>
@@ -125,6 +99,53 @@ public static class Scenes
 			result.AddComponent<UIPanel>().enabled = false;
 			result.AddComponent<ResultWindowControl>();
 		});
+	}
+
+	// The red-ten table's scene content: its panels, their named children and the resources the table loads.
+	static GameObject TableScene()
+	{
+		ResultPanel();
+		GameObject root = new GameObject("UI Root");
+		Make("UI_Top_Teg", root.transform).AddComponent<ShowBatteryLevel>();
+		// The named panel children TelnenexResourceInScenes enumerates and the views look up
+		// ("#" is each direction 0-3, "@n" each index below n).
+		Hold("UI Root/UI_ControllerPanel", "TuoGuanButton meirirenwuBG/renwu_bg/prizent_money meirirenwuBG/renwu_bg/prizent_lottery meirirenwuBG/Label meirirenwuBG/showrenwu_button");
+		Hold("UI_DealCard", "Card SendCard");
+		Hold("UI_DingCard", "Prefabs_DingCard_#");
+		Hold("UI_Bubble_Tops", "Bubble_Tips_ChaCard_#/Child0 Bubble_Tips_LiangCard_#");
+		Hold("UI_Font_Animation", "Tips_Hosting Tips_Illegal_Card_Rule Tips_No_Card_Big Tips_Wait_For_DingCard Tips_Wait_For_LiangCard_Or_QiuCard Tips_Pass_#");
+		Hold("UI_Gameclearingbox", "Gameclearingbox_bg jixuButton tuichuButton exp_# level_# money_# playername_# vip_#");
+		Hold("UI_MyInformation", "Role_Information_BlueDiamond Role_Information_DrawNum Role_Information_EscapeNum Role_Information_Head Role_Information_Level Role_Information_LoseNum Role_Information_Money Role_Information_NeedExp Role_Information_NickName Role_Information_WinNum Role_Information_WinProbability");
+		Hold("UI_Gameready", "Player#_ready");
+		Hold("UI_LiangCard", "UI_DoubleRedTen_#/Hong10Card1_# UI_DoubleRedTen_#/Hong10Card2_# UI_DoubleRedTen_#/hong10_dust_# UI_DoubleRedTen_#/fangkuai_# UI_DoubleRedTen_#/hongtao_# UI_SingleRedTen_#/#_Danhong10Card1 UI_SingleRedTen_#/#_Danhong10_Dust");
+		Hold("UI_LastCard_Count", "LastCards#");
+		Hold("UI_PlayerInfo", "PlayerInfo_#/Avatar_# PlayerInfo_#/UI_Name_# PlayerInfo_#/Player#_Detail");
+		Hold("UI_Rank", "Role_Rank_#");
+		Hold("UI Root/UI_Top_Teg", "RoomInfo");
+		Hold("UI_TimerCounter", "Timer_Background/Timer_Count Timer_Arrow# Timer_Flash_# Timert_#");
+		Hold("UI_TiePanel", "tie_left tie_right");
+		Hold("UI_SurrenderPanel", "surrender_left surrender_right");
+		Hold("UI_Buttons", "Button_Buchu Button_Buchu_Gray Button_Chapai Button_Chupai Button_Dingpai Button_Dingpai_Gray Button_Fangqi Button_Fangqi_Gray Button_Goupai Button_Jiupai Button_Jiupai_Gray Button_Liangpai Button_Liangpai_Gray Button_Quxiaotuoguan Button_Tishi Button_Touxiang Button_Touxiang_Gray Button_@5");
+		Hold("UI_MyCard", "Card@13");
+		Hold("UI_TableCard", "Container#");
+		Hold("UI_Role_Select_Frame", "Role_Select_BG Role_Select_Out_Frame/Role_Close Role_Select_Out_Frame/Role_Head_@5");
+		Hold("UI_Sounds", "BackGround Deal OtherSound ShowCard Shuffling HumanSound_@5");
+		Hold("UI_JiuCard", "JiuPaiBoom_#/#_Card_1 JiuPaiBoom_#/#_Card_2 JiuPaiBoom_#/#_Card_3 JiuPaiBoom_#/#_Card_4 JiuPaiBoom_#/#_Dust JiuPaiCannon_#/#_CannonCard_1 JiuPaiCannon_#/#_CannonCard_2 JiuPaiCannon_#/#_CannonCard_3 JiuPaiCannon_#/#_CannonDust");
+		Hold("UI_ChattingPanel", "Chat_BG");
+		Hold("UI_YaoqingPanel/YaoqingBG/Scroll View", "User@21");
+		Hold("UI_ShowEmoticonPanel", "Emoticon# MessagePlayer#");
+		GameObject.Find("UI_ShowChatHistoryPanel/Chat Area/Label");
+		Host.ResourceFolders["Sounds/HumanSound"] = VoiceClips();
+		Host.ResourceTypes["Sounds"] = typeof(AudioClip);
+		Host.ResourceTypes["jiabei"] = typeof(AudioClip);
+		// The prefabs, clips and head images HSGameResource's inspector wires.
+		HSGameResource resource = root.AddComponent<HSGameResource>();
+		resource.card = Resources.Load<GameObject>("card");
+		resource.tableCard = Resources.Load<GameObject>("tableCard");
+		resource.shufflingPrefab = Resources.Load<GameObject>("shufflingPrefab");
+		resource.ssg_fx_User_out = Resources.Load<AudioClip>("ssg_fx_User_out");
+		resource.role_head0 = resource.role_head1 = resource.role_head2 = resource.role_head3 = resource.role_head4 = new[] { new Texture2D(1, 1), new Texture2D(1, 1) };
+		return root;
 	}
 
 	// The message box every HS scene holds: hidden, with the button groups its inspector wires.

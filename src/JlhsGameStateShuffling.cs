@@ -23,7 +23,7 @@ public class JlhsGameStateShuffling : ITelnenexGameState, System.IDisposable
 		isDisposed = false;
 		this.GameStateManager = GameStateManager;
 		isPlayShufflingPrefab = false;
-		ShufflingPrefab = Object.Instantiate(JlhsMain.hsGameResource.shufflingPrefab);
+		ShufflingPrefab = Object.Instantiate(TelnenexMain.hsGameResource.shufflingPrefab);
 		// GameObject.Find only returns an active object, so ShufflingPanel must be active in the
 		// scene when this runs.
 		ShufflingPrefab.transform.parent = GameObject.Find("ShufflingPanel").transform;
@@ -50,7 +50,7 @@ public class JlhsGameStateShuffling : ITelnenexGameState, System.IDisposable
 			// rebuilds it here.
 			if (ShufflingPrefab == null)
 			{
-				ShufflingPrefab = Object.Instantiate(JlhsMain.hsGameResource.shufflingPrefab);
+				ShufflingPrefab = Object.Instantiate(TelnenexMain.hsGameResource.shufflingPrefab);
 				ShufflingPrefab.transform.parent = GameObject.Find("ShufflingPanel").transform;
 				ShufflingPrefab.transform.localPosition = Vector3.zero;
 				ShufflingPrefab.transform.localScale = Vector3.one;

@@ -7,7 +7,6 @@ using System.Runtime.InteropServices;
 
 public class JlhsMain : GameParent
 {
-    public static HSGameResource hsGameResource;
     private List<object> CollapseMessages;
 
     //临时
@@ -232,7 +231,7 @@ public class JlhsMain : GameParent
         {
             UserInfo otherPlayer = tempDeskInfo.UserList[(int)userJoin.station];
             PublicTELNENEX_Chat.AddSystemMessage(otherPlayer.NickName + "进入了");
-            GameStateManager.main.GameView.ScenesVO.OtherSound.GetComponent<AudioSource>().PlayOneShot(hsGameResource.ssg_fx_User_out);
+            GameStateManager.main.GameView.ScenesVO.OtherSound.GetComponent<AudioSource>().PlayOneShot(TelnenexMain.hsGameResource.ssg_fx_User_out);
             AddUserInfo(otherPlayer);
         }
     }
@@ -765,7 +764,7 @@ public class JlhsMain : GameParent
                 if (((int)user.DeskIndex) == userLeave.station)
                 {
                     Debug.Log("++++++Must be show leave message on chagging window.");
-                    GameStateManager.main.GameView.ScenesVO.OtherSound.GetComponent<AudioSource>().PlayOneShot(hsGameResource.ssg_fx_User_out);
+                    GameStateManager.main.GameView.ScenesVO.OtherSound.GetComponent<AudioSource>().PlayOneShot(TelnenexMain.hsGameResource.ssg_fx_User_out);
                     user.HasSelectedRole = false;
                 }
             }

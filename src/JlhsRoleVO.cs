@@ -492,7 +492,7 @@ public class JlhsRoleVO : IDisposable
             // makes Int32.Parse throw, and the cards built before it stay in the hand.
             cardItem = new JlhsCardData(Int32.Parse(it));
             Debug.Log("*******" + cardItem.Id + "   " + cardItem.Point + "     " + cardItem.Variety);
-            orignalCard = UnityEngine.Object.Instantiate(JlhsMain.hsGameResource.card) as GameObject;
+            orignalCard = UnityEngine.Object.Instantiate(TelnenexMain.hsGameResource.card) as GameObject;
             orignalCard.transform.parent = GameResource.ResourceInScenes.uiMyCardPanel.transform;
             orignalCard.name = "Card_" + i;
             // Each hand card copies its position and size from the placeholder "Card" + i. The
@@ -786,7 +786,7 @@ public class JlhsRoleVO : IDisposable
         foreach (string it in data)
         {
             cardItem = new JlhsCardData(Int32.Parse(it));
-            orignalCard = UnityEngine.Object.Instantiate(JlhsMain.hsGameResource.tableCard) as GameObject;
+            orignalCard = UnityEngine.Object.Instantiate(TelnenexMain.hsGameResource.tableCard) as GameObject;
             switch (cardItem.Variety)
             {
                 case EnumCardVariety.HEITAO:
@@ -990,7 +990,7 @@ public class JlhsRoleVO : IDisposable
         foreach (string it in data)
         {
             cardItem = new JlhsCardData(Int32.Parse(it));
-            orignalCard = UnityEngine.Object.Instantiate(JlhsMain.hsGameResource.tableCard) as GameObject;
+            orignalCard = UnityEngine.Object.Instantiate(TelnenexMain.hsGameResource.tableCard) as GameObject;
             switch (cardItem.Variety)
             {
                 case EnumCardVariety.HEITAO:

@@ -8,6 +8,16 @@ public class JlhsRoom : RoomParent
     public override void Awake()
     {
         base.Awake();
+        // The desk list and the loading screen draw from the common and login packs, which the HS
+        // screens do not load.
+        if (!GlobalClass.LoadCommonRes)
+        {
+            StartCoroutine(new AssetsLoader.CoomonRes().Load());
+        }
+        if (!GlobalClass.LoadLoginRes)
+        {
+            StartCoroutine(new AssetsLoader.LoadingRes().Load());
+        }
     }
 
     /// <summary>
@@ -17,6 +27,21 @@ public class JlhsRoom : RoomParent
     public override void OnRoomList(Hashtable roomList)
     {
         base.OnRoomList(roomList);
+    }
+
+    /// <summary>
+    /// 绘制桌子列表和加载进度
+    /// </summary>
+    public override void OnGUI()
+    {
+        base.OnGUI();
+        // The desks' styles are the current skin's, as the named styles are.
+        GameSkin = GUI.skin;
+        if (GlobalClass.LoadCommonRes)
+        {
+            ShowDesktopsList();
+        }
+        ShowLoading();
     }
 
     protected override void ShowDesktopsList()
@@ -79,6 +104,7 @@ public class JlhsRoom : RoomParent
             else
                 mbs.Msg = err.ToString();
             GlobalClass.MsgBox.AddToBuffer(mbs);
+            UnityEngine.GameObject.Find("PopupResultPanel").GetComponent<HSShowResult>().ShowResultPanel();
         }
     }
     #endregion
