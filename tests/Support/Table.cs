@@ -19,7 +19,7 @@ public static class Table
 		return p;
 	}
 
-	public static void LogIn()
+	public static void LogIn(int gameId = GameId)
 	{
 		Client.Start();
 		Client.LogIn("user" + MyId, "secret");
@@ -34,15 +34,15 @@ public static class Table
 		Client.Receive(200, 1);
 		Client.Receive(200, 7, me);
 		Client.Receive(200, (int)MessageID.AssistantID.MoneyRank, Enumerable.Range(0, 20).SelectMany(i => DataParse.DataPackage(new TopListResult { money = 100, userNick = Client.Chars("rich" + i, 32) })).ToArray());
-		RoomList();
+		RoomList(gameId);
 	}
 
-	// The server's room list: the one red-ten room.
-	public static void RoomList()
+	// The server's room list: the one room, of the red-ten game unless another is named.
+	public static void RoomList(int gameId = GameId)
 	{
 		GameRoomInfo room = new GameRoomInfo();
 		room.uRoomID = RoomId;
-		room.uGameID = GameId;
+		room.uGameID = gameId;
 		room.uServicePort = 9339;
 		room.coin = 100;
 		room.szGameRoomName = Client.Chars("Room", 64);
@@ -63,15 +63,21 @@ public static class Table
 		login.uNameID = GameId;
 		Client.Receive(200, 9, login);
 		Host.Frames(3);
-		Client.Receive(300, 12, new[] { "Me", "Right", "Across", "Left" }.SelectMany((nick, i) => DataParse.DataPackage(Player(MyId + i, nick))).ToArray());
-		DeskInfo desk = new DeskInfo();
-		desk.deskPlayersInfo = Client.Chars("", 256);
-		Client.Receive(300, 11, desk);
+		Desks();
 		GameObject.Find("UI Root").GetComponent<HSRoom>().DoJoin(1);
 		JoinGameDeskResult joined = new JoinGameDeskResult();
 		joined.result = (int)RoomDeskID.JoinDeskError.成功坐下;
 		Client.Receive(300, 13, joined);
 		Host.Frames(5);
+	}
+
+	// The room's players and its desks, all empty.
+	public static void Desks()
+	{
+		Client.Receive(300, 12, new[] { "Me", "Right", "Across", "Left" }.SelectMany((nick, i) => DataParse.DataPackage(Player(MyId + i, nick))).ToArray());
+		DeskInfo desk = new DeskInfo();
+		desk.deskPlayersInfo = Client.Chars("", 256);
+		Client.Receive(300, 11, desk);
 	}
 
 	// The desk as the server lists it: "seat,userId,state;" for each seated player.

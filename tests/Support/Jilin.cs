@@ -1,0 +1,37 @@
+using System.Linq;
+using MessageStruct;
+using UnityEngine;
+
+// Brings the player from the program's start to the sister game (吉林红十): the room entry loads HSRoom,
+// whose room login result loads JiLinHongShiRoom; a seat there loads MJ_Loading → JiLinHongShiMain.
+public static class Jilin
+{
+	public const int GameId = 10101011;
+
+	// Logs in and enters the Jilin room, whose desk list holds one empty desk.
+	public static JlhsRoom Room()
+	{
+		Table.LogIn(GameId);
+		GameObject.Find("UI Root").GetComponent<HSLoginUIController>().SelectedRoom(Table.RoomId);
+		Host.Frames(3);
+		RoomLoginInfo login = new RoomLoginInfo();
+		login.deskId = -1;
+		login.uNameID = GameId;
+		Client.Receive(200, 9, login);
+		Host.Frames(3);
+		// In HSRoom the room login result, as after a room switch, loads JiLinHongShiRoom.
+		Client.Receive(200, 9, login);
+		Host.Frames(3);
+		Table.Desks();
+		return GameObject.Find("UI Root").GetComponent<JlhsRoom>();
+	}
+
+	// The server's answer to a seat request.
+	public static void Seated(RoomDeskID.JoinDeskError result)
+	{
+		JoinGameDeskResult joined = new JoinGameDeskResult();
+		joined.result = (int)result;
+		Client.Receive(300, 13, joined);
+		Host.Frames(10);
+	}
+}
