@@ -77,6 +77,7 @@ public static class Scenes
 			Hold("UI_Gameclearingbox", "sex_#");
 			Hold("UI_DealCard", "UI_DealCard");
 			root.AddComponent<JlhsMain>();
+			root.AddComponent<HSGameUIButtons>();
 		});
 		// The sister game's room.
 		Host.RegisterScene("JiLinHongShiRoom", () =>

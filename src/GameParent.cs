@@ -377,7 +377,9 @@ public class GameParent : CommonParent
         }
         else
         {
-            if (GlobalClass.CurrentRoomInfo.GameID == (int)ConstantData.GameID.HS)
+            // Both red-ten games' messages carry TelnenexMessageID's numbers.
+            if (GlobalClass.CurrentRoomInfo.GameID == (int)ConstantData.GameID.HS
+                || GlobalClass.CurrentRoomInfo.GameID == (int)ConstantData.GameID.HS_Jilin)
             {
                 content = ((TelnenexMessageID.ResponseID)headStruct.bAssistantID).ToString();
             }

@@ -3,12 +3,28 @@ using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
-/// Button callbacks for the table scene; it must sit on the same GameObject as TelnenexMain, which
-/// Start fetches from its own transform.
+/// What the table's buttons call on either red-ten game's main (TelnenexMain, JlhsMain).
+/// </summary>
+public interface IHSTable
+{
+    TelnenexResourceInScenes ResourceInScenes { get; }
+    void ShowVolume();
+    void SaveVolume();
+    void CancelVolume();
+    void ChangeVolume(int selector);
+    void ConfirmExitGame();
+    void SetTuoGuan();
+    void MoveAllCardsDown();
+}
+
+/// <summary>
+/// Button callbacks for the table scene; it must sit on the same GameObject as the table's main
+/// (TelnenexMain or JlhsMain), which Start fetches from its own transform.
 /// </summary>
 public class HSGameUIButtons : MonoBehaviour 
 {
-    TelnenexMain telnenexMain;
+    GameParent telnenexMain;
+    IHSTable table;
     UIPanel shibujianruPanel;
     GameObject shibujianruMsgLabel;
     bool ishuiyuangongnengPanel;
@@ -18,7 +34,8 @@ public class HSGameUIButtons : MonoBehaviour
 	// Use this for initialization
 	void Start () 
     {
-        telnenexMain = transform.GetComponent<TelnenexMain>();
+        telnenexMain = transform.GetComponent<GameParent>();
+        table = (IHSTable)telnenexMain;
         shibujianruPanel = GameObject.Find("UI_ShibujiaruPanel").GetComponent<UIPanel>();
         shibujianruMsgLabel = GameObject.Find("UI_ShibujiaruPanel/wenjiaru_BG/MsgLabel").gameObject;
 	}
@@ -40,25 +57,25 @@ public class HSGameUIButtons : MonoBehaviour
     //在制定控制面板中 返回大厅
     public void PressedBackinControllerPanel()
     {
-        transform.GetComponent<TelnenexMain>().CloseHelp();
+        telnenexMain.CloseHelp();
     }
 
     //在制定控制面板中 托管
     public void PressedTuoGuaninControllerPanel()
     {
-        ((TelnenexGameStateStartRound)transform.GetComponent<TelnenexMain>().GameStateManager.StateStartRound).SetTuoGuan();
+        table.SetTuoGuan();
     }
 
     //在制定控制面板中  设置
     public void PressedSheZhiinControllerPanel()
     {
-        telnenexMain.ShowVolume();
+        table.ShowVolume();
     }
 
     //在制定控制面板中   聊天
     public void PressedLiaoTianinControllerPanel()
     {
-        telnenexMain.GameResource.ResourceInScenes.uiChattingPanel.GetComponent<UIPanel>().alpha = 1;
+        table.ResourceInScenes.uiChattingPanel.GetComponent<UIPanel>().alpha = 1;
     }
 
     //在制定控制面板中   记录
@@ -74,23 +91,23 @@ public class HSGameUIButtons : MonoBehaviour
         List<UserInfo> RoomPlayersInfo = telnenexMain.GameInvateShow.Invate();
         Debug.Log(RoomPlayersInfo.Count);
         SetUserInfoToYaoqing(RoomPlayersInfo);
-        telnenexMain.GameResource.ResourceInScenes.uiYaoqingPanel.GetComponent<UIPanel>().alpha = 1;
+        table.ResourceInScenes.uiYaoqingPanel.GetComponent<UIPanel>().alpha = 1;
     }
 
    
     //双击背景
     public void DoubleClickBackground()
     {
-        telnenexMain.GameStateManager.main.GameView.RolesVO.RolesVO[(int)GlobalClass.CurrentPlayer.DeskDirection].MoveAllCardsDown();
+        table.MoveAllCardsDown();
     }
 
     void SetUserInfoToYaoqing(List<UserInfo> RoomPlayersInfo)
     {
         // Every slot is hidden first so that rows left over from a longer earlier list do not stay
         // visible.
-        for (int i = 0; i < telnenexMain.GameResource.ResourceInScenes.resYaoqing.Count; i++)
+        for (int i = 0; i < table.ResourceInScenes.resYaoqing.Count; i++)
         {
-            telnenexMain.GameResource.ResourceInScenes.resYaoqing["User" + i].SetActive(false);
+            table.ResourceInScenes.resYaoqing["User" + i].SetActive(false);
         }
 
         for (int i = 0; i < RoomPlayersInfo.Count; i++)
@@ -101,45 +118,45 @@ public class HSGameUIButtons : MonoBehaviour
             {
                 break;
             }
-            telnenexMain.GameResource.ResourceInScenes.resYaoqing["User" + i].SetActive(true);
+            table.ResourceInScenes.resYaoqing["User" + i].SetActive(true);
             // IsVIP above 3 shows the icon with whatever sprite it already had, because no branch
             // sets one.
             if(RoomPlayersInfo[i].IsVIP>0)
             {
-                telnenexMain.GameResource.ResourceInScenes.resYaoqing["User" + i].transform.Find("vipLevel").GetComponent<UISprite>().alpha = 1;
+                table.ResourceInScenes.resYaoqing["User" + i].transform.Find("vipLevel").GetComponent<UISprite>().alpha = 1;
                 if (RoomPlayersInfo[i].IsVIP == 1)
                 {
-                    telnenexMain.GameResource.ResourceInScenes.resYaoqing["User" + i].transform.Find("vipLevel").GetComponent<UISprite>().spriteName = "icon_lanzuan";
+                    table.ResourceInScenes.resYaoqing["User" + i].transform.Find("vipLevel").GetComponent<UISprite>().spriteName = "icon_lanzuan";
                 }
                 else if (RoomPlayersInfo[i].IsVIP == 2)
                 {
-                    telnenexMain.GameResource.ResourceInScenes.resYaoqing["User" + i].transform.Find("vipLevel").GetComponent<UISprite>().spriteName = "icon_hongzuan";
+                    table.ResourceInScenes.resYaoqing["User" + i].transform.Find("vipLevel").GetComponent<UISprite>().spriteName = "icon_hongzuan";
                 }
                 else if (RoomPlayersInfo[i].IsVIP == 3)
                 {
-                    telnenexMain.GameResource.ResourceInScenes.resYaoqing["User" + i].transform.Find("vipLevel").GetComponent<UISprite>().spriteName = "icon_huangzuan";
+                    table.ResourceInScenes.resYaoqing["User" + i].transform.Find("vipLevel").GetComponent<UISprite>().spriteName = "icon_huangzuan";
                 }
             }
             else
             {
-                telnenexMain.GameResource.ResourceInScenes.resYaoqing["User" + i].transform.Find("vipLevel").GetComponent<UISprite>().alpha = 0;
+                table.ResourceInScenes.resYaoqing["User" + i].transform.Find("vipLevel").GetComponent<UISprite>().alpha = 0;
             }
             
             if (RoomPlayersInfo[i].IsVIP > 0)
             {
-                telnenexMain.GameResource.ResourceInScenes.resYaoqing["User" + i].transform.Find("nickname").GetComponent<UILabel>().text = RoomPlayersInfo[i].NickName;
-                telnenexMain.GameResource.ResourceInScenes.resYaoqing["User" + i].transform.Find("nickname").GetComponent<UILabel>().color = new Color(1, 0, 0);
+                table.ResourceInScenes.resYaoqing["User" + i].transform.Find("nickname").GetComponent<UILabel>().text = RoomPlayersInfo[i].NickName;
+                table.ResourceInScenes.resYaoqing["User" + i].transform.Find("nickname").GetComponent<UILabel>().color = new Color(1, 0, 0);
             }
             else
             {
-                telnenexMain.GameResource.ResourceInScenes.resYaoqing["User" + i].transform.Find("nickname").GetComponent<UILabel>().text = RoomPlayersInfo[i].NickName; ;
-                telnenexMain.GameResource.ResourceInScenes.resYaoqing["User" + i].transform.Find("nickname").GetComponent<UILabel>().color = new Color(1, 1, 1);
+                table.ResourceInScenes.resYaoqing["User" + i].transform.Find("nickname").GetComponent<UILabel>().text = RoomPlayersInfo[i].NickName; ;
+                table.ResourceInScenes.resYaoqing["User" + i].transform.Find("nickname").GetComponent<UILabel>().color = new Color(1, 1, 1);
             }
             // The game ID 10101010 picks the level table; it matches the HSGame case in
             // HSHall.ShowLoadingAndLoad.
-            telnenexMain.GameResource.ResourceInScenes.resYaoqing["User" + i].transform.Find("level").GetComponent<UISprite>().spriteName = "dengji_" + Common.GetExperienceLevel(10101010, RoomPlayersInfo[i].Experience);
-            telnenexMain.GameResource.ResourceInScenes.resYaoqing["User" + i].transform.Find("money").GetComponent<UILabel>().text = RoomPlayersInfo[i].WalletMoney.ToString("N0");
-            telnenexMain.GameResource.ResourceInScenes.resYaoqing["User" + i].transform.Find("account").GetComponent<UILabel>().text = RoomPlayersInfo[i].Account; ;
+            table.ResourceInScenes.resYaoqing["User" + i].transform.Find("level").GetComponent<UISprite>().spriteName = "dengji_" + Common.GetExperienceLevel(10101010, RoomPlayersInfo[i].Experience);
+            table.ResourceInScenes.resYaoqing["User" + i].transform.Find("money").GetComponent<UILabel>().text = RoomPlayersInfo[i].WalletMoney.ToString("N0");
+            table.ResourceInScenes.resYaoqing["User" + i].transform.Find("account").GetComponent<UILabel>().text = RoomPlayersInfo[i].Account; ;
             Debug.Log("Yaoqing Show");
         }
     }
@@ -147,7 +164,7 @@ public class HSGameUIButtons : MonoBehaviour
     //隐藏邀请界面
     public void HideYaoqingPanel()
     {
-        telnenexMain.GameResource.ResourceInScenes.uiYaoqingPanel.GetComponent<UIPanel>().alpha = 0;
+        table.ResourceInScenes.uiYaoqingPanel.GetComponent<UIPanel>().alpha = 0;
     }
 
     public void SelectPlayertoYaoqing(GameObject obj)
@@ -155,20 +172,20 @@ public class HSGameUIButtons : MonoBehaviour
         // The invite goes to the account text shown in the row, so that label must keep holding
         // the raw account.
         telnenexMain.GameInvateShow.SendInvate(obj.transform.Find("account").GetComponent<UILabel>().text);
-        telnenexMain.GameResource.ResourceInScenes.uiYaoqingPanel.GetComponent<UIPanel>().alpha = 0;
+        table.ResourceInScenes.uiYaoqingPanel.GetComponent<UIPanel>().alpha = 0;
     }
 
     //显示任务
     public void PressedRenwuinControllerPanel()
     {
 
-        telnenexMain.GameResource.ResourceInScenes.uiControllerPanel.transform.Find("meirirenwuBG/renwu_bg").GetComponent<UITexture>().alpha = 1;
+        table.ResourceInScenes.uiControllerPanel.transform.Find("meirirenwuBG/renwu_bg").GetComponent<UITexture>().alpha = 1;
     }
 
     //隐藏人物
     public void HideRenwuinControllerPanel()
     {
-        telnenexMain.GameResource.ResourceInScenes.uiControllerPanel.transform.Find("meirirenwuBG/renwu_bg").GetComponent<UITexture>().alpha = 0;
+        table.ResourceInScenes.uiControllerPanel.transform.Find("meirirenwuBG/renwu_bg").GetComponent<UITexture>().alpha = 0;
     }
     #endregion
 
@@ -176,7 +193,7 @@ public class HSGameUIButtons : MonoBehaviour
     //在角色选择界面中返回大厅
     public void PressedCloseButtoninRoleSelectFramePanel()
     {
-        transform.GetComponent<TelnenexMain>().CloseHelp();
+        telnenexMain.CloseHelp();
     }
     #endregion
 
@@ -189,7 +206,7 @@ public class HSGameUIButtons : MonoBehaviour
     //在游戏结算界面退回大厅
     public void PressedTuichuButtoninGameClearPanel()
     {
-        transform.GetComponent<TelnenexMain>().CloseHelp();
+        telnenexMain.CloseHelp();
     }
     #endregion
 
@@ -237,8 +254,8 @@ public class HSGameUIButtons : MonoBehaviour
     //点击message按钮
     public void PressedMessageBtninChattingPanel()
     {
-        telnenexMain.GameResource.ResourceInScenes.resChatting["Chat_BG"].transform.Find("MessageContainer").GetComponent<UIWidget>().alpha = 1;
-        telnenexMain.GameResource.ResourceInScenes.resChatting["Chat_BG"].transform.Find("EmoticonContainer").GetComponent<UIWidget>().alpha = 0;
+        table.ResourceInScenes.resChatting["Chat_BG"].transform.Find("MessageContainer").GetComponent<UIWidget>().alpha = 1;
+        table.ResourceInScenes.resChatting["Chat_BG"].transform.Find("EmoticonContainer").GetComponent<UIWidget>().alpha = 0;
         GameObject.Find("MessageButton").GetComponent<UISprite>().spriteName = "kuaisuliaotian_butt_wenzi_2";
         GameObject.Find("MessageButton").GetComponent<UIButton>().normalSprite = "kuaisuliaotian_butt_wenzi_2";
         GameObject.Find("EmoticonButton").GetComponent<UISprite>().spriteName = "kuaisuliaotian_butt_biaoqing_1";
@@ -248,8 +265,8 @@ public class HSGameUIButtons : MonoBehaviour
     //点击emoticon按钮
     public void PressedEmoticonBtninChattingPanel()
     {
-        telnenexMain.GameResource.ResourceInScenes.resChatting["Chat_BG"].transform.Find("MessageContainer").GetComponent<UIWidget>().alpha = 0;
-        telnenexMain.GameResource.ResourceInScenes.resChatting["Chat_BG"].transform.Find("EmoticonContainer").GetComponent<UIWidget>().alpha = 1;
+        table.ResourceInScenes.resChatting["Chat_BG"].transform.Find("MessageContainer").GetComponent<UIWidget>().alpha = 0;
+        table.ResourceInScenes.resChatting["Chat_BG"].transform.Find("EmoticonContainer").GetComponent<UIWidget>().alpha = 1;
         GameObject.Find("MessageButton").GetComponent<UISprite>().spriteName = "kuaisuliaotian_butt_wenzi_1";
         GameObject.Find("MessageButton").GetComponent<UIButton>().normalSprite = "kuaisuliaotian_butt_wenzi_1";
         GameObject.Find("EmoticonButton").GetComponent<UISprite>().spriteName = "kuaisuliaotian_butt_biaoqing_2";
@@ -261,36 +278,36 @@ public class HSGameUIButtons : MonoBehaviour
     //点击确定按钮
     public void PressedQuedinginSettingPanel()
     {
-        telnenexMain.SaveVolume();
+        table.SaveVolume();
     }
 
     //点击取消按钮
     public void PressedQuxiaoinSettingPanel()
     {
-        telnenexMain.CancelVolume();
+        table.CancelVolume();
     }
 
     public void EffectSoundCheckBtn()
     {
-        telnenexMain.ChangeVolume(0);
+        table.ChangeVolume(0);
     }
 
     public void BGMCheckBtn()
     {
-        telnenexMain.ChangeVolume(1);
+        table.ChangeVolume(1);
     }
     #endregion
 
     #region Chatting History
     public void HideChatHistoryPanel()
     {
-        telnenexMain.GameResource.ResourceInScenes.uiShowChatHistoryPanel.GetComponent<UIPanel>().alpha = 0;
+        table.ResourceInScenes.uiShowChatHistoryPanel.GetComponent<UIPanel>().alpha = 0;
     }
 
     public void ShowChatHistoryPanel()
     {
-        telnenexMain.GameResource.ResourceInScenes.uiShowChatHistoryPanel.transform.Find("Chat Area/Label").GetComponent<UILabel>().pivot = UIWidget.Pivot.TopLeft;
-        telnenexMain.GameResource.ResourceInScenes.uiShowChatHistoryPanel.GetComponent<UIPanel>().alpha = 1;
+        table.ResourceInScenes.uiShowChatHistoryPanel.transform.Find("Chat Area/Label").GetComponent<UILabel>().pivot = UIWidget.Pivot.TopLeft;
+        table.ResourceInScenes.uiShowChatHistoryPanel.GetComponent<UIPanel>().alpha = 1;
     }
     #endregion
 
@@ -302,24 +319,24 @@ public class HSGameUIButtons : MonoBehaviour
             // any other value is an emoticon index.
             if (emoticonIdx != -1)
             {
-                telnenexMain.GameResource.ResourceInScenes.resShowEmoticon["Emoticon" + seatIdx].GetComponent<HSShowEmoticon>().ShowEmoticon(emoticonIdx);
+                table.ResourceInScenes.resShowEmoticon["Emoticon" + seatIdx].GetComponent<HSShowEmoticon>().ShowEmoticon(emoticonIdx);
             }
             else
             {
-                telnenexMain.GameResource.ResourceInScenes.resShowEmoticon["MessagePlayer" + seatIdx].GetComponent<HSShowBubbleChat>().ShowChat(rMsg);
+                table.ResourceInScenes.resShowEmoticon["MessagePlayer" + seatIdx].GetComponent<HSShowBubbleChat>().ShowChat(rMsg);
             }
 
         }
 
-        telnenexMain.GameResource.ResourceInScenes.resShowChatHistory["Chat Area"].GetComponent<UITextList>().Add(msg);
-        telnenexMain.GameResource.ResourceInScenes.resShowChatHistory["Chat Area"].GetComponent<UITextList>().Add(msg1);
+        table.ResourceInScenes.resShowChatHistory["Chat Area"].GetComponent<UITextList>().Add(msg);
+        table.ResourceInScenes.resShowChatHistory["Chat Area"].GetComponent<UITextList>().Add(msg1);
         // Turns the unread marker back on; PressedJiLuinControllerPanel turns it off again.
         GameObject.Find("JiLuButton/Sprite").GetComponent<UISprite>().enabled = true;
     }
 
     public void HideChattingPanel()
     {
-        telnenexMain.GameResource.ResourceInScenes.uiChattingPanel.GetComponent<UIPanel>().alpha = 0;
+        table.ResourceInScenes.uiChattingPanel.GetComponent<UIPanel>().alpha = 0;
     }
 
     #region 立即加入界面
@@ -409,8 +426,8 @@ public class HSGameUIButtons : MonoBehaviour
     /// </summary>
     public void PressedQuedinginQiangTuiPanel()
     {
-        telnenexMain.GameResource.ResourceInScenes.uiQiangTuiPanel.GetComponent<UIPanel>().alpha = 1;
-        telnenexMain.ConfirmExitGame();
+        table.ResourceInScenes.uiQiangTuiPanel.GetComponent<UIPanel>().alpha = 1;
+        table.ConfirmExitGame();
     }
 
     /// <summary>
@@ -418,7 +435,7 @@ public class HSGameUIButtons : MonoBehaviour
     /// </summary>
     public void PressedQuxiaoQiangTuiPanel()
     {
-        telnenexMain.GameResource.ResourceInScenes.uiQiangTuiPanel.GetComponent<UIPanel>().alpha = 0;
+        table.ResourceInScenes.uiQiangTuiPanel.GetComponent<UIPanel>().alpha = 0;
     }
 
     #endregion

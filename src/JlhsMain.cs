@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using System.Runtime.InteropServices;
 
-public class JlhsMain : GameParent
+public class JlhsMain : GameParent, IHSTable
 {
     private List<object> CollapseMessages;
 
@@ -2045,6 +2045,21 @@ public class JlhsMain : GameParent
 
         GameResource.ResourceInScenes.resTopTegs["RoomInfo"].GetComponent<UILabel>().text = "目前排名：" + GlobalClass.Level
                         + "/" + GlobalClass.MatchCount + "  输赢金币：" + GlobalClass.WinMoney;
+    }
+
+    public TelnenexResourceInScenes ResourceInScenes
+    {
+        get { return GameResource.ResourceInScenes; }
+    }
+
+    public void SetTuoGuan()
+    {
+        ((JlhsGameStateStartRound)GameStateManager.StateStartRound).SetTuoGuan();
+    }
+
+    public void MoveAllCardsDown()
+    {
+        GameView.RolesVO.RolesVO[(int)GlobalClass.CurrentPlayer.DeskDirection].MoveAllCardsDown();
     }
 
     public bool BisGamingTip()

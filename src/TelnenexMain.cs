@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using System.Runtime.InteropServices;
 
-public class TelnenexMain : GameParent
+public class TelnenexMain : GameParent, IHSTable
 {
     public static HSGameResource hsGameResource;
     private List<object> CollapseMessages;
@@ -2110,6 +2110,21 @@ public class TelnenexMain : GameParent
 
         GameResource.ResourceInScenes.resTopTegs["RoomInfo"].GetComponent<UILabel>().text = "目前排名：" + GlobalClass.Level
                         + "/" + GlobalClass.MatchCount + "  输赢金币：" + GlobalClass.WinMoney;
+    }
+
+    public TelnenexResourceInScenes ResourceInScenes
+    {
+        get { return GameResource.ResourceInScenes; }
+    }
+
+    public void SetTuoGuan()
+    {
+        ((TelnenexGameStateStartRound)GameStateManager.StateStartRound).SetTuoGuan();
+    }
+
+    public void MoveAllCardsDown()
+    {
+        GameView.RolesVO.RolesVO[(int)GlobalClass.CurrentPlayer.DeskDirection].MoveAllCardsDown();
     }
 
     public bool BisGamingTip()

@@ -28,4 +28,32 @@ public class JilinTests
 		Assert.Contains("LoadLeve :   JiLinHongShiMain", Host.Log);
 		Assert.Equal("JiLinHongShiMain", Application.loadedLevelName);
 	}
+
+	[Fact]
+	public void TheTableStartsSeatsPlayersAndReadiesOnARole()
+	{
+		JlhsMain main = Jilin.Enter();
+		Assert.NotNull(Client.LastSent(301, 51));
+		Assert.Equal(4, main.GameView.RolesVO.RolesVO.Count);
+		Assert.NotNull(main.GameView.ScenesVO.CheckOutFrame);
+		Assert.NotNull(main.GameView.ScenesVO.ScenesTips);
+		Assert.True(main.GameView.ScenesVO.ScenesTimer.TimerComponent.IsStart);
+		Assert.Same(main.GameStateManager.StateSelectRole, main.GameStateManager.StateCurrect);
+		Assert.True(GameObject.Find("Role_Select_Out_Frame").GetComponent<UITexture>().enabled);
+		Table.Desk("0,1001,2;1,1002,2;3,1004,3;");
+		Table.Join(1);
+		Table.Join(3);
+		Assert.Equal("Right", main.RightPlayer.NickName);
+		Assert.Equal(DeskDircetion.左边, main.LeftPlayer.DeskDirection);
+		Assert.Contains(GameObject.Find("Chat Area").GetComponent<UITextList>().lines, l => l.Contains("Right进入了"));
+		// A second role clicked before the server answers sends nothing.
+		Host.Click(GameObject.Find("Role_Head_2"));
+		Host.Click(GameObject.Find("Role_Head_4"));
+		Assert.Equal(2, System.BitConverter.ToInt32(Client.LastSent(302, 130), 0));
+		Assert.Single(Client.Sent(), m => m.Item1 == 302 && m.Item2 == 130);
+		Client.Receive(302, 131, new TelnenexDataClass.ChooseRoleResult { roleID = 2 });
+		Assert.True(GlobalClass.CurrentPlayer.IsReady);
+		Assert.Same(main.GameStateManager.StateWaitStart, main.GameStateManager.StateCurrect);
+		Assert.False(GameObject.Find("Role_Select_Out_Frame").GetComponent<UITexture>().enabled);
+	}
 }

@@ -34,4 +34,15 @@ public static class Jilin
 		Client.Receive(300, 13, joined);
 		Host.Frames(10);
 	}
+
+	// Sits at the first free seat and receives the table's answer to its game data request.
+	public static JlhsMain Enter()
+	{
+		Room();
+		Host.PressButton("");
+		Host.Frames(2);
+		Seated(RoomDeskID.JoinDeskError.成功坐下);
+		Table.Arrive();
+		return GameObject.Find("UI Root").GetComponent<JlhsMain>();
+	}
 }

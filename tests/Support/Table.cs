@@ -100,12 +100,18 @@ public static class Table
 	public static TelnenexMain Enter(string roles = "0,-1;1,-1;2,-1;3,-1;")
 	{
 		Sit();
+		Arrive(roles);
+		return GameObject.Find("UI Root").GetComponent<TelnenexMain>();
+	}
+
+	// The table's answer to the game data request once seated at seat 0 (either red-ten game's table).
+	public static void Arrive(string roles = "0,-1;1,-1;2,-1;3,-1;")
+	{
 		Desk("0," + MyId + ",2;");
 		Join(0);
 		TelnenexDataClass.StationRoleID list = new TelnenexDataClass.StationRoleID();
 		list.result = Client.Chars(roles, 64);
 		Client.Receive(302, 134, list);
-		return GameObject.Find("UI Root").GetComponent<TelnenexMain>();
 	}
 
 	// Clicks role head 2 and receives the server's answer: the player is seated and ready.
@@ -122,12 +128,18 @@ public static class Table
 	public static TelnenexMain Full()
 	{
 		TelnenexMain main = Enter();
+		Others();
+		return main;
+	}
+
+	// The three others join, already ready, and we choose role 2.
+	public static void Others()
+	{
 		Desk("0," + MyId + ",2;1," + (MyId + 1) + ",3;2," + (MyId + 2) + ",3;3," + (MyId + 3) + ",3;");
 		Join(1);
 		Join(2);
 		Join(3);
 		ChooseRole();
-		return main;
 	}
 
 	// The deal ("id,id,...;"), then the shuffle's 3 seconds.
