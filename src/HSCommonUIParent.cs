@@ -384,8 +384,7 @@ public class HSCommonUIParent : HSMsgHandleExtension
 		{
 			num4 = (int)((float)GlobalClass.CurrentPlayer.WinCount / (float)num3 * 100f);
 		}
-		// Sex false selects the boy avatar and true selects the girl avatar.
-		if (!GlobalClass.CurrentPlayer.Sex)
+		if (GlobalClass.CurrentPlayer.Sex)
 		{
 			this.topPanel.transform.Find("useravatar").GetComponent<UISprite>().spriteName = "boy";
 		}

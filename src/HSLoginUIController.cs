@@ -447,6 +447,7 @@ public class HSLoginUIController :HSCommonUIParent
 					childs.Find ("renshu").GetComponent<UILabel> ().text = GlobalClass.RoomList [i].BeginTime +"到"+GlobalClass.RoomList [i].EndTime;
 					childs.Find ("renshu").GetComponent<UILabel> ().color = new Color (90f / 255f, 53f / 255f, 9f / 255f);
 					childs.Find ("jinruButton").GetComponent<UISprite> ().spriteName = "bisai_jinru";
+					childs.Find ("jinruButton").GetComponent <HSRoomSelect>().roomid = GlobalClass.RoomList [i].RoomID;
 				} else {
 					int tmpIndexer = 0;
 					switch (GlobalClass.RoomList [i].Coin) {
@@ -566,6 +567,7 @@ public class HSLoginUIController :HSCommonUIParent
 		//提前保存房间IP,当房间断线的时候可以进行重连
 		GameObject.Find ("UI Root").GetComponent<HSHall> ().ReConnectIP = GlobalClass.CurrentRoomInfo.ServiceIP;
 		GameObject.Find ("UI Root").GetComponent <HSHall> ().ReConnectPort = GlobalClass.CurrentRoomInfo.ServicePort;
+		GameObject.Find ("UI Root").GetComponent<HSHall> ().LostConnectType = 1;
 		string IP = Common.GetHostByUrl (GlobalClass.CurrentRoomInfo.ServiceIP);
 		Debug.Log ("Connect : " + IP + "   " + GlobalClass.CurrentRoomInfo.ServicePort);
 		SmartFox.Connection.Connect (IP, GlobalClass.CurrentRoomInfo.ServicePort);

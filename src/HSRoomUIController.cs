@@ -121,9 +121,7 @@ public class HSRoomUIController : HSCommonUIParent
         int SessionTopLevel = 0;
         
 
-        // Sex false shows the "boy" sprite here, while the table detail panel shows "boy" for
-        // true. Keep the two in mind together when changing either.
-        if (!GlobalClass.CurrentPlayer.Sex)
+        if (GlobalClass.CurrentPlayer.Sex)
             GameObject.Find("useravatar").GetComponent<UISprite>().spriteName = "boy";
 
         else

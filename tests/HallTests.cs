@@ -87,6 +87,38 @@ public class HallTests
 	}
 
 	[Fact]
+	public void AnotherRoomIsEnteredAfterARefusedOne()
+	{
+		InHall(50000);
+		Room(1).Find("jinruButton").GetComponent<HSRoomSelect>().PressedJinruButton();
+		Host.Frames(3);
+		Client.Receive(200, (int)AssistantID.RoomLoginResult, new RoomLoginInfo { resultID = 1 });
+		Shown();
+		Room(0).Find("jinruButton").GetComponent<HSRoomSelect>().PressedJinruButton();
+		Host.Frames(3);
+		Client.Receive(200, (int)AssistantID.RoomLoginResult, new RoomLoginInfo { uNameID = 10101010 });
+		Host.Frames(3);
+		Assert.Equal("HSRoom", Application.loadedLevelName);
+		Assert.Equal(9001, GlobalClass.CurrentRoomInfo.ServicePort);
+	}
+
+	[Fact]
+	public void MatchRoomEntryEntersTheMatchRoom()
+	{
+		LogIn();
+		Client.Receive(200, (int)AssistantID.UserInfo, new LobbyLoginResult { coin = 50000, nickName = Client.Chars("Nick", 32), myHeadLogo = Client.Chars("images/boy1.png", 128) });
+		Client.Receive(200, (int)AssistantID.GameRoomList, new GameRoomInfo { uRoomID = 9, uGameID = 10101010, uServicePort = 9009, coin = 500, bMatchRoom = 1,
+			szGameRoomName = Client.Chars("Match", 64), szServiceIP = Client.Chars("127.0.0.1", 32), beginTime = Client.Chars("2026-12-14 10:00:00.0000", 32), endTime = Client.Chars("2026-12-14 22:00:00.0000", 32) });
+		Assert.Equal("bisai_jinru", Room(0).Find("jinruButton").GetComponent<UISprite>().spriteName);
+		Room(0).Find("jinruButton").GetComponent<HSRoomSelect>().PressedJinruButton();
+		Host.Frames(3);
+		Client.Receive(200, (int)AssistantID.RoomLoginResult, new RoomLoginInfo { uNameID = 10101010 });
+		Host.Frames(3);
+		Assert.Equal("HSRoom", Application.loadedLevelName);
+		Assert.True(GlobalClass.CurrentRoomInfo.bMatchRoom);
+	}
+
+	[Fact]
 	public void CoinRankingShowsTopTwenty()
 	{
 		HSLoginUIController hall = InHall(50000);

@@ -145,18 +145,21 @@ public class LobbyLoginTests
 		Assert.Equal(1f, Ui.signupPanel.GetComponent<UIPanel>().alpha);
 	}
 
-	[Fact]
-	public void HallProfileBarShowsPlayerAndBubblesOpenAndClose()
+	[Theory]
+	[InlineData(1, "boy")]
+	[InlineData(0, "girl")]
+	public void HallProfileBarShowsPlayerAndBubblesOpenAndClose(int boy, string avatar)
 	{
 		Client.Start();
 		Client.LogIn("carol9", "secret");
 		Client.Receive(200, (int)MessageID.AssistantID.LobbyLoginSuccess);
-		LobbyLoginResult me = new LobbyLoginResult { coin = 12345, shenqi = 125, jiangquan = 1500, bBoy = 1, isVip = 2,
+		LobbyLoginResult me = new LobbyLoginResult { coin = 12345, shenqi = 125, jiangquan = 1500, bBoy = boy, isVip = 2,
 			szName = Client.Chars("carol9", 32), nickName = Client.Chars("Carol", 32), authCode = Client.Chars("", 64),
 			vipEndTime = Client.Chars("2030-01-01", 32), myHeadLogo = Client.Chars("face/b/boy01.png", 128) };
 		Client.Receive(200, (int)MessageID.AssistantID.UserInfo, me);
 		Client.Receive(200, (int)MessageID.AssistantID.GameRoomList);
 		Transform bar = Ui.topPanel.transform;
+		Assert.Equal(avatar, bar.Find("useravatar").GetComponent<UISprite>().spriteName);
 		Assert.Equal("Carol", bar.Find("userInfoBG/userNameLabel").GetComponent<UILabel>().text);
 		Assert.Equal(Color.red, bar.Find("userInfoBG/userNameLabel").GetComponent<UILabel>().color);
 		Assert.Equal("Lv.1", bar.Find("userInfoBG/levelNoLabel").GetComponent<UILabel>().text);

@@ -15,6 +15,7 @@ public class RoomTests
 	{
 		EnterRoom();
 		Assert.Equal("HSRoom", Application.loadedLevelName);
+		Assert.Equal("boy", GameObject.Find("useravatar").GetComponent<UISprite>().spriteName);
 		Assert.NotNull(Client.LastSent(300, 47));
 		Assert.NotNull(Client.LastSent(300, 31));
 		Assert.Equal(1f, GameObject.Find("LoadingPanel").GetComponent<UIPanel>().alpha);
