@@ -261,9 +261,9 @@ public class RoomParent : CommonParent
             SmartClient.Disconnect();
 		}
 
-		// Once the lobby is running the quit is cancelled and replaced by going back to the hall,
-		// unless a join request is pending.
-		if (started)
+		// Once the lobby is running and still connected the quit is cancelled and replaced by going
+		// back to the hall, unless a join request is pending.
+		if (started && SmartFox.IsConnected)
 		{
 			Application.CancelQuit();
            

@@ -28,11 +28,12 @@ public class NoticeTests
 	}
 
 	[Theory]
-	[InlineData(AssistantID.AnotherLogin, "您的账号在其他地方登陆，被迫下线！")]
-	[InlineData(AssistantID.Get_ServerReset, "服务器即将例行维护，请及时下线！")]
-	public void LoggedInElsewhereOrMaintenanceDisconnectsWithItsMessage(AssistantID notice, string text)
+	[InlineData(AssistantID.AnotherLogin, "您的账号在其他地方登陆，被迫下线！", false)]
+	[InlineData(AssistantID.AnotherLogin, "您的账号在其他地方登陆，被迫下线！", true)]
+	[InlineData(AssistantID.Get_ServerReset, "服务器即将例行维护，请及时下线！", true)]
+	public void LoggedInElsewhereOrMaintenanceDisconnectsWithItsMessage(AssistantID notice, string text, bool inRoom)
 	{
-		LogIn();
+		if (inRoom) Table.Room(); else LogIn();
 		Receive(notice);
 		Host.Frames(2);
 		Assert.False(Client.Sfs.IsConnected());

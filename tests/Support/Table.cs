@@ -52,11 +52,11 @@ public static class Table
 		Client.Receive(200, 207, DataParse.DataPackage(room));
 	}
 
-	// Logs in, enters the room, sits at desk 1 and loads the table.
-	public static void Sit()
+	// Logs in and presses the room's entry; the room lets the player in and lists its players.
+	public static void Room()
 	{
 		LogIn();
-		GameObject.Find("UI Root").GetComponent<HSLoginUIController>().SelectedRoom(RoomId);
+		GameObject.Find("FangJianScrollView/fangjian0/jinruButton").GetComponent<HSRoomSelect>().PressedJinruButton();
 		Host.Frames(3);
 		RoomLoginInfo login = new RoomLoginInfo();
 		login.deskId = -1;
@@ -64,10 +64,16 @@ public static class Table
 		Client.Receive(200, 9, login);
 		Host.Frames(3);
 		Client.Receive(300, 12, new[] { "Me", "Right", "Across", "Left" }.SelectMany((nick, i) => DataParse.DataPackage(Player(MyId + i, nick))).ToArray());
+	}
+
+	// Enters the room, which lists one empty desk, presses quick join (desk 1) and loads the table.
+	public static void Sit()
+	{
+		Room();
 		DeskInfo desk = new DeskInfo();
 		desk.deskPlayersInfo = Client.Chars("", 256);
 		Client.Receive(300, 11, desk);
-		GameObject.Find("UI Root").GetComponent<HSRoom>().DoJoin(1);
+		GameObject.Find("UI Root").GetComponent<HSRoomUIController>().PressedkuaisujinruButtoninMiddlePanel();
 		JoinGameDeskResult joined = new JoinGameDeskResult();
 		joined.result = (int)RoomDeskID.JoinDeskError.成功坐下;
 		Client.Receive(300, 13, joined);
