@@ -28,6 +28,7 @@ public class EngineJobsTests
 	public void ColliderClickReachesWiredHandlers()
 	{
 		GameObject button = new GameObject("button");
+		button.AddComponent<BoxCollider>();
 		int clicked = 0, down = 0, up = 0;
 		button.AddComponent<ButtonAction>().OnClicked = () => clicked++;
 		MouseEvent mouse = button.AddComponent<MouseEvent>();
@@ -44,6 +45,7 @@ public class EngineJobsTests
 	{
 		GameObject table = new GameObject("table");
 		int doubles = 0;
+		table.AddComponent<BoxCollider>();
 		table.AddComponent<MouseDoubleClickEvent>().MouseDoubleClick += e => doubles++;
 		Host.Click(table);
 		Host.Frames(30);

@@ -318,12 +318,28 @@ public class TableTests
 		Table.Played("2|109,", 12);
 		TelnenexDataClass.ChaCardResponseData cha = new TelnenexDataClass.ChaCardResponseData();
 		Client.Receive(302, 120, cha);
-		Assert.True(Table.Shown("Button_Chapai"));
+		Assert.True(Table.Shown("Button_Chapai") && Table.Shown("Button_Fangqi"));
 		Assert.Equal(2, main.GameView.RolesVO.RolesVO[0].GetOutCardWill().Count);
 		Host.Click(Table.Button(answer ? "Button_Chapai" : "Button_Fangqi"));
 		Assert.Equal(answer, Client.LastSent(302, 117) != null);
 		Assert.Equal(!answer, Client.LastSent(302, 125) != null);
-		Assert.False(Table.Shown("Button_Chapai"));
+		Assert.False(Table.Shown("Button_Chapai") || Table.Shown("Button_Fangqi"));
+	}
+
+	[Fact]
+	public void GouOfferIsGivenUpWithTheShownButton()
+	{
+		Table.Full();
+		Table.Deal(Hand);
+		Table.Phase(1);
+		Table.Phase(3);
+		Table.NextTurn(2);
+		Table.Played("2|203,", 12);
+		Client.Receive(302, 121, new TelnenexDataClass.NoData());
+		Assert.True(Table.Shown("Button_Goupai") && Table.Shown("Button_Fangqi"));
+		Host.Click(Table.Button("Button_Fangqi"));
+		Assert.NotNull(Client.LastSent(302, 125));
+		Assert.False(Table.Shown("Button_Goupai") || Table.Shown("Button_Fangqi"));
 	}
 
 	[Fact]

@@ -22,8 +22,11 @@ namespace UnityEngine
         internal static readonly Dictionary<string, string> replies = new Dictionary<string, string>();
         public static void SetWWWReply(string url, string text) { lock (replies) replies[url] = text; }
 
+        // A click reaches only an active object whose collider is enabled, as the pointer's ray does.
         public static void Click(GameObject go)
         {
+            Collider collider = go.activeInHierarchy ? go.GetComponent<Collider>() : null;
+            if (collider == null || !collider.enabled) return;
             foreach (string m in new[] { "OnMouseDown", "OnMouseUp", "OnMouseUpAsButton", "OnClick" })
                 Runtime.SendMessage(go, m, null, false);
         }
