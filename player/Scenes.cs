@@ -33,6 +33,9 @@ public static class Scenes
 			GameObject versionTip = Make("VersionTip", root.transform);
 			Make("hulue", versionTip.transform);
 			Make("gengxin", versionTip.transform);
+			// The login panel shows alone at start: the signup, loading and hall panels are hidden.
+			foreach (string panel in new[] { "SignupPanel", "LoadingPanel", "HallPanel" })
+				GameObject.Find(panel).GetComponent<UIPanel>().alpha = 0;
 			root.AddComponent<ShareSDK>();
 			root.AddComponent<HSHall>();
 			root.AddComponent<HSLoginUIController>();
@@ -94,6 +97,8 @@ public static class Scenes
 			Hold("UI_YaoqingPanel/YaoqingBG/Scroll View", "User@21");
 			Hold("UI_ShowEmoticonPanel", "Emoticon# MessagePlayer#");
 			GameObject.Find("UI_ShowChatHistoryPanel/Chat Area/Label");
+			// The desk-change offer starts hidden.
+			GameObject.Find("UI_ShibujiaruPanel").GetComponent<UIPanel>().alpha = 0;
 			Host.ResourceFolders["Sounds/HumanSound"] = VoiceClips();
 			Host.ResourceTypes["Sounds"] = typeof(AudioClip);
 			Host.ResourceTypes["jiabei"] = typeof(AudioClip);
@@ -116,11 +121,13 @@ public static class Scenes
 		Host.RegisterScene("EvvaNor", () =>
 		{
 			GameObject root = new GameObject("UI Root");
-			root.AddComponent<MessageControl>();
+			MessageControl control = root.AddComponent<MessageControl>();
 			root.AddComponent<GlobalUIScript>();
 			// The table's windows and its result window start hidden.
 			foreach (string window in new[] { "UIExitWindowPanel", "UISettingWindowPanel", "UIInviteWindowPanel", "UIBroadCastWindowPanel" })
 				new GameObject(window).AddComponent<UIPanel>().enabled = false;
+			// The settings window's volume slider, wired to ChangeVolume.
+			GameObject.Find("UISettingWindowPanel/VolumeSlider").GetComponent<UISlider>().onChange += control.ChangeVolume;
 			GameObject result = new GameObject("UIResultWindowPanel");
 			result.AddComponent<UIPanel>().enabled = false;
 			result.AddComponent<ResultWindowControl>();

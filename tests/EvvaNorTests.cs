@@ -94,10 +94,8 @@ public class EvvaNorTests
 		}
 		finally { Environment.SetEnvironmentVariable("HOME", home); Directory.Delete(temp, true); }
 
-		UISlider slider = new GameObject("Slider").AddComponent<UISlider>();
-		slider.value = 0.3f;
-		UIProgressBar.current = slider;
-		table.ChangeVolume();
+		table.ShowHideSettingWindow();
+		GameObject.Find("UISettingWindowPanel/VolumeSlider").GetComponent<UISlider>().value = 0.3f;
 		Assert.Equal(0.3f, GameObject.Find("Music/BG_Music").GetComponent<AudioSource>().volume);
 		Assert.Equal(0.3f, GameObject.Find("Music/Effect_Music").GetComponent<AudioSource>().volume);
 

@@ -24,6 +24,7 @@ public class LobbyLoginTests
 	public void StartRestoresSavedAccountsAndStartsHeartbeatAndVersionCheck()
 	{
 		Client.Start(before: SavedAccounts);
+		Assert.Equal(new[] { 1f, 0f, 0f, 0f }, new[] { "LoginPanel", "SignupPanel", "LoadingPanel", "HallPanel" }.Select(p => GameObject.Find(p).GetComponent<UIPanel>().alpha));
 		Assert.Equal("alice1", Ui.inputUserId.transform.Find("Label").GetComponent<UILabel>().text);
 		Assert.Equal("pw1", Ui.inputPassword.GetComponent<UIInput>().value);
 		Assert.Equal(new[] { "alice1", "bob222" }, Ui.inputUserId.GetComponent<UIPopupList>().items);

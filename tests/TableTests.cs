@@ -20,6 +20,7 @@ public class TableTests
 		Assert.NotNull(Client.LastSent(302, 133));
 		Assert.Same(main.GameStateManager.StateSelectRole, main.GameStateManager.StateCurrect);
 		Assert.True(Find("Role_Select_Out_Frame").GetComponent<UITexture>().enabled);
+		Assert.Equal(0f, Find("UI_ShibujiaruPanel").GetComponent<UIPanel>().alpha);
 		Assert.True(main.GameView.ScenesVO.ScenesTimer.TimerComponent.IsStart);
 		Assert.Equal(20, main.GameView.ScenesVO.ScenesTimer.TimerComponent.TotalTime);
 		Assert.Null(Find("Role_Head_3").GetComponent<UITexture>().mainTexture);

@@ -61,11 +61,27 @@ public class UIWidgetContainer : MonoBehaviour { }
 
 public class UIProgressBar : UIWidgetContainer
 {
-	// Set by whoever fires the bar's change event (in NGUI: the scene's onChange wiring) before calling the handler.
+	// The bar whose onChange handlers are running, as NGUI sets it while it runs them.
 	public static UIProgressBar current;
+	// The handlers the scene wires to a change of the value.
+	public System.Action onChange;
 
 	float mValue = 1f;
-	public float value { get { return mValue; } set { mValue = System.Math.Clamp(value, 0f, 1f); } }
+	public float value
+	{
+		get { return mValue; }
+		set
+		{
+			float v = System.Math.Clamp(value, 0f, 1f);
+			if (v == mValue) return;
+			mValue = v;
+			if (onChange == null) return;
+			UIProgressBar old = current;
+			current = this;
+			onChange();
+			current = old;
+		}
+	}
 }
 
 public class UISlider : UIProgressBar { }
