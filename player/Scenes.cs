@@ -12,6 +12,11 @@ public static class Scenes
 
 	public static void Register()
 	{
+		// The children of prefabs that the code looks up by name: the daily task's prize tip and the
+		// match invitation windows.
+		Host.PrefabChildren["MIssionTip"] = new[] { "mision_money", "mision_prizent", "mision_persent", "mision_persent_" };
+		Host.PrefabChildren["MatchTip_Window"] = new[] { "MatchTip_confirm", "MatchTip_cancel" };
+		Host.PrefabChildren["MatchTip2_Window"] = new[] { "MatchTip2_confirm", "MatchTip2_cancel" };
 		// The login scene: login and signup panels, then the hall with its room entries.
 		Host.RegisterScene("HSHall", () =>
 		{

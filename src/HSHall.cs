@@ -42,6 +42,17 @@ public class HSHall : Hall
 
     protected override void Start()
     {
+        // The common and red-ten asset packs hold the table's reconnect overlay and match windows.
+        if (!GlobalClass.LoadCommonRes)
+        {
+            Commres = new AssetsLoader.CoomonRes();
+            StartCoroutine(Commres.Load());
+        }
+        if (!GlobalClass.LoadYanBianHongShiRes)
+        {
+            GameResorce = new TelnenexResourceInAssetsBundle();
+            StartCoroutine(GameResorce.Load());
+        }
     }
 
     protected override void OnGUI()

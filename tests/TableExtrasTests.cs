@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using MessageStruct;
 using UnityEngine;
@@ -414,5 +415,49 @@ public class TableExtrasTests
 		Assert.Equal("HSHall", Application.loadedLevelName);
 		Assert.Equal(DeskPosition.Init, GlobalClass.CurrentPlayer.DeskIndex);
 		Assert.False(Client.Sfs.IsConnected());
+	}
+	[Fact]
+	public void DroppedConnectionDuringPlayShowsTheOverlayAndLogsInToTheRoomAgain()
+	{
+		Table.Full();
+		Table.Deal("103,203,303,104,204,105,106,107,108,109,110,111,112;");
+		Client.Sfs.LastZone = null;
+		Client.Sfs.DropConnection();
+		Host.Frames(3);
+		Assert.Equal(1.653408f, GameObject.Find("Reconnect(Clone)").transform.localScale.x);
+		Assert.Equal("localhost:9339", Client.Sfs.LastZone);
+	}
+
+	// The match invitation (room 9) opens between rounds. Refusing closes it; accepting without the
+	// mahjong game installed says so; with it installed, a player short of the limit is offered the
+	// pay page.
+	[Theory]
+	[InlineData("refuse")]
+	[InlineData("accept")]
+	[InlineData("poor")]
+	public void MatchInvitationIsAcceptedOrRefused(string answer)
+	{
+		string mahjong = Path.Combine(Application.dataPath, "../AssetsBundle/MaJiang/YBMJ.unity3d");
+		try
+		{
+			Table.Full();
+			if (answer == "poor") { Directory.CreateDirectory(Path.GetDirectoryName(mahjong)); File.WriteAllText(mahjong, ""); }
+			Client.Receive(200, (int)MessageID.AssistantID.MatchBeginNotice, new MatchBeginNotcie { roomid = 9, gameid = Table.GameId });
+			if (answer == "poor")
+				Client.Receive(200, (int)MessageID.AssistantID.GameRoomList, new GameRoomInfo { uRoomID = 9, uGameID = Table.GameId, limitMoney = 100000, szGameRoomName = Client.Chars("Match", 64),
+					szServiceIP = Client.Chars("localhost", 32), beginTime = Client.Chars("", 32), endTime = Client.Chars("", 32) });
+			GameObject tip = GameObject.Find("MatchTip_Window(Clone)");
+			Assert.Equal(0.2972492f, tip.transform.localScale.x);
+			Host.Click(GameObject.Find("MatchTip_Window(Clone)/" + (answer == "refuse" ? "MatchTip_cancel" : "MatchTip_confirm")));
+			Assert.True(tip == null);
+			if (answer == "accept")
+				Assert.Equal("您还没有下载麻将游戏，请在选择游戏界面点击麻将游戏", GlobalClass.MsgBox.MessageBuffer.Last().Msg);
+			if (answer == "poor")
+			{
+				Host.Click(GameObject.Find("MatchTip2_Window(Clone)/MatchTip2_confirm"));
+				Assert.Single(Host.OpenedUrls);
+			}
+		}
+		finally { File.Delete(mahjong); }
 	}
 }

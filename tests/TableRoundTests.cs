@@ -40,6 +40,20 @@ public class TableRoundTests
 		Assert.Empty(main.UserJoinCacheList);
 	}
 
+	[Fact]
+	public void RoundCompletingTheDailyTaskShowsThePrizeTipThenTheResults()
+	{
+		TelnenexMain main = Table.Playing(Hand, "1|105,");
+		Client.Receive(301, 35, new TaskCount { taskOneCount = 20, taskTwoCount = 40, taskThreeCount = 80 });
+		Client.Receive(301, 32, new GameCountRoomConfig { gameCount = 20, money_20 = 500, jiangquan_20 = 2 });
+		Client.Receive(301, 33, new byte[] { 1 });
+		Square("0|12,300,W;1|-4,-100,L,113`213;2|-4,-100,L,114;3|-4,-100,L,115;");
+		Assert.Equal("500 2", GameObject.Find("MIssionTip(Clone)/mision_money").GetComponent<SpriteText>().Text + " " + GameObject.Find("MIssionTip(Clone)/mision_prizent").GetComponent<SpriteText>().Text);
+		Host.Frames(400);
+		Assert.Same(main.GameStateManager.StateReadyNextRound, main.GameStateManager.StateCurrect);
+		Assert.Equal(1f, GameObject.Find("UI_Gameclearingbox").GetComponent<UIPanel>().alpha);
+	}
+
 	// After a tie the server doubles the stakes: 1 plays the ×2 effect, 2 the ×4 one, other values nothing;
 	// the ready click clears it.
 	[Theory]

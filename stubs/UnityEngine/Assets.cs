@@ -16,7 +16,12 @@ namespace UnityEngine
         {
             string name = path == null ? "" : path.Substring(path.LastIndexOf('/') + 1);
             if (type == null || type == typeof(Object) || type == typeof(GameObject))
-                return new GameObject(name, true, true);
+            {
+                var go = new GameObject(name, true, true);
+                if (Host.PrefabChildren.TryGetValue(name, out string[] children))
+                    foreach (string child in children) go.transform.Find(child);
+                return go;
+            }
             if (typeof(Component).IsAssignableFrom(type))
                 return new GameObject(name, true, true).GetComponent(type);
             if (!typeof(Object).IsAssignableFrom(type) || type.IsAbstract) return null;

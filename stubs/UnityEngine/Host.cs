@@ -42,6 +42,8 @@ namespace UnityEngine
         public static Dictionary<string, string[]> ResourceFolders { get; } = new Dictionary<string, string[]>();
         // The asset type a Resources folder holds, for loads that do not name one.
         public static Dictionary<string, Type> ResourceTypes { get; } = new Dictionary<string, Type>();
+        // The children (paths) a prefab holds, by the prefab's name: a blank placeholder of it is made with them.
+        public static Dictionary<string, string[]> PrefabChildren { get; } = new Dictionary<string, string[]>();
 
         public static void Reset()
         {
@@ -58,6 +60,7 @@ namespace UnityEngine
             BatteryLevel = 1f;
             ResourceFolders.Clear();
             ResourceTypes.Clear();
+            PrefabChildren.Clear();
         }
 
         internal static void AddLog(string line)
