@@ -35,6 +35,14 @@ public class HallTests
 
 	static Transform Room(int i) { return GameObject.Find("FangJianScrollView").transform.GetChild(i); }
 
+	// Presses a room entry's button and hands in the server's answer to the room login.
+	static void Enter(int room, RoomLoginInfo answer)
+	{
+		Room(room).Find("jinruButton").GetComponent<HSRoomSelect>().PressedJinruButton();
+		Host.Frames(3);
+		Client.Receive(200, (int)AssistantID.RoomLoginResult, answer);
+	}
+
 	// The message box: its text once the next frame has taken the message from the queue.
 	static string Shown()
 	{
@@ -53,9 +61,7 @@ public class HallTests
 		Assert.Equal("dizhu_bg1", Room(1).GetComponent<UISprite>().spriteName);
 		Assert.Equal("dizhu_bg", Room(2).GetComponent<UISprite>().spriteName);
 		Assert.False(Room(2).Find("jinruButton").gameObject.activeSelf);
-		Room(1).Find("jinruButton").GetComponent<HSRoomSelect>().PressedJinruButton();
-		Host.Frames(3);
-		Client.Receive(200, (int)AssistantID.RoomLoginResult, new RoomLoginInfo { uNameID = 10101010, labaCount = 3 });
+		Enter(1, new RoomLoginInfo { uNameID = 10101010, labaCount = 3 });
 		Host.Frames(3);
 		Assert.Equal("HSRoom", Application.loadedLevelName);
 		Assert.Equal(9002, GlobalClass.CurrentRoomInfo.ServicePort);
@@ -79,9 +85,7 @@ public class HallTests
 	public void RoomLoginRefusalShowsItsReason(int result, string message)
 	{
 		InHall(50000);
-		Room(1).Find("jinruButton").GetComponent<HSRoomSelect>().PressedJinruButton();
-		Host.Frames(3);
-		Client.Receive(200, (int)AssistantID.RoomLoginResult, new RoomLoginInfo { resultID = result });
+		Enter(1, new RoomLoginInfo { resultID = result });
 		Assert.Equal(message, Shown());
 		Assert.Equal("HSHall", Application.loadedLevelName);
 	}
@@ -90,13 +94,9 @@ public class HallTests
 	public void AnotherRoomIsEnteredAfterARefusedOne()
 	{
 		InHall(50000);
-		Room(1).Find("jinruButton").GetComponent<HSRoomSelect>().PressedJinruButton();
-		Host.Frames(3);
-		Client.Receive(200, (int)AssistantID.RoomLoginResult, new RoomLoginInfo { resultID = 1 });
+		Enter(1, new RoomLoginInfo { resultID = 1 });
 		Shown();
-		Room(0).Find("jinruButton").GetComponent<HSRoomSelect>().PressedJinruButton();
-		Host.Frames(3);
-		Client.Receive(200, (int)AssistantID.RoomLoginResult, new RoomLoginInfo { uNameID = 10101010 });
+		Enter(0, new RoomLoginInfo { uNameID = 10101010 });
 		Host.Frames(3);
 		Assert.Equal("HSRoom", Application.loadedLevelName);
 		Assert.Equal(9001, GlobalClass.CurrentRoomInfo.ServicePort);
@@ -110,9 +110,7 @@ public class HallTests
 		Client.Receive(200, (int)AssistantID.GameRoomList, new GameRoomInfo { uRoomID = 9, uGameID = 10101010, uServicePort = 9009, coin = 500, bMatchRoom = 1,
 			szGameRoomName = Client.Chars("Match", 64), szServiceIP = Client.Chars("127.0.0.1", 32), beginTime = Client.Chars("2026-12-14 10:00:00.0000", 32), endTime = Client.Chars("2026-12-14 22:00:00.0000", 32) });
 		Assert.Equal("bisai_jinru", Room(0).Find("jinruButton").GetComponent<UISprite>().spriteName);
-		Room(0).Find("jinruButton").GetComponent<HSRoomSelect>().PressedJinruButton();
-		Host.Frames(3);
-		Client.Receive(200, (int)AssistantID.RoomLoginResult, new RoomLoginInfo { uNameID = 10101010 });
+		Enter(0, new RoomLoginInfo { uNameID = 10101010 });
 		Host.Frames(3);
 		Assert.Equal("HSRoom", Application.loadedLevelName);
 		Assert.True(GlobalClass.CurrentRoomInfo.bMatchRoom);
@@ -249,9 +247,7 @@ public class HallTests
 	public void ComingBackFromRoomShowsTheHall()
 	{
 		InHall(50000);
-		Room(1).Find("jinruButton").GetComponent<HSRoomSelect>().PressedJinruButton();
-		Host.Frames(3);
-		Client.Receive(200, (int)AssistantID.RoomLoginResult, new RoomLoginInfo { uNameID = 10101010 });
+		Enter(1, new RoomLoginInfo { uNameID = 10101010 });
 		Host.Frames(3);
 		GameObject.Find("UI Root").GetComponent<HSRoomUIController>().PressedtuichuButton1inBottomPanel();
 		Host.Frames(3);
