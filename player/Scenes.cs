@@ -12,6 +12,11 @@ public static class Scenes
 
 	public static void Register()
 	{
+		// The children of prefabs that the code looks up by name: the daily task's prize tip and the
+		// match invitation windows.
+		Host.PrefabChildren["MIssionTip"] = new[] { "mision_money", "mision_prizent", "mision_persent", "mision_persent_" };
+		Host.PrefabChildren["MatchTip_Window"] = new[] { "MatchTip_confirm", "MatchTip_cancel" };
+		Host.PrefabChildren["MatchTip2_Window"] = new[] { "MatchTip2_confirm", "MatchTip2_cancel" };
 		// The login scene: login and signup panels, then the hall with its room entries.
 		Host.RegisterScene("HSHall", () =>
 		{
@@ -33,6 +38,9 @@ public static class Scenes
 			GameObject versionTip = Make("VersionTip", root.transform);
 			Make("hulue", versionTip.transform);
 			Make("gengxin", versionTip.transform);
+			// The login panel shows alone at start: the signup, loading and hall panels are hidden.
+			foreach (string panel in new[] { "SignupPanel", "LoadingPanel", "HallPanel" })
+				GameObject.Find(panel).GetComponent<UIPanel>().alpha = 0;
 			root.AddComponent<ShareSDK>();
 			root.AddComponent<HSHall>();
 			root.AddComponent<HSLoginUIController>();
@@ -64,6 +72,8 @@ public static class Scenes
 		Host.RegisterScene("HSGame", () =>
 		{
 			GameObject root = TableScene();
+			// The desk-change offer starts hidden.
+			GameObject.Find("UI_ShibujiaruPanel").GetComponent<UIPanel>().alpha = 0;
 			root.AddComponent<TelnenexMain>();
 			root.AddComponent<HSGameUIButtons>();
 		});
@@ -91,11 +101,13 @@ public static class Scenes
 		Host.RegisterScene("EvvaNor", () =>
 		{
 			GameObject root = new GameObject("UI Root");
-			root.AddComponent<MessageControl>();
+			MessageControl control = root.AddComponent<MessageControl>();
 			root.AddComponent<GlobalUIScript>();
 			// The table's windows and its result window start hidden.
 			foreach (string window in new[] { "UIExitWindowPanel", "UISettingWindowPanel", "UIInviteWindowPanel", "UIBroadCastWindowPanel" })
 				new GameObject(window).AddComponent<UIPanel>().enabled = false;
+			// The settings window's volume slider, wired to ChangeVolume.
+			GameObject.Find("UISettingWindowPanel/VolumeSlider").GetComponent<UISlider>().onChange += control.ChangeVolume;
 			GameObject result = new GameObject("UIResultWindowPanel");
 			result.AddComponent<UIPanel>().enabled = false;
 			result.AddComponent<ResultWindowControl>();

@@ -22,8 +22,11 @@ namespace UnityEngine
         internal static readonly Dictionary<string, string> replies = new Dictionary<string, string>();
         public static void SetWWWReply(string url, string text) { lock (replies) replies[url] = text; }
 
+        // A click reaches only an active object whose collider is enabled, as the pointer's ray does.
         public static void Click(GameObject go)
         {
+            Collider collider = go.activeInHierarchy ? go.GetComponent<Collider>() : null;
+            if (collider == null || !collider.enabled) return;
             foreach (string m in new[] { "OnMouseDown", "OnMouseUp", "OnMouseUpAsButton", "OnClick" })
                 Runtime.SendMessage(go, m, null, false);
         }
@@ -39,6 +42,8 @@ namespace UnityEngine
         public static Dictionary<string, string[]> ResourceFolders { get; } = new Dictionary<string, string[]>();
         // The asset type a Resources folder holds, for loads that do not name one.
         public static Dictionary<string, Type> ResourceTypes { get; } = new Dictionary<string, Type>();
+        // The children (paths) a prefab holds, by the prefab's name: a blank placeholder of it is made with them.
+        public static Dictionary<string, string[]> PrefabChildren { get; } = new Dictionary<string, string[]>();
 
         public static void Reset()
         {
@@ -55,6 +60,7 @@ namespace UnityEngine
             BatteryLevel = 1f;
             ResourceFolders.Clear();
             ResourceTypes.Clear();
+            PrefabChildren.Clear();
         }
 
         internal static void AddLog(string line)

@@ -11,15 +11,11 @@ public static class Jilin
 	// Logs in and enters the Jilin room, whose desk list holds one empty desk.
 	public static JlhsRoom Room()
 	{
-		Table.LogIn(GameId);
-		GameObject.Find("UI Root").GetComponent<HSLoginUIController>().SelectedRoom(Table.RoomId);
-		Host.Frames(3);
+		Table.Room(GameId);
+		// In HSRoom the room login result, as after a room switch, loads JiLinHongShiRoom.
 		RoomLoginInfo login = new RoomLoginInfo();
 		login.deskId = -1;
 		login.uNameID = GameId;
-		Client.Receive(200, 9, login);
-		Host.Frames(3);
-		// In HSRoom the room login result, as after a room switch, loads JiLinHongShiRoom.
 		Client.Receive(200, 9, login);
 		Host.Frames(3);
 		Table.Desks();

@@ -52,19 +52,25 @@ public static class Table
 		Client.Receive(200, 207, DataParse.DataPackage(room));
 	}
 
-	// Logs in, enters the room, sits at desk 1 and loads the table.
-	public static void Sit()
+	// Logs in and presses the room's entry (of the red-ten game unless another is named); the room lets the player in.
+	public static void Room(int gameId = GameId)
 	{
-		LogIn();
-		GameObject.Find("UI Root").GetComponent<HSLoginUIController>().SelectedRoom(RoomId);
+		LogIn(gameId);
+		GameObject.Find("FangJianScrollView/fangjian0/jinruButton").GetComponent<HSRoomSelect>().PressedJinruButton();
 		Host.Frames(3);
 		RoomLoginInfo login = new RoomLoginInfo();
 		login.deskId = -1;
-		login.uNameID = GameId;
+		login.uNameID = gameId;
 		Client.Receive(200, 9, login);
 		Host.Frames(3);
+	}
+
+	// Enters the room, which lists its players and one empty desk, presses quick join (desk 1) and loads the table.
+	public static void Sit()
+	{
+		Room();
 		Desks();
-		GameObject.Find("UI Root").GetComponent<HSRoom>().DoJoin(1);
+		GameObject.Find("UI Root").GetComponent<HSRoomUIController>().PressedkuaisujinruButtoninMiddlePanel();
 		JoinGameDeskResult joined = new JoinGameDeskResult();
 		joined.result = (int)RoomDeskID.JoinDeskError.成功坐下;
 		Client.Receive(300, 13, joined);
