@@ -120,7 +120,7 @@ public class JlhsGameStateReadyNextRound : ITelnenexGameState, System.IDisposabl
 	/// </summary>
 	private void OnClickReadyButtonHandler()
 	{
-		GameStateManager.main.NoMoneyQuitRoom("HSRoom");
+		GameStateManager.main.NoMoneyQuitRoom("JiLinHongShiRoom");
 		if (GameStateManager.main.GameView.ScenesVO.ScenesTimer.TimerComponent.IsStart)
 		{
 			GameStateManager.main.GameView.ScenesVO.ScenesTimer.TimerComponent.StopTiming();

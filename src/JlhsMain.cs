@@ -113,7 +113,7 @@ public class JlhsMain : GameParent, IHSTable
         {
             GlobalClass.CurrentPlayer.HasSelectedRole = false;
             Application.CancelQuit();
-            NoMoneyQuitRoom("HSRoom");
+            NoMoneyQuitRoom("JiLinHongShiRoom");
             SendUserLeave();
         }
     }
@@ -817,7 +817,7 @@ public class JlhsMain : GameParent, IHSTable
         }
         else if (!this.BChangeDesk)
         {
-            ProcessQuit(ref ShowExitDiag, "HSRoom", isNoEnoughMoney);
+            ProcessQuit(ref ShowExitDiag, "JiLinHongShiRoom", isNoEnoughMoney);
         }
         else
         {
@@ -1858,7 +1858,7 @@ public class JlhsMain : GameParent, IHSTable
         bool tempIsNoEnough = false;
         GlobalClass.CurrentPlayer.HasSelectedRole = false;
         SendUserLeave();
-        ProcessQuit(ref tempIsNoEnough, "HSRoom", false);
+        ProcessQuit(ref tempIsNoEnough, "JiLinHongShiRoom", false);
     }
 
     public override void ReceiveChatMessage(object message)

@@ -56,4 +56,25 @@ public class JilinTests
 		Assert.Same(main.GameStateManager.StateWaitStart, main.GameStateManager.StateCurrect);
 		Assert.False(GameObject.Find("Role_Select_Out_Frame").GetComponent<UITexture>().enabled);
 	}
+
+	[Fact]
+	public void LeavingTheTableReturnsToTheJilinRoom()
+	{
+		Jilin.Enter();
+		Table.ChooseRole();
+		HSGameUIButtons buttons = GameObject.Find("UI Root").GetComponent<HSGameUIButtons>();
+		UIPanel forceQuit = GameObject.Find("UI_QiangTuiPanel").GetComponent<UIPanel>();
+		// A leave the server refuses opens the force-quit question; cancelling keeps the table.
+		buttons.PressedBackinControllerPanel();
+		Client.Receive(301, 23, new UserLeftAction { status = 2 });
+		Assert.Equal(1f, forceQuit.alpha);
+		buttons.PressedQuxiaoQiangTuiPanel();
+		Assert.Equal("JiLinHongShiMain", Application.loadedLevelName);
+		buttons.PressedBackinControllerPanel();
+		Assert.Equal(0, DataParse.AnalysisData<UserLeftAction>(Client.LastSent(301, 53)).status);
+		Client.Receive(301, 23, new UserLeftAction { status = 0 });
+		Host.Frames(5);
+		Assert.Equal("JiLinHongShiRoom", Application.loadedLevelName);
+		Assert.Equal(DeskPosition.Init, GlobalClass.CurrentPlayer.DeskIndex);
+	}
 }
