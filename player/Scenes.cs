@@ -75,7 +75,14 @@ public static class Scenes
 			Hold("UI_TiePanel", "tie tie_tex tie_light");
 			Hold("UI_SurrenderPanel", "Surrender surrender_tex surrender_light");
 			Hold("UI_Gameclearingbox", "sex_#");
-			Hold("UI_DealCard", "UI_DealCard");
+			// The dealer's clips "SendCard_hs{f}": one card to each seat from seat f on, each with its sound.
+			Animation dealer = GameObject.Find("UI_DealCard/UI_DealCard").GetComponent<Animation>();
+			for (int f = 0; f < 4; f++)
+				for (int k = 0; k < 4; k++)
+				{
+					dealer.GetClip("SendCard_hs" + f).AddEvent(new AnimationEvent { functionName = "OnDealOneCard", time = 0.1f * (2 * k + 1) });
+					dealer.GetClip("SendCard_hs" + f).AddEvent(new AnimationEvent { functionName = "OnDealCardToSeat", intParameter = (f + k) % 4, time = 0.1f * (2 * k + 2) });
+				}
 			root.AddComponent<JlhsMain>();
 			root.AddComponent<HSGameUIButtons>();
 		});

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Plays the shuffle animation and sound for three seconds, then deals the cards and moves to
-/// StateSortOut.
+/// Plays the shuffle animation and sound for three seconds, then moves to StateDeal, which deals
+/// the cards.
 /// </summary>
 public class JlhsGameStateShuffling : ITelnenexGameState, System.IDisposable
 {
@@ -99,8 +99,7 @@ public class JlhsGameStateShuffling : ITelnenexGameState, System.IDisposable
 		gameObject = null;
 		ShufflingSound.GetComponent<AudioSource>().Stop();
 		ShufflingSound.active = false;
-		ShowCards();
-		GameStateManager.StateCurrect = GameStateManager.StateSortOut;
+		GameStateManager.StateCurrect = GameStateManager.StateDeal;
 		GameStateManager.Execution();
 	}
 
@@ -108,23 +107,6 @@ public class JlhsGameStateShuffling : ITelnenexGameState, System.IDisposable
 	{
 		isPlayShufflingPrefab = false;
 		currectStatus = -1;
-	}
-
-	/// <summary>
-	/// All four seats start with 13 cards, a full 52-card deal. Seat indices 0 to 3 are first
-	/// mapped to directions.
-	/// </summary>
-	private void ShowCards()
-	{
-		GameStateManager.main.GameView.RolesVO.RolesVO[(int)GlobalClass.CurrentPlayer.DeskDirection].ShowCards();
-		int playerDirection = (int)JlhsGameConfigData.GetPlayerDirection(0);
-		GameStateManager.main.GameView.RolesVO.RolesVO[playerDirection].SetLastCardCount(13);
-		playerDirection = (int)JlhsGameConfigData.GetPlayerDirection(1);
-		GameStateManager.main.GameView.RolesVO.RolesVO[playerDirection].SetLastCardCount(13);
-		playerDirection = (int)JlhsGameConfigData.GetPlayerDirection(2);
-		GameStateManager.main.GameView.RolesVO.RolesVO[playerDirection].SetLastCardCount(13);
-		playerDirection = (int)JlhsGameConfigData.GetPlayerDirection(3);
-		GameStateManager.main.GameView.RolesVO.RolesVO[playerDirection].SetLastCardCount(13);
 	}
 
 	public bool IsDisposed

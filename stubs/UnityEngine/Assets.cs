@@ -83,7 +83,18 @@ namespace UnityEngine
     }
     public sealed class AnimationClip : Object
     {
-        public float length { get { return 0f; } }
+        internal readonly List<AnimationEvent> eventList = new List<AnimationEvent>();
+        // A clip lasts until its last event.
+        public float length { get { float l = 0f; foreach (AnimationEvent e in eventList) l = Math.Max(l, e.time); return l; } }
+        public void AddEvent(AnimationEvent evt) { eventList.Add(evt); eventList.Sort((a, b) => a.time.CompareTo(b.time)); }
+    }
+
+    // A call a clip makes to its object's scripts at a time into the clip.
+    public sealed class AnimationEvent
+    {
+        public string functionName { get; set; }
+        public int intParameter { get; set; }
+        public float time { get; set; }
     }
 
     public sealed class Shader : Object

@@ -1,4 +1,4 @@
-// Part of the stand-in for the Unity engine: built-in components (renderers, colliders, audio, animation, camera, text mesh); they keep values and play nothing.
+// Part of the stand-in for the Unity engine: built-in components (renderers, colliders, audio, animation, camera, text mesh); they keep values and play nothing; an animation sends its clip's events to its object's scripts as it plays.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -45,11 +45,30 @@ namespace UnityEngine
         string playing;
         public AnimationClip clip { get; set; }
         public WrapMode wrapMode { get; set; }
+        float playTime;
+        int nextEvent, plays;
         public bool isPlaying { get { return playing != null; } }
-        public bool Play() { playing = clip?.name ?? ""; return true; }
-        public bool Play(string animation) { playing = animation ?? ""; return true; }
+        public bool Play() { return Play(clip?.name ?? ""); }
+        public bool Play(string animation) { playing = animation ?? ""; playTime = 0f; nextEvent = 0; plays++; Runtime.Animate(this); return true; }
         public void Stop() { playing = null; }
         public void Stop(string name) { if (playing == name) playing = null; }
+        // One frame of the playing clip: the events it has reached are sent to the object's scripts, in
+        // order; a clip with no events left ends. Returns whether it still plays.
+        internal bool Advance()
+        {
+            if (playing == null || destroyed || !gameObject.activeInHierarchy) return false;
+            int play = plays;
+            List<AnimationEvent> events = GetClip(playing).eventList;
+            playTime += Time.deltaTime;
+            // A script that stops or restarts the clip from an event ends this frame's sending.
+            while (plays == play && playing != null && nextEvent < events.Count && events[nextEvent].time <= playTime)
+            {
+                AnimationEvent e = events[nextEvent++];
+                Runtime.SendMessage(gameObject, e.functionName, e.intParameter, true);
+            }
+            if (plays == play && nextEvent >= events.Count) playing = null;
+            return playing != null;
+        }
         public AnimationClip GetClip(string name)
         {
             if (name == null) return null;

@@ -71,6 +71,7 @@ namespace UnityEngine
         static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<InvokeRec> invokes = new List<InvokeRec>();
+        static readonly List<Animation> animations = new List<Animation>();
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         static readonly Dictionary<string, Type> componentTypes = new Dictionary<string, Type>();
         internal static int frameCount;
@@ -84,7 +85,7 @@ namespace UnityEngine
         internal static void Reset()
         {
             foreach (GameObject go in objects) MarkDestroyed(go);
-            objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); scenes.Clear();
+            objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); animations.Clear(); scenes.Clear();
             frameCount = 0; hasQuit = inFrame = loading = quitRequested = quitCancelled = false;
             pendingLoad = null; pendingOp = null;
             Application.loadedLevelName = "";
@@ -111,6 +112,7 @@ namespace UnityEngine
                 foreach (MonoBehaviour mb in snap) if (Live(mb) && mb.started) CallMessage(mb, "Update");
                 RunCoroutines();
                 RunInvokes();
+                RunAnimations();
                 Event.BeginFrame();
                 foreach (MonoBehaviour mb in snap) if (Live(mb) && mb.started) CallMessage(mb, "OnGUI");
                 Input.EndFrame();
@@ -469,6 +471,17 @@ namespace UnityEngine
         internal static bool IsInvoking(MonoBehaviour owner, string name)
         {
             return invokes.Exists(r => r.owner == (object)owner && (name == null || r.name == name));
+        }
+
+        internal static void Animate(Animation a)
+        {
+            if (!animations.Contains(a)) animations.Add(a);
+        }
+
+        static void RunAnimations()
+        {
+            foreach (Animation a in animations.ToArray())
+                if (!a.Advance()) animations.Remove(a);
         }
 
         static void RunInvokes()

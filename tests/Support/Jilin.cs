@@ -45,4 +45,12 @@ public static class Jilin
 		Table.Arrive();
 		return GameObject.Find("UI Root").GetComponent<JlhsMain>();
 	}
+
+	// All four seated and our role chosen.
+	public static JlhsMain Full()
+	{
+		JlhsMain main = Enter();
+		Table.Others();
+		return main;
+	}
 }
