@@ -17,6 +17,8 @@ public static class Scenes
 		Host.PrefabChildren["MIssionTip"] = new[] { "mision_money", "mision_prizent", "mision_persent", "mision_persent_" };
 		Host.PrefabChildren["MatchTip_Window"] = new[] { "MatchTip_confirm", "MatchTip_cancel" };
 		Host.PrefabChildren["MatchTip2_Window"] = new[] { "MatchTip2_confirm", "MatchTip2_cancel" };
+		// The red-ten asset pack's sound bundle holds clips (the sister game's voice lines load from it by name).
+		Host.ResourceTypes["Sounds.u3d"] = typeof(AudioClip);
 		// The login scene: login and signup panels, then the hall with its room entries.
 		Host.RegisterScene("HSHall", () =>
 		{

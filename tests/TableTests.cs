@@ -157,19 +157,7 @@ public class TableTests
 		Table.Deal("214,103,309,405,111,207,312,104,409,206,113,308,115;");
 		Table.Phase(1);
 		Table.Calling(1);
-		if (jiu == null)
-		{
-			TelnenexDataClass.LiangCardResult shown = new TelnenexDataClass.LiangCardResult();
-			shown.liangCardResult = Client.Chars(liang, 32);
-			Client.Receive(302, 107, shown);
-		}
-		else
-		{
-			TelnenexDataClass.QiuCardResult pulled = new TelnenexDataClass.QiuCardResult();
-			pulled.liangCardResult = Client.Chars(liang, 32);
-			pulled.jiuCardResult = Client.Chars(jiu, 32);
-			Client.Receive(302, 109, pulled);
-		}
+		Jilin.CallingShown(liang, jiu);
 		Host.Frames(60);
 		Table.Phase(2);
 		return main;

@@ -53,7 +53,12 @@ namespace UnityEngine
     {
         public Object Load(string name) { return Placeholder.Make(typeof(Object), name); }
         public Object Load(string name, Type type) { return Placeholder.Make(type, name); }
-        public Object LoadAsset(string name) { return Placeholder.Make(typeof(Object), name); }
+        // Untyped: an asset of the type the host names for this bundle's file, else a prefab-like object.
+        public Object LoadAsset(string name)
+        {
+            Host.ResourceTypes.TryGetValue(this.name.Substring(this.name.LastIndexOf('/') + 1), out Type type);
+            return Placeholder.Make(type ?? typeof(Object), name);
+        }
         public Object LoadAsset(string name, Type type) { return Placeholder.Make(type, name); }
         public T LoadAsset<T>(string name) where T : Object { return (T)Placeholder.Make(typeof(T), name); }
         public bool Contains(string name) { return true; }

@@ -49,4 +49,20 @@ public static class Jilin
 		Table.Others();
 		return main;
 	}
+
+	// The server's report of the calling (either red-ten game): the red tens shown ("seat|id,id;") and, after a jiu, its cards.
+	public static void CallingShown(string liang, string jiu = null)
+	{
+		if (jiu == null)
+		{
+			TelnenexDataClass.LiangCardResult shown = new TelnenexDataClass.LiangCardResult();
+			shown.liangCardResult = Client.Chars(liang, 32);
+			Client.Receive(302, 107, shown);
+			return;
+		}
+		TelnenexDataClass.QiuCardResult pulled = new TelnenexDataClass.QiuCardResult();
+		pulled.liangCardResult = Client.Chars(liang, 32);
+		pulled.jiuCardResult = Client.Chars(jiu, 32);
+		Client.Receive(302, 109, pulled);
+	}
 }
