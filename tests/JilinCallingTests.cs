@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The sister game's (吉林红十) calling (show red tens, jiu, give up).
+// The sister game's (吉林红十) calling (show red tens, jiu, give up) and its ding-or-surrender phase.
 [Collection("Program")]
 public class JilinCallingTests
 {
@@ -91,5 +91,60 @@ public class JilinCallingTests
 		TelnenexDataClass.Cancel gaveUp = new TelnenexDataClass.Cancel();
 		Client.Receive(302, 126, gaveUp);
 		Assert.True(Says(main, "GiveUp_2"));
+	}
+
+	// Calling opened at the right-hand seat, the server's report of the red tens shown (and of a jiu), then phase 2.
+	static JlhsMain DingOrSurrender(string liang, string jiu = null)
+	{
+		JlhsMain main = Calling("214,103,309,405,111,207,312,104,409,206;", 1);
+		Jilin.CallingShown(liang, jiu);
+		Host.Frames(60);
+		Table.Phase(2);
+		Assert.Same(main.GameStateManager.StateDingCardOrSurrender, main.GameStateManager.StateCurrect);
+		return main;
+	}
+
+	[Fact]
+	public void DingIsSentAndShownOnOurSeat()
+	{
+		// The seat across shows both red tens: we may ding or give up.
+		JlhsMain main = DingOrSurrender("2|110,310;");
+		Assert.Equal("Dingpai Fangqi", Offered());
+		Assert.Equal(0f, GameObject.Find("UI_Font_Animation/Tips_Wait_For_DingCard").GetComponent<UITexture>().alpha);
+		Host.Click(Table.Button("Button_Dingpai"));
+		Assert.NotNull(Client.LastSent(302, 114));
+		Assert.Equal("", Offered());
+		Client.Receive(302, 115, new TelnenexDataClass.CallCard());
+		Assert.True(main.GameView.RolesVO.RolesVO[0].HasDingPai);
+		Assert.True(GameObject.Find("UI_DingCard/Prefabs_DingCard_0").GetComponent<UISprite>().enabled);
+		Assert.True(Says(main, "DingPai_2"));
+	}
+
+	[Fact]
+	public void TheRedTenSeatWaitsWithItsTipWhileAnotherDings()
+	{
+		JlhsMain main = DingOrSurrender("0|110,310;");
+		Assert.Equal("", Offered());
+		Assert.Equal(1f, GameObject.Find("UI_Font_Animation/Tips_Wait_For_DingCard").GetComponent<UITexture>().alpha);
+		TelnenexDataClass.CallCard ding = new TelnenexDataClass.CallCard();
+		ding.station = 3;
+		Client.Receive(302, 115, ding);
+		Assert.True(GameObject.Find("UI_DingCard/Prefabs_DingCard_3").GetComponent<UISprite>().enabled);
+	}
+
+	[Fact]
+	public void SurrenderAfterAJiuEndsTheRoundWithItsScreen()
+	{
+		// We show both red tens and the right-hand seat pulls us with a boom: we may surrender.
+		JlhsMain main = DingOrSurrender("0|110,310;", "1|105,205,305,405;");
+		Assert.Equal("Dingpai Touxiang Fangqi", Offered());
+		Assert.False(Scene(main).resTimeCountGroup["surrender_tex"].activeSelf);
+		Host.Click(Table.Button("Button_Touxiang"));
+		Assert.NotNull(Client.LastSent(302, 112));
+		Assert.Equal("", Offered());
+		Client.Receive(302, 113, new TelnenexDataClass.CallCard());
+		Assert.True(main.GameStateManager.GameJudge.GameOver);
+		Assert.Equal(0, main.GameStateManager.GameJudge.SurrenderSeat);
+		Assert.True(Scene(main).resTimeCountGroup["surrender_tex"].activeSelf);
 	}
 }
