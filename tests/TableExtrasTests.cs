@@ -458,6 +458,6 @@ public class TableExtrasTests
 				Assert.Single(Host.OpenedUrls);
 			}
 		}
-		finally { File.Delete(mahjong); }
+		finally { if (answer == "poor") File.Delete(mahjong); }
 	}
 }
