@@ -158,6 +158,9 @@ public static class Scenes
 		Host.ResourceFolders["Sounds/HumanSound"] = VoiceClips();
 		Host.ResourceTypes["Sounds"] = typeof(AudioClip);
 		Host.ResourceTypes["jiabei"] = typeof(AudioClip);
+		// The asset bundles of images (the common pack's and the table's).
+		Host.ResourceTypes["images"] = typeof(Texture2D);
+		Host.ResourceTypes["Images"] = typeof(Texture2D);
 		// The prefabs, clips and head images HSGameResource's inspector wires.
 		HSGameResource resource = root.AddComponent<HSGameResource>();
 		resource.card = Resources.Load<GameObject>("card");

@@ -25,7 +25,7 @@ public class JlhsGameJudge
 	public bool IsOthersKicked;
 	public bool HasPlayedCollapsePrefabs;
 	public List<JlhsCheckOutData> CheckOutDataList = new List<JlhsCheckOutData>();
-	//四个方位桌面上放牌的位置，JlhsMain 创建资源后填入
+	//四个方位桌面上放牌的位置，JlhsGameStateManager 创建时填入
 	public List<UnityEngine.GameObject> OutCardPositionList = new List<UnityEngine.GameObject>();
 
 	public JlhsChuPaiData CurrectChuPaiData = new JlhsChuPaiData();

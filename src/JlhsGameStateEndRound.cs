@@ -4,8 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// End-of-round state, run as a chain of timer callbacks. It shows remaining cards, then moods,
-/// table reset and tie screen, then scoreboard and sound, then moves to StateReadyNextRound and
-/// removes players who left.
+/// table reset and tie screen, then scoreboard and sound, then moves to StateReadyNextRound,
+/// removes players who left and seats those who joined meanwhile.
 /// </summary>
 public class JlhsGameStateEndRound : ITelnenexGameState,IDisposable
 {
@@ -497,6 +497,18 @@ public class JlhsGameStateEndRound : ITelnenexGameState,IDisposable
         }
 
         JlhsMain.UserLeaveList.Clear();
+
+        //在结算前进来的玩家和选择的角色
+        while (GameStateManager.main.UserJoinCacheList.Count > 0)
+        {
+            GameStateManager.main.UserJoinHelp(GameStateManager.main.UserJoinCacheList[0]);
+            GameStateManager.main.UserJoinCacheList.RemoveAt(0);
+        }
+        while (GameStateManager.main.UserChooseRoleDataList.Count > 0)
+        {
+            GameStateManager.main.ChooseRoleHelp(GameStateManager.main.UserChooseRoleDataList[0]);
+            GameStateManager.main.UserChooseRoleDataList.RemoveAt(0);
+        }
 
     }
 

@@ -47,6 +47,10 @@ public class JlhsGameStateManager : IDisposable
 	{
 		this.main = main;
 		GameJudge = new JlhsGameJudge();
+		for (int i = 0; i < 4; i++)
+		{
+			GameJudge.OutCardPositionList.Add(main.GameResource.ResourceInScenes.resTableCard["Container" + i]);
+		}
 		StateSelectRole = new JlhsGameStateSelectRole(this);
 		StateWaitStart = new JlhsGameStateWaitStart(this);
 		StateShuffling = new JlhsGameStateShuffling(this);

@@ -176,25 +176,7 @@ public class JlhsMain : GameParent, IHSTable
         ClientDeskInfo tempDeskInfo = GlobalClass.RoomDeskList.Find(item => item.DeskID == userJoin.deskID);
         GlobalClass.CurrenDeskInfo = tempDeskInfo;
 
-        //比赛房竞技信息标签生成
-        if (GlobalClass.CurrentRoomInfo.bMatchRoom)
-        {
-            Debug.Log("bMatch : " + GameResource.ResourceInScenes.resTopTegs["RoomInfo"].name);
-            if (GlobalClass.Level == 0)
-            {
-                GameResource.ResourceInScenes.resTopTegs["RoomInfo"].GetComponent<UILabel>().text = "目前排名：——  输赢金币：0";
-            }
-            else
-            {
-                GameResource.ResourceInScenes.resTopTegs["RoomInfo"].GetComponent<UILabel>().text = "目前排名：" + GlobalClass.Level
-                + "/" + GlobalClass.MatchCount + "  输赢金币：" + GlobalClass.WinMoney;
-            }
-        }
-        else
-        {
-            Debug.Log("Match : " + GameResource.ResourceInScenes.resTopTegs["RoomInfo"].name);
-            StartCoroutine(ChangDeskInfo(GameResource.ResourceInScenes.resTopTegs["RoomInfo"], 0f));
-        }
+        StartCoroutine(ChangDeskInfo(GameResource.ResourceInScenes.resTopTegs["RoomInfo"], 0f));
 
         GameResource.ResourceInScenes.resTopTegs["RoomInfo"].GetComponent<UILabel>().enabled = true;
 
@@ -742,10 +724,7 @@ public class JlhsMain : GameParent, IHSTable
                 GlobalClass.MsgBox.AddToBuffer(buffer);
                 GameObject.Find("PopupResultPanel").GetComponent<HSShowResult>().ShowResultPanel();
             }
-            if (!GlobalClass.CurrentRoomInfo.bMatchRoom)
-            {
-                StartCoroutine(ChangDeskInfo(GameResource.ResourceInScenes.resTopTegs["RoomInfo"], 2f));
-            }
+            StartCoroutine(ChangDeskInfo(GameResource.ResourceInScenes.resTopTegs["RoomInfo"], 2f));
         }
         //CurrentPlayer 离开
         if (((int)GlobalClass.CurrentPlayer.DeskIndex) == userLeave.station)
@@ -1300,22 +1279,7 @@ public class JlhsMain : GameParent, IHSTable
             messageResult = messageResult.Remove(messageResult.LastIndexOf(';'), 1);
             string[] items = messageResult.Split(new char[] { ';' });
 
-            if (GlobalClass.CurrentRoomInfo.bMatchRoom)
-            {
-                if (GlobalClass.Level == 0)
-                {
-                    GameResource.ResourceInScenes.resTopTegs["RoomInfo"].GetComponent<UILabel>().text = "目前排名：——  输赢金币：0";
-                }
-                else
-                {
-                    GameResource.ResourceInScenes.resTopTegs["RoomInfo"].GetComponent<UILabel>().text = "目前排名：" + GlobalClass.Level
-                        + "/" + GlobalClass.MatchCount + "  输赢金币：" + GlobalClass.WinMoney;
-                }
-            }
-            else
-            {
-                StartCoroutine(ChangDeskInfo(GameResource.ResourceInScenes.resTopTegs["RoomInfo"], 0f));
-            }
+            StartCoroutine(ChangDeskInfo(GameResource.ResourceInScenes.resTopTegs["RoomInfo"], 0f));
             GameResource.ResourceInScenes.resTopTegs["RoomInfo"].GetComponent<UILabel>().enabled = true;
 
             foreach (string item in items)
@@ -1982,13 +1946,11 @@ public class JlhsMain : GameParent, IHSTable
                 GameStateManager.main.GameView.RolesVO.RolesVO[i].RoleButtonVO.HideButtonBuChu();
                 GameStateManager.main.GameView.RolesVO.RolesVO[i].RoleButtonVO.HideButtonBuChuGray();
                 GameStateManager.main.GameView.RolesVO.RolesVO[i].RoleButtonVO.HideButtonCancelTuoGuan();
-                GameStateManager.main.GameView.RolesVO.RolesVO[i].RoleButtonVO.HideButtonChaPai();
                 GameStateManager.main.GameView.RolesVO.RolesVO[i].RoleButtonVO.HideButtonChuPai();
                 GameStateManager.main.GameView.RolesVO.RolesVO[i].RoleButtonVO.HideButtonDingPai();
                 GameStateManager.main.GameView.RolesVO.RolesVO[i].RoleButtonVO.HideButtonDingPaiGray();
                 GameStateManager.main.GameView.RolesVO.RolesVO[i].RoleButtonVO.HideButtonFangQi();
                 GameStateManager.main.GameView.RolesVO.RolesVO[i].RoleButtonVO.HideButtonFangQiGray();
-                GameStateManager.main.GameView.RolesVO.RolesVO[i].RoleButtonVO.HideButtonGouPai();
                 GameStateManager.main.GameView.RolesVO.RolesVO[i].RoleButtonVO.HideButtonJiuPai();
                 GameStateManager.main.GameView.RolesVO.RolesVO[i].RoleButtonVO.HideButtonJiuPaiGray();
                 GameStateManager.main.GameView.RolesVO.RolesVO[i].RoleButtonVO.HideButtonLiangPai();
@@ -2035,17 +1997,6 @@ public class JlhsMain : GameParent, IHSTable
         ui4go.GetComponent<Animator>().SetBool("Forward", false);
     }
 
-
-    public override void UserRank(object message)
-    {
-        MessageStruct.UserRank rank = DataParse.AnalysisData<MessageStruct.UserRank>((byte[])message);
-        GlobalClass.Level = rank.level;
-        GlobalClass.WinMoney = rank.winMoney;
-        GlobalClass.MatchCount = rank.matchCount;
-
-        GameResource.ResourceInScenes.resTopTegs["RoomInfo"].GetComponent<UILabel>().text = "目前排名：" + GlobalClass.Level
-                        + "/" + GlobalClass.MatchCount + "  输赢金币：" + GlobalClass.WinMoney;
-    }
 
     public TelnenexResourceInScenes ResourceInScenes
     {
@@ -2286,10 +2237,6 @@ public class JlhsMain : GameParent, IHSTable
         // The scene always starts in role choice. Start runs this state after Awake finishes.
         GameStateManager.StateCurrect = GameStateManager.StateSelectRole;
 
-        if (GlobalClass.CurrentRoomInfo.bMatchRoom)
-        {
-            gameRank = new GameRank(this, ChatSkin);
-        }
         TELNENEX_announcementView = new AnnouncementView();
         
         GameObject.Find("System_action").GetComponent<UITexture>().alpha = 0f;
@@ -2299,7 +2246,6 @@ public class JlhsMain : GameParent, IHSTable
         SetGameSettingValue();
         GameResource.ResourceInScenes.resSounds["BackGround"].GetComponent<AudioSource>().Play();
 
-        RoomTaskInstance = new GameTask(this);
         GameInvateShow = new GameInvate(this, ChatSkin);
     }
 

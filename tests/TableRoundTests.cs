@@ -11,7 +11,7 @@ public class TableRoundTests
 
 	static bool Said(string text) { return GameObject.Find("Chat Area").GetComponent<UITextList>().lines.Any(l => l.Contains(text)); }
 
-	static void Square(string result)
+	internal static void Square(string result)
 	{
 		TelnenexDataClass.GameSquare square = new TelnenexDataClass.GameSquare();
 		square.result = Client.Chars(result, 512);

@@ -51,9 +51,11 @@ namespace UnityEngine
 
     public class AssetBundle : Object
     {
-        public Object Load(string name) { return Placeholder.Make(typeof(Object), name); }
+        // The asset type the bundle's file holds (Host.ResourceTypes by the file's name), for loads that do not name one.
+        Type Held { get { Host.ResourceTypes.TryGetValue(System.IO.Path.GetFileNameWithoutExtension(this.name ?? ""), out Type type); return type ?? typeof(Object); } }
+        public Object Load(string name) { return Placeholder.Make(Held, name); }
         public Object Load(string name, Type type) { return Placeholder.Make(type, name); }
-        public Object LoadAsset(string name) { return Placeholder.Make(typeof(Object), name); }
+        public Object LoadAsset(string name) { return Placeholder.Make(Held, name); }
         public Object LoadAsset(string name, Type type) { return Placeholder.Make(type, name); }
         public T LoadAsset<T>(string name) where T : Object { return (T)Placeholder.Make(typeof(T), name); }
         public bool Contains(string name) { return true; }
