@@ -17,8 +17,6 @@ public static class Scenes
 		Host.PrefabChildren["MIssionTip"] = new[] { "mision_money", "mision_prizent", "mision_persent", "mision_persent_" };
 		Host.PrefabChildren["MatchTip_Window"] = new[] { "MatchTip_confirm", "MatchTip_cancel" };
 		Host.PrefabChildren["MatchTip2_Window"] = new[] { "MatchTip2_confirm", "MatchTip2_cancel" };
-		// The red-ten asset pack's sound bundle holds clips (the sister game's voice lines load from it by name).
-		Host.ResourceTypes["Sounds.u3d"] = typeof(AudioClip);
 		// The login scene: login and signup panels, then the hall with its room entries.
 		Host.RegisterScene("HSHall", () =>
 		{
@@ -160,6 +158,9 @@ public static class Scenes
 		Host.ResourceFolders["Sounds/HumanSound"] = VoiceClips();
 		Host.ResourceTypes["Sounds"] = typeof(AudioClip);
 		Host.ResourceTypes["jiabei"] = typeof(AudioClip);
+		// The asset bundles of images (the common pack's and the table's).
+		Host.ResourceTypes["images"] = typeof(Texture2D);
+		Host.ResourceTypes["Images"] = typeof(Texture2D);
 		// The prefabs, clips and head images HSGameResource's inspector wires.
 		HSGameResource resource = root.AddComponent<HSGameResource>();
 		resource.card = Resources.Load<GameObject>("card");
