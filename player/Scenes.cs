@@ -82,6 +82,8 @@ public static class Scenes
 		{
 			GameObject root = TableScene();
 			Hold("UI_TimerCounter", "Telnenex_Backgroud");
+			// The table's background takes the double click that lowers the raised cards.
+			GameObject.Find("UI_TimerCounter/Telnenex_Backgroud").AddComponent<BoxCollider>();
 			Hold("UI_TiePanel", "tie tie_tex tie_light");
 			Hold("UI_SurrenderPanel", "Surrender surrender_tex surrender_light");
 			Hold("UI_Gameclearingbox", "sex_#");

@@ -14,8 +14,8 @@ public class JlhsCardVO : IComparable<JlhsCardVO>, IDisposable, ITelnenexCard {
 	private MouseEvent mouseEvent = null;
 	private bool isSelected = false;						// 是否被鼠标选中的
 	private Color defaultColor;
-	private float UpPosition = -1.75f; 						// 抬起时的位置
-	private float DonwPositon = -1.85f; 					// 恢复时的位置
+	private float UpPosition; 								// 抬起时的位置：牌行高度加牌高的七分之一
+	private float DonwPositon; 								// 恢复时的位置：牌行（UI_MyCard/Card0）的高度
 	private bool haveMoveUp = false;						// 是否已经抬起了
 	private bool isBindAsJiuPaid = false;					// 是否绑定了九牌高亮
 	private bool isDisposed = false;
@@ -23,7 +23,7 @@ public class JlhsCardVO : IComparable<JlhsCardVO>, IDisposable, ITelnenexCard {
 	private JlhsGameJudge gameJudge;						// 记录游戏逻辑的数据对象
 
 	/// <summary>
-	/// Adds a MouseEvent component, but no handlers are attached until AddMouseEvent. The material
+	/// Adds a MouseEvent component, but no handlers are attached until AddMouseEvent. The sprite
 	/// colour captured here is what every later colour reset restores. The card starts hidden.
 	/// </summary>
 	public JlhsCardVO(JlhsCardData cardData, GameObject card, JlhsCardListVO cardListVO) {
@@ -35,7 +35,10 @@ public class JlhsCardVO : IComparable<JlhsCardVO>, IDisposable, ITelnenexCard {
 		this.haveMoveUp = false;
 		this.isDisposed = false;
 		this.mouseEvent = cardVO.AddComponent<MouseEvent>();
-		this.defaultColor = cardVO.GetComponent<Renderer>().material.color;
+		this.defaultColor = cardVO.GetComponent<UISprite>().color;
+		Transform row = GameObject.Find("UI_MyCard/Card0").transform;
+		this.DonwPositon = row.localPosition.y;
+		this.UpPosition = DonwPositon + row.GetComponent<UISprite>().height / 7;
 		Initialization();
 	}
 	
@@ -209,11 +212,11 @@ public class JlhsCardVO : IComparable<JlhsCardVO>, IDisposable, ITelnenexCard {
 			if (!JlhsCardConstant.CardListBySelected.Contains(this.Name)) {
 				JlhsCardConstant.CardListBySelected.Add(this.Name);
 			}
-			sender.GetComponent<Renderer>().material.color = ConstString.CardMouseEnterColor;
+			sender.GetComponent<UISprite>().color = ConstString.CardMouseEnterColor;
 		}
 		// The enter colour is applied even when not dragging. Exit restores it only when the
 		// button is up, so cards passed over while dragging stay coloured.
-		sender.GetComponent<Renderer>().material.color = ConstString.CardMouseEnterColor;
+		sender.GetComponent<UISprite>().color = ConstString.CardMouseEnterColor;
 
 		if (JlhsCardConstant.CardListBySelected.Count > 0) {
 			string fConstString =  JlhsCardConstant.CardListBySelected[0];
@@ -232,7 +235,7 @@ public class JlhsCardVO : IComparable<JlhsCardVO>, IDisposable, ITelnenexCard {
 	
 	private void OnMouseExitHandler(GameObject sender) {
 		if (!JlhsCardConstant.IsMouseDown) {
-			sender.GetComponent<Renderer>().material.color = defaultColor;
+			sender.GetComponent<UISprite>().color = defaultColor;
 		}
 	}
 	
@@ -253,33 +256,33 @@ public class JlhsCardVO : IComparable<JlhsCardVO>, IDisposable, ITelnenexCard {
 	}
 	
 	/// <summary>
-	/// Idempotent: a card that is already up only has its colour reset. A raised card sits at y
-	/// -1.75, a lowered one at -1.85.
+	/// Idempotent: a card that is already up only has its colour reset. A raised card sits a
+	/// seventh of its height above the row, a lowered one on the row.
 	/// </summary>
 	public void MoveUpCardVO() {
 		isSelected = false;
 		if (haveMoveUp) { // 已经抬起来
-			cardVO.GetComponent<Renderer>().material.color = defaultColor;
+			cardVO.GetComponent<UISprite>().color = defaultColor;
 			return;
 		}
-		cardVO.transform.position = new Vector3(cardVO.transform.position.x, UpPosition, cardVO.transform.position.z);
-		cardVO.GetComponent<Renderer>().material.color = defaultColor;
+		cardVO.transform.localPosition = new Vector3(cardVO.transform.localPosition.x, UpPosition, cardVO.transform.localPosition.z);
+		cardVO.GetComponent<UISprite>().color = defaultColor;
 		this.haveMoveUp = true;
 	}
 	
 	public void MoveDownCardVO() {
 		isSelected = false;
 		if (!haveMoveUp) { // 还没有抬起来
-			cardVO.GetComponent<Renderer>().material.color = defaultColor;
+			cardVO.GetComponent<UISprite>().color = defaultColor;
 			return;
 		}
-		// A card at or below y -1.9 is left as it is: haveMoveUp stays true and the colour is not
+		// A card below the row is left as it is: haveMoveUp stays true and the colour is not
 		// reset.
-		if (cardVO.transform.position.y <= -1.9f) {
+		if (cardVO.transform.localPosition.y < DonwPositon) {
 			return;
 		}
-		cardVO.transform.position = new Vector3(cardVO.transform.position.x, DonwPositon, cardVO.transform.position.z);
-		cardVO.GetComponent<Renderer>().material.color = defaultColor;
+		cardVO.transform.localPosition = new Vector3(cardVO.transform.localPosition.x, DonwPositon, cardVO.transform.localPosition.z);
+		cardVO.GetComponent<UISprite>().color = defaultColor;
 		this.haveMoveUp = false;
 	}
 	

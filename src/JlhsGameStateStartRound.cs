@@ -73,6 +73,8 @@ public class JlhsGameStateStartRound : ITelnenexGameState, IDisposable
 			GameStateManager.main.GameView.ScenesVO.ScenesTimer.TimerComponent.OnTimerUpEvent += new TelnenexTimer.EventHandler(OnTimerUpHandler);
 			GameStateManager.main.GameView.ScenesVO.ScenesTimer.MoveToCenter();
 			GameStateManager.main.GameView.ScenesVO.ScenesTimer.DisplayTimer();
+			// 加载双击事件：双击背景放下所有抬起的牌（一局结束时卸载）
+			GameStateManager.main.GameView.AddMouseDoubleClickEvent();
 		}
 
 		if (GameStateManager.GameJudge.PlayingState == TelnenexPlayingState.WaitForChuPai)
