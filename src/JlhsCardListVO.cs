@@ -851,7 +851,8 @@ public class JlhsCardListVO : IDisposable
     public bool MoveUpMiniCardVO(EnumJlhsCardType lastCardType, int lastMaxPoint, int lastOutCardCount, bool isMoveUp, bool isContain, string cardIdContain)
     {
         bool isTishiSucessful = false;  //默认提示是未成功
-        int tempCardType = (int)lastCardType;
+        // A single red ten is a single: the stronger types follow a single's.
+        int tempCardType = lastCardType == EnumJlhsCardType.SingleRenTen ? (int)EnumJlhsCardType.SingleCard : (int)lastCardType;
         int tempLastMaxPoint = lastMaxPoint;
         int tempLastCardCount = lastOutCardCount;
 

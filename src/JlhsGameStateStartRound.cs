@@ -10,7 +10,6 @@ public class JlhsGameStateStartRound : ITelnenexGameState, IDisposable
 	private ButtonAction.BtnEvents OnClickChuPaiBtnEvents;
 	private ButtonAction.BtnEvents OnClickTishiBtnEvents;
 	private ButtonAction.BtnEvents OnClickBuChuBtnEvents;
-	private ButtonAction.BtnEvents OnClickCancelBtnEvent;
 	private ButtonAction.BtnEvents OnClickCancelTuoGuanBtnEvents;
 	private GameObject OutCardSound;
 	private bool isDisposed = false;
@@ -62,7 +61,6 @@ public class JlhsGameStateStartRound : ITelnenexGameState, IDisposable
 				OnClickTishiBtnEvents = new ButtonAction.BtnEvents(OnClickTiShiButtonHandler);
 				OnClickBuChuBtnEvents = new ButtonAction.BtnEvents(OnBuChuButtonHandler);
 				OnClickCancelTuoGuanBtnEvents = new ButtonAction.BtnEvents(OnCancelTuoGuanButtonHandler);
-				OnClickCancelBtnEvent = new ButtonAction.BtnEvents(OnCancelButtonHandler);
 				OutCardSound = GameStateManager.main.GameResource.ResourceInScenes.resSounds["ShowCard"];
 			}
 
@@ -79,9 +77,7 @@ public class JlhsGameStateStartRound : ITelnenexGameState, IDisposable
 
 		if (GameStateManager.GameJudge.PlayingState == TelnenexPlayingState.WaitForChuPai)
 		{
-			HideChaPaiButtons();
 			HideChuPaiButtons();
-			HideGouPaiButtons();
 			GameStateManager.main.GameView.ScenesVO.ScenesTimer.TimerComponent.TotalTime = GameStateManager.main.GameModel.GaneCinfigData.OutCardsTime;
 			// Seats in SitDown have played all their cards and are left out of turn marking.
 			for (int i = 0; i < 4; i++)
@@ -180,9 +176,7 @@ public class JlhsGameStateStartRound : ITelnenexGameState, IDisposable
 		{
 			GameStateManager.main.GameView.ScenesVO.ScenesTimer.HideTimerPoint(GameStateManager.GameJudge.CurrectChuPaiData.SeatDirection);
 
-			HideChaPaiButtons();
 			HideChuPaiButtons();
-			HideGouPaiButtons();
 			if (GameStateManager.GameJudge.CurrectChuPaiData.SeatDirection == (int)GlobalClass.CurrentPlayer.DeskDirection)
 			{
 				GameStateManager.main.GameView.RolesVO.RolesVO[GameStateManager.CurrectPlayingStation].DisplayFontTipPass(false);
@@ -232,21 +226,11 @@ public class JlhsGameStateStartRound : ITelnenexGameState, IDisposable
 					GameStateManager.GameJudge.RecordOutCardType(GameStateManager.main.GameView.RolesVO.RolesVO[(int)GlobalClass.CurrentPlayer.DeskDirection].CurrectOutCardList);
 					GameStateManager.LastPlayingStation = (int)GlobalClass.CurrentPlayer.DeskDirection;
 
-					if (GameStateManager.LastPlayingStation > -1 && GameStateManager.LastPlayingStation < 4)
-					{
-						GameStateManager.main.GameView.RolesVO.RolesVO[GameStateManager.LastPlayingStation].DisplayBubbleTipChaCard(false, TelnenexRoleBubbleCircleEnum.ChaPai);
-						GameStateManager.main.GameView.RolesVO.RolesVO[GameStateManager.LastPlayingStation].DisplayBubbleTipChaCard(false, TelnenexRoleBubbleCircleEnum.GouPai);
-					}
-					
 					GameStateManager.main.GameView.RolesVO.RolesVO[(int)GlobalClass.CurrentPlayer.DeskDirection].HumanSound.PlaySoundWhenChuPai(GameStateManager.GameJudge.LastCardType, GameStateManager.GameJudge.LastOutCardCount, GameStateManager.GameJudge.LastMaxPoint, GameStateManager.IsTheFirst);
 
 					if (GameStateManager.IsTheFirst)
 					{
 						GameStateManager.IsTheFirst = false;
-					}
-					else
-					{
-						GameStateManager.main.GameView.RolesVO.RolesVO[GameStateManager.LastPlayingStation].DisplayBubbleTipChaCard(false, TelnenexRoleBubbleCircleEnum.GouPai);
 					}
 					OutPutMyCards();
 					GameStateManager.main.GameView.RolesVO.RolesVO[(int)GlobalClass.CurrentPlayer.DeskDirection].ShowOutCards(GameStateManager.main.GameResource.ResourceInScenes.resTableCard["Container" + GameStateManager.GameJudge.CurrectChuPaiData.SeatDirection.ToString()]);
@@ -254,19 +238,10 @@ public class JlhsGameStateStartRound : ITelnenexGameState, IDisposable
 					GameStateManager.main.GameView.RolesVO.RolesVO[(int)GlobalClass.CurrentPlayer.DeskDirection].MoveCardsToSide();
 				}
 
-				// The first play of a turn clears IsNewTurn and the ChaPai and GouPai bubbles of
-				// seats 1 to 3. Seat index 0 is left as it is.
+				// The first play of a turn clears IsNewTurn.
 				if (GameStateManager.IsNewTurn)
 				{
 					GameStateManager.IsNewTurn = false;
-					for (int i = 0; i < 4; i++)
-					{
-						if (i != 0)
-						{
-							GameStateManager.main.GameView.RolesVO.RolesVO[i].DisplayBubbleTipChaCard(false, TelnenexRoleBubbleCircleEnum.ChaPai);
-							GameStateManager.main.GameView.RolesVO.RolesVO[i].DisplayBubbleTipChaCard(false, TelnenexRoleBubbleCircleEnum.GouPai);
-						}
-					}
 				}
 
 				string strRenTenIdList1 = string.Empty;
@@ -329,10 +304,6 @@ public class JlhsGameStateStartRound : ITelnenexGameState, IDisposable
 
 				if (GameStateManager.GameJudge.OutCardType == 0)
 				{
-					if (GameStateManager.GameJudge.LastOutCardStation > -1 && GameStateManager.GameJudge.LastOutCardStation < 4)
-					{
-						GameStateManager.main.GameView.RolesVO.RolesVO[GameStateManager.GameJudge.LastOutCardStation].DisplayBubbleTipChaCard(false, TelnenexRoleBubbleCircleEnum.ChaPai);
-					}
 					OutPutCardsOther();
 				}
 			}
@@ -590,9 +561,7 @@ public class JlhsGameStateStartRound : ITelnenexGameState, IDisposable
 	/// </summary>
 	private void GiveUpChuPai()
 	{
-		HideChaPaiButtons();
 		HideChuPaiButtons();
-		HideGouPaiButtons();
 		GameStateManager.main.GameView.RolesVO.RolesVO[(int)GlobalClass.CurrentPlayer.DeskDirection].MoveAllCardsDown();
 		if (GameStateManager.main.GameView.ScenesVO.ScenesTimer.TimerComponent.IsStart)
 		{
@@ -601,38 +570,6 @@ public class JlhsGameStateStartRound : ITelnenexGameState, IDisposable
 		GameStateManager.main.GameView.RolesVO.RolesVO[(int)GlobalClass.CurrentPlayer.DeskDirection].ClearOutCardsTishi();
 		GameStateManager.main.OnRequestPass();
 	}
-
-	private void OnCancelButtonHandler()
-	{
-		GameStateManager.main.GameView.RolesVO.RolesVO[(int)GlobalClass.CurrentPlayer.DeskDirection].CountOverTime = 0;
-		CanelChaPaiOrGouPai();
-		GameStateManager.main.GameView.RolesVO.RolesVO[(int)GlobalClass.CurrentPlayer.DeskDirection].MoveAllCardsDown();
-		
-		
-	}
-
-	/// <summary>
-	/// This lowers the cards before and after sending the cancel request, and stops the timer only
-	/// if it is running.
-	/// </summary>
-	private void CanelChaPaiOrGouPai()
-	{
-		
-		HideChaPaiButtons();
-		HideGouPaiButtons();
-		GameStateManager.main.GameView.RolesVO.RolesVO[(int)GlobalClass.CurrentPlayer.DeskDirection].MoveAllCardsDown();
-		if (GameStateManager.main.GameView.ScenesVO.ScenesTimer.TimerComponent.IsStart)
-		{
-			GameStateManager.main.GameView.ScenesVO.ScenesTimer.TimerComponent.StopTiming();
-		}
-		GameStateManager.main.GameView.RolesVO.RolesVO[(int)GlobalClass.CurrentPlayer.DeskDirection].ClearOutCardsTishi();
-		GameStateManager.main.OnRequestCancel();
-		GameStateManager.main.GameView.RolesVO.RolesVO[(int)GlobalClass.CurrentPlayer.DeskDirection].MoveAllCardsDown();
-	}
-
-
-
-
 
 	/// <summary>
 	/// Resetting CountOverTime means two new timeouts in a row are needed before TuoGuan switches
@@ -681,31 +618,8 @@ public class JlhsGameStateStartRound : ITelnenexGameState, IDisposable
 		GameStateManager.main.GameView.RolesVO.RolesVO[(int)GlobalClass.CurrentPlayer.DeskDirection].RoleButtonVO.DisplayButtonCancelTuoGuan();
 	}
 
-	private void HideChaPaiButtons()
-	{
-		// The cards are lowered only when the ChaPai button is visible, since raised cards then
-		// belong to that offer.
-		if (GameStateManager.main.GameView.RolesVO.RolesVO[(int)GlobalClass.CurrentPlayer.DeskDirection].RoleButtonVO.ButtonChaPai.GetComponent<UISprite>().enabled)
-		{
-			GameStateManager.main.GameView.RolesVO.RolesVO[(int)GlobalClass.CurrentPlayer.DeskDirection].MoveAllCardsDown();
-		}
-		GameStateManager.main.GameView.RolesVO.RolesVO[(int)GlobalClass.CurrentPlayer.DeskDirection].RoleButtonVO.HideButtonChaPai();
-	}
-
-
-	private void HideGouPaiButtons()
-	{
-		if (GameStateManager.main.GameView.RolesVO.RolesVO[(int)GlobalClass.CurrentPlayer.DeskDirection].RoleButtonVO.ButtonGouPai.GetComponent<UISprite>().enabled)
-		{
-			GameStateManager.main.GameView.RolesVO.RolesVO[(int)GlobalClass.CurrentPlayer.DeskDirection].MoveAllCardsDown();
-		}
-		GameStateManager.main.GameView.RolesVO.RolesVO[(int)GlobalClass.CurrentPlayer.DeskDirection].RoleButtonVO.HideButtonGouPai();
-	}
-
-
 	/// <summary>
-	/// The timer point is shown only for WaitForChuPai turns. ChaPai and GouPai waits run the timer
-	/// without it.
+	/// The timer point is shown only for WaitForChuPai turns.
 	/// </summary>
 	private void OnStartTimerHandler()
 	{
@@ -765,9 +679,7 @@ public class JlhsGameStateStartRound : ITelnenexGameState, IDisposable
 			GameStateManager.main.GameView.ScenesVO.ScenesTimer.TimerComponent.StopTiming();
 		}
 		GameStateManager.main.GameView.ScenesVO.ScenesTimer.HideTimerPoint(GameStateManager.CurrectPlayingStation);
-		HideChaPaiButtons();
 		HideChuPaiButtons();
-		HideGouPaiButtons();
 		// A timeout during another seat's WaitForChuPai turn only hides the timer and the buttons.
 		// Only the local seat's own turn goes on to the auto move.
 		if (GameStateManager.GameJudge.PlayingState == TelnenexPlayingState.WaitForChuPai && GameStateManager.CurrectPlayingStation != (int)GlobalClass.CurrentPlayer.DeskDirection)
@@ -823,11 +735,6 @@ public class JlhsGameStateStartRound : ITelnenexGameState, IDisposable
 				}
 			}
 		}
-		else
-		{
-			HideChaPaiButtons();
-			HideGouPaiButtons();
-		}
 	}
 
 	/// <summary>
@@ -850,24 +757,7 @@ public class JlhsGameStateStartRound : ITelnenexGameState, IDisposable
 	}
 
 	/// <summary>
-	/// This removes itself, then hides the ChaPai bubble at LastOutCardStation, which must be 0 to
-	/// 3.
-	/// </summary>
-	private void OnHideBubbleTipChaCardHandler(GameObject sender)
-	{
-		GameStateManager.main.OnTimerInvokeEvent -= new JlhsMain.TimerInvokeEventHandler(OnHideBubbleTipChaCardHandler);
-		GameStateManager.main.GameView.RolesVO.RolesVO[GameStateManager.GameJudge.LastOutCardStation].DisplayBubbleTipChaCard(false, TelnenexRoleBubbleCircleEnum.ChaPai);
-	}
-
-	private void OnHideBubbleTipGouCardHandler(GameObject sender)
-	{
-		GameStateManager.main.OnTimerInvokeEvent -= new JlhsMain.TimerInvokeEventHandler(OnHideBubbleTipGouCardHandler);
-		GameStateManager.main.GameView.RolesVO.RolesVO[GameStateManager.GameJudge.CurrectChuPaiData.SeatDirection].DisplayBubbleTipChaCard(false, TelnenexRoleBubbleCircleEnum.GouPai);
-	}
-
-	/// <summary>
-	/// This ends the local seat's play. It resets the Tishi sequence, records the type for ChaCard
-	/// and GouCard, plays the sounds and puts a seat with no cards left into SitDown, which the
+	/// This ends the local seat's play. It resets the Tishi sequence, plays the sounds and puts a seat with no cards left into SitDown, which the
 	/// turn loops skip.
 	/// </summary>
 	private void OutPutMyCards()
@@ -900,13 +790,6 @@ public class JlhsGameStateStartRound : ITelnenexGameState, IDisposable
 			if (GameStateManager.IsTheFirst)
 			{
 				GameStateManager.IsTheFirst = false;
-			}
-			else
-			{
-				// After the first play, an ordinary play clears the GouPai bubble at
-				// LastOutCardStation, which must be 0 to 3.
-				GameStateManager.main.GameView.RolesVO.RolesVO[GameStateManager.GameJudge.LastOutCardStation].DisplayBubbleTipChaCard(false, TelnenexRoleBubbleCircleEnum.GouPai);
-
 			}
 		}
 

@@ -71,4 +71,74 @@ public class JilinPlayTests
 			Assert.Equal(raised[i], string.Join(" ", Raised(main).Select(id => id % 100).OrderBy(p => p)));
 		}
 	}
+
+	static string Voice(int role)
+	{
+		return GameObject.Find("UI_Sounds/HumanSound_" + role).GetComponent<AudioSource>().clip.name;
+	}
+
+	static string Sent()
+	{
+		return new string(DataParse.AnalysisData<TelnenexDataClass.OutCard>(Client.LastSent(302, 117)).cardID).Trim();
+	}
+
+	[Fact]
+	public void PlayBeatingTheLastIsSentAndPlaysAreDrawnWithCountsAndVoices()
+	{
+		JlhsMain main = Playing(Hand, "1|105,");
+		// The right-hand seat's five lies on the table, its count shows 9 and its voice names the card.
+		Assert.Equal(new[] { 105 }, main.GameView.RolesVO.RolesVO[1].CurrectOutCardList.Select(c => c.cardData.Id));
+		Assert.Equal(9, main.GameView.RolesVO.RolesVO[1].GetLastCardCount());
+		Assert.Equal("Single_1_5", Voice(1));
+		// A five does not beat a five: nothing is sent, the card goes down and the tip shows.
+		Host.Click(Table.Card(2));
+		Host.Click(Table.Button("Button_Chupai"));
+		Assert.Null(Client.LastSent(302, 117));
+		Assert.Empty(Raised(main));
+		Assert.Equal(1f, GameObject.Find("UI_Font_Animation/Tips_Illegal_Card_Rule").GetComponent<UITexture>().alpha);
+		Host.Click(Table.Card(3));
+		Host.Click(Table.Button("Button_Chupai"));
+		Assert.Equal("206,", Sent());
+		Table.Played("0|206,", 9);
+		Assert.Equal(9, Table.HandCards().Length);
+		Assert.DoesNotContain("meihuab_6", Table.Hand());
+		// The seat across lays a single red ten, ranked as a ten.
+		Table.NextTurn(2);
+		Table.Played("2|310,", 8);
+		Assert.Equal(new[] { 310 }, main.GameView.RolesVO.RolesVO[2].CurrectOutCardList.Select(c => c.cardData.Id));
+		Assert.Equal(8, main.GameView.RolesVO.RolesVO[2].GetLastCardCount());
+		Assert.Equal("Single_2_10", Voice(2));
+	}
+
+	[Fact]
+	public void HintStepsUpPassIsSentAndAutoPlayLeadsForUs()
+	{
+		JlhsMain main = Playing(Hand, "1|105,");
+		Host.Click(Table.Button("Button_Tishi"));
+		Assert.Equal(new[] { 206 }, Raised(main));
+		Host.Click(Table.Button("Button_Tishi"));
+		Assert.Equal(new[] { 207 }, Raised(main));
+		Host.Click(Table.Button("Button_Buchu"));
+		Assert.NotNull(Client.LastSent(302, 135));
+		Assert.Empty(Raised(main));
+		Assert.False(Table.Shown("Button_Chupai"));
+		// Hosted, our lead is played for us two seconds later: the smallest card.
+		GameObject.Find("UI Root").GetComponent<HSGameUIButtons>().PressedTuoGuaninControllerPanel();
+		Assert.Equal(1f, GameObject.Find("UI_Font_Animation/Tips_Hosting").GetComponent<UITexture>().alpha);
+		Client.Receive(302, 119);
+		Table.NextTurn(0);
+		Assert.Null(Client.LastSent(302, 117));
+		Host.Frames(110);
+		Assert.Equal("203,", Sent());
+	}
+
+	// A single red ten is ranked as a single, so a cannon beats it: with no higher single the hint raises the cannon.
+	[Fact]
+	public void HintAnswersASingleRedTenWithACannon()
+	{
+		JlhsMain main = Playing("203,303,403,204,205,206,207,208,209,309;", "1|110,");
+		Host.Click(Table.Button("Button_Tishi"));
+		Assert.Equal(new[] { 3, 3, 3 }, Raised(main).Select(id => id % 100));
+		Assert.Null(Client.LastSent(302, 135));
+	}
 }

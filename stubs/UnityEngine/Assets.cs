@@ -53,7 +53,12 @@ namespace UnityEngine
     {
         public Object Load(string name) { return Placeholder.Make(typeof(Object), name); }
         public Object Load(string name, Type type) { return Placeholder.Make(type, name); }
-        public Object LoadAsset(string name) { return Placeholder.Make(typeof(Object), name); }
+        // The asset type the host names for the bundle's file name ("Sounds" for .../Sounds.u3d), else a prefab-like object.
+        public Object LoadAsset(string name)
+        {
+            Host.ResourceTypes.TryGetValue(System.IO.Path.GetFileNameWithoutExtension(this.name ?? ""), out Type type);
+            return Placeholder.Make(type ?? typeof(Object), name);
+        }
         public Object LoadAsset(string name, Type type) { return Placeholder.Make(type, name); }
         public T LoadAsset<T>(string name) where T : Object { return (T)Placeholder.Make(typeof(T), name); }
         public bool Contains(string name) { return true; }

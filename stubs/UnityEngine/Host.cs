@@ -40,7 +40,7 @@ namespace UnityEngine
         public static float BatteryLevel { get; set; } = 1f;
         // The asset names a Resources folder holds (the project's assets are not here): LoadAll returns one blank asset per name.
         public static Dictionary<string, string[]> ResourceFolders { get; } = new Dictionary<string, string[]>();
-        // The asset type a Resources folder holds, for loads that do not name one.
+        // The asset type a Resources folder (or an asset bundle, by its file name) holds, for loads that do not name one.
         public static Dictionary<string, Type> ResourceTypes { get; } = new Dictionary<string, Type>();
         // The children (paths) a prefab holds, by the prefab's name: a blank placeholder of it is made with them.
         public static Dictionary<string, string[]> PrefabChildren { get; } = new Dictionary<string, string[]>();
