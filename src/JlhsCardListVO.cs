@@ -209,8 +209,7 @@ public class JlhsCardListVO : IDisposable
         }
         //重排手牌，让手牌中没有卡牌的空隙
         SortWithPoint();
-        // Runs last because it moves the 44A groups and the two tens to the end of the hand and
-        // renames them. A later sort by point would mix them back in.
+        // Runs last because it moves the two tens to the end of the hand and renames them. A later sort by point would mix them back in.
         SortWithSpecialCardType();
     }
 
@@ -439,126 +438,26 @@ public class JlhsCardListVO : IDisposable
     /// </summary>
     public void SortWithSpecialCardType()
     {
-        // Takes out the two tens (ids 310 and 110), the free 4-4-A groups and one bound 4-4-A
-        // group, sorts the rest by point, then appends in this order: free groups, bound group,
-        // tens. This keeps those combinations together at the end of the hand.
+        // Takes out the two tens (ids 310 and 110), sorts the rest by point, then appends the tens,
+        // so that they stay together at the end of the hand.
         List<JlhsCardVO> cardTen = new List<JlhsCardVO>();
-        List<JlhsCardVO> cardA = new List<JlhsCardVO>();
-        List<JlhsCardVO> cardFour = new List<JlhsCardVO>();
-        List<JlhsCardVO> jiucardList_A = new List<JlhsCardVO>();
-        List<JlhsCardVO> jiucardList_4 = new List<JlhsCardVO>();
-
-        bool bHasTenCards = false;
-        int bHas44AQuard = 0;
-        int bHas44A = 0;
 
         for (int i = 0; i < cardList.Count; i++)
         {
-            // Ids are checked before points, so these two cards never end up in the A or Four
-            // lists.
             if (cardList[i].cardData.Id == 310 || cardList[i].cardData.Id == 110)
             {
                 cardTen.Add(cardList[i]);
             }
-            else if (cardList[i].cardData.Point == EnumJlhsCardPoint.A && !cardList[i].IsBindAsJiuPaid)
-            {
-                cardA.Add(cardList[i]);
-            }
-            else if (cardList[i].cardData.Point == EnumJlhsCardPoint.Four && !cardList[i].IsBindAsJiuPaid)
-            {
-                cardFour.Add(cardList[i]);
-            }
-            //旧牌
-            else if (cardList[i].cardData.Point == EnumJlhsCardPoint.A && cardList[i].IsBindAsJiuPaid)
-            {
-                jiucardList_A.Add(cardList[i]);
-            }
-            else if (cardList[i].cardData.Point == EnumJlhsCardPoint.Four && cardList[i].IsBindAsJiuPaid)
-            {
-                jiucardList_4.Add(cardList[i]);
-            }
         }
 
-        if (cardTen.Count == 2)
+        bool bHasTenCards = cardTen.Count == 2;
+        if (bHasTenCards)
         {
-            bHasTenCards = true;
             cardList.Remove(cardTen[0]);
             cardList.Remove(cardTen[1]);
         }
-
-        //44A
-        if ((cardA.Count > 0 && cardFour.Count > 1 && cardFour.Count < 4) || (cardA.Count == 1 && cardFour.Count > 1))
-        {
-            // One free group is formed when there is at least one free A with two or three free
-            // fours, or exactly one free A with two or more. With one A and four fours, only two
-            // fours join the group and the other two stay in the sorted part.
-            bHas44AQuard = 1;
-            cardList.Remove(cardA[0]);
-            cardList.Remove(cardFour[0]);
-            cardList.Remove(cardFour[1]);
-        }
-        if (cardA.Count > 1 && cardFour.Count == 4)
-        {
-            // Two groups need at least two free As and exactly four free fours. This condition and
-            // the single-group condition never both hold.
-            bHas44AQuard = 2;
-            cardList.Remove(cardA[0]);
-            cardList.Remove(cardFour[0]);
-            cardList.Remove(cardFour[1]);
-            cardList.Remove(cardA[1]);
-            cardList.Remove(cardFour[2]);
-            cardList.Remove(cardFour[3]);
-        }
-        //旧牌的44A
-        if (jiucardList_A.Count == 1 && jiucardList_4.Count == 2)
-        {
-            // A bound group is formed only for exactly one bound A and exactly two bound fours.
-            bHas44A = 1;
-            cardList.Remove(jiucardList_A[0]);
-            cardList.Remove(jiucardList_4[0]);
-            cardList.Remove(jiucardList_4[1]);
-        }
         //按点数重新排序
         SortWithPoint();
-
-        if (bHas44AQuard == 1)
-        {
-            // The name is set from Count before the Add, so it equals the index the card takes.
-            cardFour[0].cardVO.name = "MyCard_" + cardList.Count;
-            cardList.Add(cardFour[0]);
-            cardFour[1].cardVO.name = "MyCard_" + cardList.Count;
-            cardList.Add(cardFour[1]);
-            cardA[0].cardVO.name = "MyCard_" + cardList.Count;
-            cardList.Add(cardA[0]);
-        }
-
-        if (bHas44AQuard == 2)
-        {
-            cardFour[0].cardVO.name = "MyCard_" + cardList.Count;
-            cardList.Add(cardFour[0]);
-            cardFour[1].cardVO.name = "MyCard_" + cardList.Count;
-            cardList.Add(cardFour[1]);
-            cardA[0].cardVO.name = "MyCard_" + cardList.Count;
-            cardList.Add(cardA[0]);
-
-            cardFour[2].cardVO.name = "MyCard_" + cardList.Count;
-            cardList.Add(cardFour[2]);
-            cardFour[3].cardVO.name = "MyCard_" + cardList.Count;
-            cardList.Add(cardFour[3]);
-            cardA[1].cardVO.name = "MyCard_" + cardList.Count;
-            cardList.Add(cardA[1]);
-        }
-
-        //旧牌
-        if (bHas44A == 1)
-        {
-            jiucardList_4[0].cardVO.name = "MyCard_" + cardList.Count;
-            cardList.Add(jiucardList_4[0]);
-            jiucardList_4[1].cardVO.name = "MyCard_" + cardList.Count;
-            cardList.Add(jiucardList_4[1]);
-            jiucardList_A[0].cardVO.name = "MyCard_" + cardList.Count;
-            cardList.Add(jiucardList_A[0]);
-        }
 
         if (bHasTenCards)
         {
@@ -570,10 +469,6 @@ public class JlhsCardListVO : IDisposable
             cardList.Add(cardTen[0]);
         }
         cardTen.Clear();
-        cardTen = null;
-
-        cardFour.Clear();
-        cardA.Clear();
     }
 
     /// <summary>

@@ -82,13 +82,14 @@ public class JilinTests
 	public void TheDealGivesEachSeatTenSortedThenCalling()
 	{
 		JlhsMain main = Jilin.Full();
-		Table.Deal("214,103,310,405,111,207,312,104,409,206;", forehander: 2);
+		Table.Deal("214,103,310,405,111,207,312,104,409,204;", forehander: 2);
 		// After the shuffle the dealer deals round by round, four cards a round.
 		Assert.Same(main.GameStateManager.StateDeal, main.GameStateManager.StateCurrect);
 		Host.Frames(80);
 		Assert.Equal(2, main.GameView.RolesVO.RolesVO[2].GetLastCardCount());
 		Host.Frames(320);
-		Assert.Equal("fangkuair_3 fangkuair_4 heitaob_5 meihuab_6 meihuab_7 heitaob_9 hongtaor_10 fangkuair_11 hongtaor_12 meihuab_1", Table.Hand());
+		// An A and two fours stay in point order (the red-ten game groups them as 4-4-A; this game has no such group).
+		Assert.Equal("fangkuair_3 fangkuair_4 meihuab_4 heitaob_5 meihuab_7 heitaob_9 hongtaor_10 fangkuair_11 hongtaor_12 meihuab_1", Table.Hand());
 		Assert.Equal(10, main.GameView.RolesVO.RolesVO[2].GetLastCardCount());
 		Assert.Same(main.GameStateManager.StateBidCard, main.GameStateManager.StateCurrect);
 	}
