@@ -37,8 +37,6 @@ public class JlhsGameStateDingCardOrSurrender : ITelnenexGameState, System.IDisp
 		{
 			currectStatus = 0;
 			Me.DisplayFontTipWaitForLiangCardOrQiuCard(false);
-			// The surrender screen, hidden until a surrender.
-			main.GameView.ScenesVO.ScenesTips.InitSurrender();
 			main.GameView.ScenesVO.ScenesTimer.TimerComponent.TotalTime = main.GameModel.GaneCinfigData.DingCardOrSurrenderTime;
 			main.GameView.ScenesVO.ScenesTimer.TimerComponent.Interval = 1f;
 			main.GameView.ScenesVO.ScenesTimer.TimerComponent.OnTimerUpEvent += OnTimerUpHandler;

@@ -40,6 +40,9 @@ public class JilinTests
 		Assert.True(main.GameView.ScenesVO.ScenesTimer.TimerComponent.IsStart);
 		Assert.Same(main.GameStateManager.StateSelectRole, main.GameStateManager.StateCurrect);
 		Assert.True(GameObject.Find("Role_Select_Out_Frame").GetComponent<UITexture>().enabled);
+		// The surrender and tie screens wait hidden.
+		Assert.False(main.GameResource.ResourceInScenes.resTimeCountGroup["Surrender"].activeSelf);
+		Assert.False(main.GameResource.ResourceInScenes.resTimeCountGroup["tie"].activeSelf);
 		Table.Desk("0,1001,2;1,1002,2;3,1004,3;");
 		Table.Join(1);
 		Table.Join(3);
