@@ -8,12 +8,8 @@ public class JlhsRoom : RoomParent
     public override void Awake()
     {
         base.Awake();
-        // The desk list and the loading screen draw from the common and login packs, which the HS
-        // screens do not load.
-        if (!GlobalClass.LoadCommonRes)
-        {
-            StartCoroutine(new AssetsLoader.CoomonRes().Load());
-        }
+        // The loading screen draws from the login pack, which the HS screens do not load (HSHall
+        // loads the common pack the desk list draws from).
         if (!GlobalClass.LoadLoginRes)
         {
             StartCoroutine(new AssetsLoader.LoadingRes().Load());
