@@ -36,8 +36,8 @@ public static class Scenes
 				Make("Label", GameObject.Find("SignupPanel/BG/Toogle" + i).transform).AddComponent<UILabel>();
 			GameObject root = new GameObject("UI Root");
 			GameObject versionTip = Make("VersionTip", root.transform);
-			Make("hulue", versionTip.transform);
-			Make("gengxin", versionTip.transform);
+			Make("hulue", versionTip.transform).AddComponent<BoxCollider>();
+			Make("gengxin", versionTip.transform).AddComponent<BoxCollider>();
 			// The login panel shows alone at start: the signup, loading and hall panels are hidden.
 			foreach (string panel in new[] { "SignupPanel", "LoadingPanel", "HallPanel" })
 				GameObject.Find(panel).GetComponent<UIPanel>().alpha = 0;

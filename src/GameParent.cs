@@ -77,8 +77,7 @@ public class GameParent : CommonParent
                     IsBigRoomConnect = true;
                     return;
                 }
-                // bGameReConnect blocks a second reconnect while one is running; it is set below
-                // and checked in OnConnection.
+                // bGameReConnect blocks a second reconnect while one is running; it is set below.
                 if (bGameReConnect) return;
                 print("自动重连1");
                 if (ReConnectObject == null)
@@ -195,12 +194,6 @@ public class GameParent : CommonParent
             if (success)
             {
                 base.OnConnection(success, error);
-                if (bGameReConnect)
-                {
-                    // The call to base comes first so its connect handling runs before the
-                    // reconnect branch disconnects the link.
-                    SmartFox.DisConnectServer();
-                }
             }
             else
             {

@@ -247,6 +247,9 @@ public class HSHall : Hall
 			case 10101010:
 				GlobalClass.LoadLevelName = "HSGame";
 				break;
+			case 10101011:
+				GlobalClass.LoadLevelName = "JiLinHongShiMain";
+				break;
             default: break;
         }
         //正常预备开局

@@ -2641,7 +2641,8 @@ public class Hall : CommonParent
 	{
 		Debug.Log("~~~~~~~~~~~~RoomUserList");
 		base.RoomUserList(message);
-		GetComponent<HSRoomUIController>().DoUpdateRoomInfo();
+		if (GetComponent<HSRoomUIController>() != null)
+			GetComponent<HSRoomUIController>().DoUpdateRoomInfo();
 	}
 
 	private void fenxiang_Event(GameObject go)

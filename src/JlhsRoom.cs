@@ -36,6 +36,7 @@ public class JlhsRoom : RoomParent
         if (GlobalClass.LoadCommonRes)
         {
             ShowDesktopsList();
+            hrnav.Show();
         }
         ShowLoading();
     }

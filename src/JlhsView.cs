@@ -21,7 +21,8 @@ public class JlhsView:IDisposable{
 		RolesVO = new JlhsRoleListVO(this.main.GameModel, this.main.GameResource);
 		ScenesVO = new JlhsScenesVO(this.main.GameResource);
 		this.ScenesVO.InitScenesVO();
-		// The surrender and tie screens, hidden until they are played.
+		// The check-out frame, surrender and tie screens, hidden until they are played.
+		this.ScenesVO.CheckOutFrame.InitCheckOutFrameVO();
 		this.ScenesVO.ScenesTips.InitSurrender();
 		this.ScenesVO.ScenesTips.InitTie();
 	}

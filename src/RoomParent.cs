@@ -39,7 +39,7 @@ public class RoomParent : CommonParent
 	public bool flag = true;
 
 	private ToolBar toolBar;
-	protected HallRightNavUI hrnav;
+	protected HallRightNavUI hrnav = new HallRightNavUI();
     private AnnouncementView announcementView;
 	
 	private HallShop hallshop;

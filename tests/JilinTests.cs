@@ -30,6 +30,28 @@ public class JilinTests
 	}
 
 	[Fact]
+	public void AnAvatarInTheJilinDeskListAsksForThatPlayersDetails()
+	{
+		Jilin.Room();
+		Client.Receive(300, 12, new[] { "Me", "Bob", "Cid", "Dan", "Eve" }.SelectMany((nick, i) => DataParse.DataPackage(Table.Player(Table.MyId + i, nick))).ToArray());
+		Client.Receive(300, 11, new DeskInfo { deskPlayersInfo = Client.Chars("0,1002,3;1,1003,3;2,1004,3;3,1005,3;", 256) });
+		// The full desk draws no free seat, so the first button pressed is Bob's avatar.
+		Host.PressButton("");
+		Host.Frames(2);
+		Assert.Equal(1002, DataParse.AnalysisData<GetUserInfo>(Client.LastSent(200, 412)).userid);
+		Assert.DoesNotContain(Host.Log, l => l.Contains("Exception"));
+	}
+
+	[Fact]
+	public void ARunningJilinGameIsResumedAtLogin()
+	{
+		Table.Reconnect(Jilin.GameId);
+		Assert.Equal("JiLinHongShiMain", Application.loadedLevelName);
+		Assert.NotNull(Client.LastSent(301, 52));
+		Assert.Null(Client.LastSent(301, 51));
+	}
+
+	[Fact]
 	public void TheTableStartsSeatsPlayersAndReadiesOnARole()
 	{
 		JlhsMain main = Jilin.Enter();
@@ -40,7 +62,9 @@ public class JilinTests
 		Assert.True(main.GameView.ScenesVO.ScenesTimer.TimerComponent.IsStart);
 		Assert.Same(main.GameStateManager.StateSelectRole, main.GameStateManager.StateCurrect);
 		Assert.True(GameObject.Find("Role_Select_Out_Frame").GetComponent<UITexture>().enabled);
-		// The surrender and tie screens wait hidden.
+		// The check-out frame, surrender and tie screens wait hidden.
+		Assert.False(main.GameResource.ResourceInScenes.resCheckOutFrame["UI_Gameclearingbox"].activeSelf);
+		Assert.False(main.GameResource.ResourceInScenes.resCheckOutFrame["Gameclearingbox_bg"].activeSelf);
 		Assert.False(main.GameResource.ResourceInScenes.resTimeCountGroup["Surrender"].activeSelf);
 		Assert.False(main.GameResource.ResourceInScenes.resTimeCountGroup["tie"].activeSelf);
 		Table.Desk("0,1001,2;1,1002,2;3,1004,3;");

@@ -35,12 +35,18 @@ public class LobbyLoginTests
 
 	[Theory]
 	[InlineData("0.2", true)]
+	[InlineData("1.0", true)]
 	[InlineData("0.1", false)]
 	public void VersionCheckShowsUpdateTipOnlyForNewerVersion(string reply, bool shown)
 	{
 		Client.Start(before: () => Host.SetWWWReply(VersionUrl, reply));
 		Host.Frames(2);
-		Assert.Equal(shown, GameObject.Find("UI Root").transform.Find("VersionTip").gameObject.activeSelf);
+		GameObject tip = GameObject.Find("UI Root").transform.Find("VersionTip").gameObject;
+		Assert.Equal(shown, tip.activeSelf);
+		// A minor update can be ignored, which closes the tip; a major one only opens the download page.
+		Host.Click(tip.transform.Find(reply == "0.2" ? "hulue" : "gengxin").gameObject);
+		Assert.Equal(reply == "1.0", tip.activeSelf);
+		Assert.Equal(reply == "1.0", Host.OpenedUrls.Count == 1);
 	}
 
 	[Fact]

@@ -13,36 +13,6 @@ public class TableExtrasTests
 	static HSGameUIButtons Buttons { get { return GameObject.Find("UI Root").GetComponent<HSGameUIButtons>(); } }
 	static TelnenexResourceInScenes Scene { get { return Main.GameResource.ResourceInScenes; } }
 
-	// Logs in while the lobby still holds a running game (room 7, desk 0, seat 0) and follows the
-	// reconnect through the room login and desk list to the table, seated with Bob, Cid and Dan.
-	static void Reconnect()
-	{
-		Client.Start();
-		Client.LogIn("user" + Table.MyId, "secret");
-		LobbyLoginResult me = new LobbyLoginResult();
-		me.dwUserID = Table.MyId;
-		me.coin = 5000;
-		me.szName = Client.Chars("user" + Table.MyId, 32);
-		me.nickName = Client.Chars("Me", 32);
-		me.authCode = Client.Chars("", 64);
-		me.vipEndTime = Client.Chars("", 32);
-		me.myHeadLogo = Client.Chars("/Image/head1.png", 128);
-		me.gameID = Table.GameId;
-		me.roomID = Table.RoomId;
-		Client.Receive(200, 1);
-		Client.Receive(200, 7, me);
-		Table.RoomList();
-		RoomLoginInfo login = new RoomLoginInfo();
-		login.uNameID = Table.GameId;
-		Client.Receive(200, 9, login);
-		Client.Receive(300, 12, new[] { Table.Player(Table.MyId, "Me"), Table.Player(1002, "Bob"), Table.Player(1003, "Cid"), Table.Player(1004, "Dan") }.SelectMany(p => DataParse.DataPackage(p)).ToArray());
-		DeskInfo desk = new DeskInfo();
-		desk.deskPlayersInfo = Client.Chars("0," + Table.MyId + ",3;1,1002,3;2,1003,3;3,1004,3;", 256);
-		Client.Receive(300, 11, desk);
-		Host.Frames(5);
-		Table.Join(0);
-	}
-
 	// The own hand as shown: the point sprite of each shown card.
 	static string[] Hand()
 	{
@@ -54,7 +24,8 @@ public class TableExtrasTests
 	[Fact]
 	public void ReconnectDuringPlayRestoresSeatsHandRedTensDingTablePlayAndPhase()
 	{
-		Reconnect();
+		Table.Reconnect();
+		Assert.DoesNotContain(Host.Log, l => l.Contains("Exception"));
 		Assert.Equal("HSGame", Application.loadedLevelName);
 		Assert.NotNull(Client.LastSent(301, 52));
 		Assert.Null(Client.LastSent(301, 51));
@@ -424,8 +395,24 @@ public class TableExtrasTests
 		Client.Sfs.LastZone = null;
 		Client.Sfs.DropConnection();
 		Host.Frames(3);
-		Assert.Equal(1.653408f, GameObject.Find("Reconnect(Clone)").transform.localScale.x);
+		GameObject overlay = GameObject.Find("Reconnect(Clone)");
+		Assert.Equal(1.653408f, overlay.transform.localScale.x);
 		Assert.Equal("localhost:9339", Client.Sfs.LastZone);
+		// The room finds the player at desk 0: the overlay goes, the desk's members are asked for
+		// and the restore brings the hand back with play going on.
+		Client.Receive(200, 9, new RoomLoginInfo { uNameID = Table.GameId });
+		Assert.False(overlay.activeSelf);
+		Assert.NotNull(Client.LastSent(301, 52));
+		TelnenexDataClass.ReloadData data = new TelnenexDataClass.ReloadData();
+		data.stationRoleID = Client.Chars("0|2;1|3;2|1;3|3;", 64);
+		data.myCards = Client.Chars("103,204,305,", 64);
+		data.otherCardNum = Client.Chars("1|5;2|8;3|9;", 32);
+		data.gamePhase = 3;
+		data.opStation = 0;
+		Client.Receive(302, 104, data);
+		Assert.Equal("b_4 r_3 r_5", string.Join(" ", Hand().OrderBy(s => s)));
+		Assert.Same(Main.GameStateManager.StateStartRound, Main.GameStateManager.StateCurrect);
+		Assert.Equal(0, Main.GameStateManager.CurrectPlayingStation);
 	}
 
 	// The match invitation (room 9) opens between rounds. Refusing closes it; accepting without the

@@ -19,7 +19,8 @@ public static class Table
 		return p;
 	}
 
-	public static void LogIn(int gameId = GameId)
+	// running: the lobby still holds a game of it (room 7) for the player.
+	public static void LogIn(int gameId = GameId, bool running = false)
 	{
 		Client.Start();
 		Client.LogIn("user" + MyId, "secret");
@@ -31,10 +32,32 @@ public static class Table
 		me.authCode = Client.Chars("", 64);
 		me.vipEndTime = Client.Chars("", 32);
 		me.myHeadLogo = Client.Chars("/Image/head1.png", 128);
+		if (running)
+		{
+			me.gameID = gameId;
+			me.roomID = RoomId;
+		}
 		Client.Receive(200, 1);
 		Client.Receive(200, 7, me);
 		Client.Receive(200, (int)MessageID.AssistantID.MoneyRank, Enumerable.Range(0, 20).SelectMany(i => DataParse.DataPackage(new TopListResult { money = 100, userNick = Client.Chars("rich" + i, 32) })).ToArray());
 		RoomList(gameId);
+	}
+
+	// Logs in while the lobby still holds a running game (of the red-ten game unless another is
+	// named; room 7, desk 0, seat 0) and follows the reconnect through the room login and desk list
+	// to the table, seated with Bob, Cid and Dan.
+	public static void Reconnect(int gameId = GameId)
+	{
+		LogIn(gameId, running: true);
+		RoomLoginInfo login = new RoomLoginInfo();
+		login.uNameID = gameId;
+		Client.Receive(200, 9, login);
+		Client.Receive(300, 12, new[] { Player(MyId, "Me"), Player(1002, "Bob"), Player(1003, "Cid"), Player(1004, "Dan") }.SelectMany(p => DataParse.DataPackage(p)).ToArray());
+		DeskInfo desk = new DeskInfo();
+		desk.deskPlayersInfo = Client.Chars("0," + MyId + ",3;1,1002,3;2,1003,3;3,1004,3;", 256);
+		Client.Receive(300, 11, desk);
+		Host.Frames(5);
+		Join(0);
 	}
 
 	// The server's room list: the one room, of the red-ten game unless another is named.
