@@ -110,8 +110,9 @@ public class AnnouncementView
 					
 					currectIndex++;
 					
-					// Wraps to the first notice; an empty list makes this a division by zero.
-					currectIndex = currectIndex % (announList.GetCount ());
+					// Wraps to the first notice; an empty list resets to the first index.
+					int count = announList.GetCount ();
+					currectIndex = count > 0 ? currectIndex % count : 0;
 					
 					currectPosition.y = yMax;
 					
