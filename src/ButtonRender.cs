@@ -10,7 +10,7 @@ public class ButtonRender : MonoBehaviour {
 			// Row offset is the row's fraction of the sheet height, e.g. row 1 of 4 rows gives
 			// 0.25. imageBlockRows must be positive.
 			offsetY = (float)currentRowIndex/imageBlockRows;
-			RenderBtn(new Vector2(currentButton/3f, offsetY));
+			RenderBtn(new Vector2(currentButton*tiling.x, offsetY));
 		}
 	}
 	public int currentRowIndex = 0;
@@ -18,7 +18,7 @@ public class ButtonRender : MonoBehaviour {
 	public int CurrentButton {
 		set {
 			currentButton = value;
-			RenderBtn(new Vector2(currentButton/3f, offsetY));
+			RenderBtn(new Vector2(currentButton*tiling.x, offsetY));
 		}
 	}
 	public int currentButton = 0;
@@ -42,11 +42,11 @@ public class ButtonRender : MonoBehaviour {
 		// Each frame shows a quarter of the sheet's width and one row's height.
 		tiling = new Vector2(0.25f, 1f/imageBlockRows);
 		offsetY = (float)currentRowIndex/imageBlockRows;
-		RenderBtn(new Vector2(currentButton/3f, offsetY));
+		RenderBtn(new Vector2(currentButton*tiling.x, offsetY));
 	}
 
 	public void RenderBtn(){
 
-		RenderBtn (new Vector2(currentButton/3f, offsetY));
+		RenderBtn (new Vector2(currentButton*tiling.x, offsetY));
 	}
 }
