@@ -7,6 +7,7 @@ public class CameraShake : MonoBehaviour
 	Quaternion originRotation;
 	float shake_decay ;
 	float shake_intensity ;
+	bool shaking;
 	// Update is called once per frame
 	void Update () 
 	{
@@ -19,10 +20,11 @@ public class CameraShake : MonoBehaviour
 			shake_intensity -= shake_decay;
 		} 
 		
-		// Resets to the zero position rather than the saved origin.
-		if (shake_intensity <= 0){
-			transform.localPosition = Vector3.zero;
-			transform.rotation = Quaternion.identity;
+		// Restores the saved origin once the shake ends.
+		if (shaking && shake_intensity <= 0){
+			transform.localPosition = originPosition;
+			transform.rotation = originRotation;
+			shaking = false;
       	}
 		
 	}
@@ -34,5 +36,6 @@ public class CameraShake : MonoBehaviour
     	originRotation = transform.rotation;
     	shake_intensity = 0.1f;
     	shake_decay = 0.005f;
+    	shaking = true;
 	}
 }
