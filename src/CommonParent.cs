@@ -1813,7 +1813,7 @@ public GameObject jinbiLabel;
         {
             ReLoginServer();
         }
-        else
+        else if (!success)
         {
             IsConnectIngAnotherServer = false;
             MessageBufferStruct tempBufferStruct = new MessageBufferStruct();
@@ -2014,18 +2014,8 @@ public GameObject jinbiLabel;
             System.Threading.Thread.Sleep(1000);
             if (GlobalClass.MatchLeftTime == 0)
             {
-                try
-                {
-                    GlobalClass.GameTime.Abort();
-                    GlobalClass.GameTime = null;
-                    
-                    
-                }
-                catch (System.Threading.ThreadAbortException e)
-                {
-                    Common.Log("终止定时器异常:" + e.Message);
-                }
-
+                GlobalClass.GameTime = null;
+                return;
             }
         }
 
