@@ -179,7 +179,9 @@ namespace EvvaNor
 			
 			GameObject.Find("UIInviteWindowPanel").GetComponent<UIPanel>().enabled							=	isActive;
 			GameObject.Find("UIInviteWindowPanel/Btn_OK").GetComponent<UISprite>().enabled					=	isActive;
+			GameObject.Find("UIInviteWindowPanel/Btn_OK").GetComponent<Collider>().enabled					=	isActive;
 			GameObject.Find("UIInviteWindowPanel/Btn_Cancel").GetComponent<UISprite>().enabled				=	isActive;
+			GameObject.Find("UIInviteWindowPanel/Btn_Cancel").GetComponent<Collider>().enabled				=	isActive;
 		}
 		
 		private void HideInviteWindow()
