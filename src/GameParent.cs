@@ -209,16 +209,18 @@ public class GameParent : CommonParent
                 {
                     MessageBufferStruct t = new MessageBufferStruct();
                     t.MsgType = MsgDialogType.Question;
-                    // ReConnectObject is only created on an in-game loss, so this path assumes
-                    // that loss came first.
-                    ReConnectObject.active = false;
+                    // ReConnectObject is only created on an in-game loss, so it may still be
+                    // missing on this path.
+                    if (ReConnectObject != null)
+                        ReConnectObject.active = false;
 
                     t.Msg = "连接服务器失败,是否继续尝试连接？";
                     t.ZheZhao = 101;
                     UnityEngine.Debug.LogError("连接服务器失败444");
                     t.MsgOKCallback = delegate ()
                     {
-                        ReConnectObject.active = true;
+                        if (ReConnectObject != null)
+                            ReConnectObject.active = true;
                         ReConnectTime = DateTime.Now;
                         LostConnectType = 1;
                         ConnectRoom();
@@ -478,13 +480,12 @@ public class GameParent : CommonParent
         }
         else
         {
-            // A sender not in the friend list is shown under the login name of the last friend
-            // checked, or under an empty name when the list is empty, because userNike keeps the
-            // last value the loop gave it.
+            // A sender not in the friend list is shown under the sender's own login name.
+            userNike = sender;
             for (int i = 0; i < GlobalClass.MyFriendList.Count; i++)
             {
-                userNike = new string(GlobalClass.MyFriendList[i].loginName).Trim(new char[] { (char)0 });
-                if (userNike.Equals(sender))
+                string loginName = new string(GlobalClass.MyFriendList[i].loginName).Trim(new char[] { (char)0 });
+                if (loginName.Equals(sender))
                 {
                     userNike = new string(GlobalClass.MyFriendList[i].userNick).Trim(new char[] { (char)0 });
                     break;
@@ -694,9 +695,11 @@ public class GameParent : CommonParent
                     {
                         case (int)ConstantData.GameID.GBZ:
                             // These scene names differ in case from KickUserResult ("ybmjRoom"
-                            // against "YbmjRoom") and leave out JLMJ, which therefore gets an
-                            // empty scene name.
+                            // against "YbmjRoom").
                             packName = "ybmjRoom";
+                            break;
+                        case (int)ConstantData.GameID.JLMJ:
+                            packName = "JlmjRoom";
                             break;
                         case (int)ConstantData.GameID.HS:
                             packName = "HSRoom";
@@ -883,6 +886,9 @@ public class GameParent : CommonParent
                     {
                         case (int)ConstantData.GameID.GBZ:
                             packName = "ybmjRoom";
+                            break;
+                        case (int)ConstantData.GameID.JLMJ:
+                            packName = "JlmjRoom";
                             break;
                         case (int)ConstantData.GameID.HS:
                             packName = "HSRoom";
@@ -1221,7 +1227,7 @@ public class GameParent : CommonParent
 
     /// <summary>
     /// Builds the invitation window once, only for HS, and sets up its buttons. In every other game
-    /// MatchTip stays null, so FindChild gets null.
+    /// MatchTip stays null and no window is shown.
     /// </summary>
     public void MatchTip_isGaming(bool MovePos)
     {
@@ -1250,6 +1256,8 @@ public class GameParent : CommonParent
 
           
         }
+        if (MatchTip == null)
+            return;
         GameObject confirm = Common.FindChild(MatchTip, "MatchTip_confirm");
         GameObject cancel = Common.FindChild(MatchTip, "MatchTip_cancel");
         Debug.Log("====MatchTip_isGaming===333====");
