@@ -235,8 +235,8 @@ public class GameTask
 
         Debug.Log("======================update game count:"+ playcount.playCount);
 
-        // Overwrites the cached count. The task label changes only when the count reaches the last
-        // tier total or equals 1; in other cases the panel text is left as it was.
+        // Overwrites the cached count. The task label shows completion at the last tier total and
+        // otherwise is refreshed with the current progress.
         RoomConfig.gameCount = playcount.playCount;
 
         if (RoomConfig.gameCount == MissionDoneCount.taskThreeCount)
@@ -244,7 +244,7 @@ public class GameTask
             Common.FindChild(Mission_Button, "Label").GetComponent<UILabel>().text = "任务完成!";
         }
         else
-        if (RoomConfig.gameCount == 1)
+        if (RoomConfig.gameCount < MissionDoneCount.taskThreeCount)
         {
 
             Common.FindChild(Mission_Button, "Label").GetComponent<UILabel>().enabled = true;
@@ -357,12 +357,15 @@ public class GameTask
             {
                 case 10101010://延边红十
 
-                    // The popup is created only for GameID 10101010. For other rooms Mission_Tip
-                    // keeps its earlier value, which may be null or destroyed, and the lookups
-                    // below run on it.
+                    // The popup is created only for GameID 10101010. For other rooms no popup
+                    // is shown.
                     Mission_Tip = (GameObject)GameObject.Instantiate(Resources.Load("MIssionTip"));
 
                     break;
+
+                default:
+
+                    return;
 
             }
 
