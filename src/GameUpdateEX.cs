@@ -156,7 +156,7 @@ public class GameUpdateEX : MonoBehaviour
 
         loader = new System.Net.WebClient();
         loader.DownloadProgressChanged += new DownloadProgressChangedEventHandler(OnDownloadProgressChanged);
-        loader.DownloadFileCompleted += new AsyncCompletedEventHandler(OnDownloadFileCompleted);
+        loader.DownloadFileCompleted += (s, e) => { lock (completedLock) { pendingCompleted = e; } };
 
 
         if (callBack != null) CallBack = callBack;
@@ -303,7 +303,7 @@ public class GameUpdateEX : MonoBehaviour
     //文件下载完成后进行安装
     private void OnDownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
     {
-        if (gui_currentPro >= gui_allPro)
+        if (!e.Cancelled && gui_currentPro >= gui_allPro)
         {
             isInstallComplete = true;
             if (e.Error != null)
@@ -517,6 +517,10 @@ public class GameUpdateEX : MonoBehaviour
     /// </summary>
     void Update()
     {
+        AsyncCompletedEventArgs completed = null;
+        lock (completedLock) { completed = pendingCompleted; pendingCompleted = null; }
+        if (completed != null) OnDownloadFileCompleted(loader, completed);
+
         if (isCheckUpdateComplete)
         {
             speedAddTime += Time.deltaTime;
@@ -609,6 +613,8 @@ public class GameUpdateEX : MonoBehaviour
     private float gui_allPro = 0;
     private float gui_deltaDownload = 0;
     private bool isStartGame = false;
+    private AsyncCompletedEventArgs pendingCompleted = null;
+    private readonly object completedLock = new object();
 
 	#region 显示升级对话框
 	#region 问题对话确定回调
