@@ -210,7 +210,11 @@ public class HSHall : Hall
 
                 // If MatchRoomID is not in the list, tempRoom is null. When there is not enough
                 // money, a prompt opens the pay center and the join is cancelled.
-                if (GlobalClass.CurrentPlayer.WalletMoney < tempRoom.LimitMoney)
+                if (tempRoom == null)
+                {
+                    BJoinRoom = false;
+                }
+                else if (GlobalClass.CurrentPlayer.WalletMoney < tempRoom.LimitMoney)
                 {
                     MessageBufferStruct msg = new MessageBufferStruct();
                     msg.MsgType = MsgDialogType.MatchTip;
