@@ -490,6 +490,7 @@ public class HSLoginUIController :HSCommonUIParent
 						childs.Find ("renshu").GetComponent<UILabel> ().text = GlobalClass.RoomList [i].OnlineUser + "/" + GlobalClass.RoomList [i].Maxuser + "人";
 						childs.Find ("renshu").GetComponent<UILabel> ().color = new Color (10f/255f, 85f/255f, 34f/255f);
 
+						childs.Find ("jinruButton").gameObject.SetActive (true);
 						childs.Find ("jinruButton").GetComponent<UISprite> ().spriteName = "dizhu_butt";
 						childs.Find ("jinruButton").GetComponent <HSRoomSelect>().roomid = GlobalClass.RoomList [i].RoomID;
 
