@@ -632,6 +632,7 @@ public class HSRoomUIController : HSCommonUIParent
                         deskObjs[i].transform.Find("DeskUserCount").GetComponent<UILabel>().text = badges.Count + "/4";
                         deskObjs[i].transform.Find("DeskJinruButton").GetComponent<UISprite>().spriteName = "butt_jinru";
                         deskObjs[i].transform.Find("DeskJinruButton").GetComponent<UIButton>().normalSprite = "butt_jinru";
+                        deskObjs[i].transform.Find("DeskJinruButton").GetComponent<BoxCollider>().enabled = true;
                     }
                 }
                 else
@@ -669,8 +670,8 @@ public class HSRoomUIController : HSCommonUIParent
                     deskObjs[i].transform.Find("DeskUserCount").GetComponent<UILabel>().text = badges.Count + "/4";
                     deskObjs[i].transform.Find("DeskJinruButton").GetComponent<UISprite>().spriteName = "butt_jinru1";
                     deskObjs[i].transform.Find("DeskJinruButton").GetComponent<UIButton>().normalSprite = "butt_jinru1";
-                    // This collider is never turned back on in this method, so a slot that once
-                    // held a full table stays unclickable after it is reused for an open one.
+                    // This collider is turned back on in the open-table branch above when the
+                    // slot is later reused for a table with free seats.
                     deskObjs[i].transform.Find("DeskJinruButton").GetComponent<BoxCollider>().enabled = false;
                 }
             }
