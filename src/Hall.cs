@@ -1048,7 +1048,8 @@ public class Hall : CommonParent
 		GUI.Label(new Rect(580f, 366f, 50f, 20f),circle.yqsPrizeExperience[0].ToString(), gss);
 		GUI.Label(new Rect(495f, 396f, 50f, 20f), circle.yqsPrizeLottery[1].ToString(), gssb);
 		GUI.Label(new Rect(580f, 396f, 50f, 20f), circle.yqsPrizeExperience[1].ToString(), gssb);
-		GUI.Label(new Rect(495f, 426f, 50f, 20f), circle.yqsPrizeExperience[2].ToString(), gssb);
+		GUI.Label(new Rect(495f, 426f, 50f, 20f), circle.yqsPrizeLottery[2].ToString(), gssb);
+		GUI.Label(new Rect(580f, 426f, 50f, 20f), circle.yqsPrizeExperience[2].ToString(), gssb);
 	}
 	
 	private void ShowLoadingAndLoad()
