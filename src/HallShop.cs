@@ -107,7 +107,7 @@ public class HallShop
             GUI.Label(new Rect(19, 123, 295, 455), string.Empty, "bailan");
             GUI.Label(new Rect(30, 161, 279, 409), string.Empty, "xiangxishuom_tex");
             if (SelectGridNum != -1)
-            GUI.TextField(new Rect(44, 200, 270, 50), new string(GlobalClass.XingxiangList[SelectGridNum].Intro).Trim('\0'), "TextField");
+            GUI.TextField(new Rect(44, 200, 270, 50), new string(tempEspList[SelectGridNum].Intro).Trim('\0'), "TextField");
             #endregion
             //商店上面按钮切换
             #region 商店头部按钮
