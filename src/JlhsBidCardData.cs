@@ -42,7 +42,7 @@ public class JlhsBidCardData : System.IDisposable
 
         cards = pdata[1];
 
-        string[] t = pdata[1].Trim().Split(new Char[] { ',' });
+        string[] t = pdata[1].Trim().Split(new Char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
         cardCount = t.Length;
     }
     #endregion
