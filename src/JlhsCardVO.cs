@@ -112,8 +112,9 @@ public class JlhsCardVO : IComparable<JlhsCardVO>, IDisposable, ITelnenexCard {
 		GameObject tempCardVO = other.cardVO;
 		other.cardData = cardData;
 		other.cardVO = cardVO;
+		string tempName = this.Name;
 		other.cardVO.name = tempCardVO.name;
-		tempCardVO.name = this.Name;
+		tempCardVO.name = tempName;
 		cardData = tempCardValue;
 		cardVO = tempCardVO;
 	}
