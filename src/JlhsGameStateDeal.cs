@@ -265,9 +265,11 @@ public class JlhsGameStateDeal : ITelnenexGameState,IDisposable
 				//执行下一阶段
 				GameStateManager.Execution();
 			}
-
-			//执行 GameStateDeal   2011.8.31
-			GameStateManager.Execution();
+			else
+			{
+				//执行 GameStateDeal   2011.8.31
+				GameStateManager.Execution();
+			}
 
 		}
 
@@ -341,10 +343,12 @@ public class JlhsGameStateDeal : ITelnenexGameState,IDisposable
 				//执行下一阶段
 				GameStateManager.Execution();
 			}
+			else
+			{
+				//执行 GameStateDeal                    2011.11.23
 
-			//执行 GameStateDeal                    2011.11.23
-
-			GameStateManager.Execution();
+				GameStateManager.Execution();
+			}
 		}
 	}
 
@@ -402,9 +406,11 @@ public class JlhsGameStateDeal : ITelnenexGameState,IDisposable
 				//执行下一阶段
 				GameStateManager.Execution();
 			}
-
-			//执行 GameStateDeal                 2011.11.23
-			GameStateManager.Execution();
+			else
+			{
+				//执行 GameStateDeal                 2011.11.23
+				GameStateManager.Execution();
+			}
 
 		}
 
@@ -465,10 +471,12 @@ public class JlhsGameStateDeal : ITelnenexGameState,IDisposable
 				//执行下一阶段
 				GameStateManager.Execution();
 			}
+			else
+			{
+				//执行 GameStateDeal                              2011.11.23
 
-			//执行 GameStateDeal                              2011.11.23
-
-			GameStateManager.Execution();
+				GameStateManager.Execution();
+			}
 
 		}
 

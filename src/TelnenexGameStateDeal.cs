@@ -170,10 +170,10 @@ public class TelnenexGameStateDeal : ITelnenexGameState, IDisposable
 				GameStateManager.StateCurrect = GameStateManager.StateSortOut;
 				GameStateManager.Execution();
 			}
-			
-			// Runs after every closed round, including the one that switched to StateSortOut, so
-			// the manager's Execution is called twice on that last round.
-			GameStateManager.Execution();
+			else
+			{
+				GameStateManager.Execution();
+			}
 		}
 	}
 	
@@ -224,7 +224,10 @@ public class TelnenexGameStateDeal : ITelnenexGameState, IDisposable
 				GameStateManager.StateCurrect = GameStateManager.StateSortOut;
 				GameStateManager.Execution();
 			}
-			GameStateManager.Execution();
+			else
+			{
+				GameStateManager.Execution();
+			}
 		}
 	}
 	
@@ -264,8 +267,10 @@ public class TelnenexGameStateDeal : ITelnenexGameState, IDisposable
 				GameStateManager.StateCurrect = GameStateManager.StateSortOut;
 				GameStateManager.Execution();
 			}
-			
-			GameStateManager.Execution();
+			else
+			{
+				GameStateManager.Execution();
+			}
 		}
 	}
 	
@@ -305,7 +310,10 @@ public class TelnenexGameStateDeal : ITelnenexGameState, IDisposable
 				GameStateManager.StateCurrect = GameStateManager.StateSortOut;
 				GameStateManager.Execution();
 			}
-			GameStateManager.Execution();
+			else
+			{
+				GameStateManager.Execution();
+			}
 		}
 	}
 
