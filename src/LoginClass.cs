@@ -432,6 +432,7 @@ public class LoginClass
     public void LoginFail(object message)
     {
         qipaotishi = (int)QIPAO.Error;
+        isStartLoadIng = false;
         parentObject.StartCoroutine(ShowQipao(2.5f));
     }
     public void AccountNotExist(object message)
