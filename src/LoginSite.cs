@@ -42,13 +42,13 @@ class LoginSite
             return;
         try {
             StringBuilder reqUrl = new StringBuilder();
-            // Values are appended without URL encoding; a jumpurl containing & or = will split
-            // into extra parameters.
+            // Values are URL encoded so that a jumpurl containing & or = stays a single
+            // parameter.
             foreach (string key in param.Keys) {
                 if (reqUrl.Length == 0) {
-                    reqUrl.Append(key + "=" + param[key]);
+                    reqUrl.Append(key + "=" + Uri.EscapeDataString(param[key] ?? ""));
                 } else {
-                    reqUrl.Append("&" + key + "=" + param[key]);
+                    reqUrl.Append("&" + key + "=" + Uri.EscapeDataString(param[key] ?? ""));
                 }
 
             }

@@ -111,7 +111,7 @@ public class NoticeTests
 		Receive(AssistantID.VipEndTip);
 		Assert.Equal("您的蓝钻会员将在2030-01-02 03:04过期,请及时续费！", Shown());
 		Box.OnClick_OK();
-		Assert.Contains(Host.OpenedUrls, u => u.Contains("jumpurl=http://127.0.0.1/Member/Vip.aspx"));
+		Assert.Contains(Host.OpenedUrls, u => u.Contains("jumpurl=http%3A%2F%2F127.0.0.1%2FMember%2FVip.aspx"));
 	}
 
 	[Fact]
