@@ -35,7 +35,7 @@ public class MessageDialog2
             return;
         }
 
-        MessageDialogRect = GUI.Window(winId, MessageDialogRect, CreateWindow, "friend_InfoBG");
+        MessageDialogRect = GUI.Window(winId, MessageDialogRect, CreateWindow, String.Empty, "friend_InfoBG");
     }
 
     void CreateWindow(int winId)
