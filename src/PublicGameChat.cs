@@ -867,7 +867,7 @@ public class PublicGameChat
         {
             cm.message = cm.message.Substring(0, 100).Trim();
         }
-        if (userinfo.IsVIP > 0)
+        if (userinfo != null && userinfo.IsVIP > 0)
         {
             cm.IsVIP = true;
         }
