@@ -17,9 +17,9 @@ public class RecoderGameData
         string path = folderepath + filename;
         if (!File.Exists(path))
         {
-            // File.Create returns an open stream that is never disposed, so the file stays locked
-            // until it is finalised; the data and time arguments go unused.
-            File.Create(path);
+            // File.Create returns an open stream, which is disposed at once so the file is not
+            // left locked; the data and time arguments go unused.
+            File.Create(path).Dispose();
         }
 
 
