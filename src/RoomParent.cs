@@ -1618,8 +1618,9 @@ public class RoomParent : CommonParent
 				// display; a string shorter than five would throw.
 				tmp.BeginTime = tmp.BeginTime.Substring(0,tmp.BeginTime.Length - 5);
 				tmp.EndTime = tmp.EndTime.Substring(0,tmp.EndTime.Length - 5);
-				// The last match room in the list becomes the room the switch below connects to.
-				MatchRoom =	tmp;
+				// The match room from the notice becomes the room the switch below connects to.
+				if(tmp.RoomID == nb.roomid)
+					MatchRoom =	tmp;
 			}
 
             if (!GlobalClass.RoomList.Contains(tmp))
