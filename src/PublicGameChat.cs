@@ -858,7 +858,7 @@ public class PublicGameChat
         string[] filters = GlobalClass.GameFilter.Split('|');
         for (int i = 0; i < filters.Length; i++)
         {
-            message = message.ToString().Trim(new char[] { '\0' }).Replace(filters[i], new string('*', filters[i].Length));
+            message = filters[i].Length == 0 ? message.ToString().Trim(new char[] { '\0' }) : message.ToString().Trim(new char[] { '\0' }).Replace(filters[i], new string('*', filters[i].Length));
             cm.message = message;
         }
         // The length is capped after filtering. Text over 100 characters keeps its first 100, then
@@ -906,7 +906,7 @@ public class PublicGameChat
         string[] filters = GlobalClass.GameFilter.Split('|');
         for (int i = 0; i < filters.Length; i++)
         {
-            message = message.ToString().Trim(new char[] { '\0' }).Replace(filters[i], new string('*', filters[i].Length));
+            message = filters[i].Length == 0 ? message.ToString().Trim(new char[] { '\0' }) : message.ToString().Trim(new char[] { '\0' }).Replace(filters[i], new string('*', filters[i].Length));
             cm.message = message;
         }
         Debug.Log("=====cm.message===111===" + cm.message + "==cm.message.Length=" + cm.message.Length);
@@ -951,7 +951,7 @@ public class PublicGameChat
         string[] filters = GlobalClass.GameFilter.Split('|');
         for (int i = 0; i < filters.Length; i++)
         {
-            message = message.ToString().Trim(new char[] { '\0' }).Replace(filters[i], new string('*', filters[i].Length));
+            message = filters[i].Length == 0 ? message.ToString().Trim(new char[] { '\0' }) : message.ToString().Trim(new char[] { '\0' }).Replace(filters[i], new string('*', filters[i].Length));
             cm.message = message;
         }
         if (cm.message.Length > 100)

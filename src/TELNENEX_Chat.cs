@@ -206,7 +206,7 @@ public class TELNENEX_Chat  {
 		{
 			// Each banned word is replaced by as many asterisks as it has characters, so "abc"
 			// becomes "***" and the text keeps its length. Words are split on '|'.
-			message   = message.ToString().Trim('\0').Replace(filters[i], new string('*', filters[i].Length));
+			message   = filters[i].Length == 0 ? message.ToString().Trim('\0') : message.ToString().Trim('\0').Replace(filters[i], new string('*', filters[i].Length));
 			// The message field is only set inside the loop, so it stays empty if GameFilter
 			// splits into no entries; Split always returns at least one element.
 			newMessage.message = message;
@@ -255,7 +255,7 @@ public class TELNENEX_Chat  {
 		string[] filters = GlobalClass.GameFilter.Split('|');
 		for (int i = 0;i < filters.Length;i ++)
 		{
-			message   = message.ToString().Trim('\0').Replace(filters[i], new string('*', filters[i].Length));
+			message   = filters[i].Length == 0 ? message.ToString().Trim('\0') : message.ToString().Trim('\0').Replace(filters[i], new string('*', filters[i].Length));
 			newMessage.message = message;
 		}
 		
@@ -293,7 +293,7 @@ public class TELNENEX_Chat  {
 		string[] filters = GlobalClass.GameFilter.Split('|');
 		for (int i = 0;i < filters.Length;i ++)
 		{
-			message   = message.ToString().Trim('\0').Replace(filters[i], new string('*', filters[i].Length));
+			message   = filters[i].Length == 0 ? message.ToString().Trim('\0') : message.ToString().Trim('\0').Replace(filters[i], new string('*', filters[i].Length));
 			newMessage.message = message;
 		}
 		
