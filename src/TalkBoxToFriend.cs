@@ -318,7 +318,7 @@ public class TalkBoxToFriend
             // Sending can be triggered by the button or by pressing Return while the window has
             // focus.
             if (GUI.Button(new Rect(293, 321, 16, 16), string.Empty, "chat_enter") ||
-                (Event.current.isKey && Event.current.keyCode == KeyCode.Return))
+                (Event.current.type == EventType.KeyDown && Event.current.keyCode == KeyCode.Return))
             {
                 #region 按钮：点击发送消息
                 // An empty input only shows the tip and sends nothing.
