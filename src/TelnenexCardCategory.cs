@@ -163,7 +163,7 @@ public class TelnenexDoubleDragon
     {
         bool retValue = false;
         int offset;
-        if (currectCards.Count < 6)
+        if (currectCards.Count < 6 || currectCards.Count % 2 != 0)
         {
             return false;
         }
