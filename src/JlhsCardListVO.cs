@@ -1015,6 +1015,7 @@ public class JlhsCardListVO : IDisposable
                                 OutCardsTishi.Add(cardList[i]);
                                 OutCardsTishi.Add(cardList[j]);
                                 isIdContain = true;
+                                break;
                             }
                         }
                     }

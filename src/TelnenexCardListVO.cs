@@ -1067,6 +1067,10 @@ public class TelnenexCardListVO : IDisposable
                     tempLastMaxPoint = 0;
                     tempLastCardCount = 0;
                     break;
+                case EnumTelnenexCardType.ChaCard:
+                case EnumTelnenexCardType.GouCard:
+                    tempCardType = -1;
+                    break;
 
                 default:
                     break;
@@ -1286,6 +1290,7 @@ public class TelnenexCardListVO : IDisposable
                                 OutCardsTishi.Add(cardList[i]);
                                 OutCardsTishi.Add(cardList[j]);
                                 isIdContain = true;
+                                break;
                             }
                         }
                     }
