@@ -211,12 +211,13 @@ public class TelnenexCardVO : IComparable<TelnenexCardVO>, IDisposable, ITelnene
     {
         TelnenexCardData temp = new TelnenexCardData(other.cardData.Id);
         GameObject cardViewTemp = other.cardVO;
+        string thisNameTemp = this.cardVO.name;
 
         other.cardData = this.cardData;
         other.cardVO = this.cardVO;
         other.cardVO.name = cardViewTemp.name;
 
-        cardViewTemp.name = this.Name;
+        cardViewTemp.name = thisNameTemp;
         this.cardData = temp;
         this.cardVO = cardViewTemp;
     }
