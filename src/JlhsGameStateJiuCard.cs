@@ -11,6 +11,10 @@ public class JlhsGameStateJiuCard : ITelnenexGameState, IDisposable
 	/// PlayLingCardAnimation then steps it to 2 and 3 before returning it to -1.
 	/// </summary>
 	private int statePlayer;
+	/// <summary>
+	/// True while the 1-second timer for PlayLingCardAnimation is running.
+	/// </summary>
+	private bool timerPending;
 
     #endregion
 
@@ -137,10 +141,10 @@ public class JlhsGameStateJiuCard : ITelnenexGameState, IDisposable
             Debug.Log( "@28" );
         }
         //播放完揪牌，延时1秒让亮出的两张牌出来
-        if (this.statePlayer == 1)
+        if (this.statePlayer == 1 && !this.timerPending)
         {
-            // Every call that reaches here with statePlayer 1 subscribes the handler again and
-            // restarts the 1-second timer.
+            // The handler is subscribed and the 1-second timer started once until it fires.
+            this.timerPending = true;
             GameStateManager.main.OnTimerInvokeEvent += this.PlayLingCardAnimation;
             GameStateManager.main.TimerInvoke( 1 );
         }
@@ -153,6 +157,7 @@ public class JlhsGameStateJiuCard : ITelnenexGameState, IDisposable
     {
         Debug.Log( "PlayLangCardAnimation" );
         GameStateManager.main.OnTimerInvokeEvent -= this.PlayLingCardAnimation;
+        this.timerPending = false;
         // Only the circle bubble is hidden; the rectangle JiuPai bubble set in Execution stays up.
         GameStateManager.main.GameView.RolesVO.RolesVO[GameStateManager.GameJudge.JiuPaiData.SeatDirection].DisplayBubbleTipChaCard( false, TelnenexRoleBubbleCircleEnum.JiuPai );
         if (this.statePlayer == 1)
