@@ -227,13 +227,14 @@ public class JlhsMain : GameParent, IHSTable
         if (delayUserJoinMessageList == null) return;
         if (delayUserJoinMessageList.Count == 0) return;
 
-        for (int i = 0; i < delayUserJoinMessageList.Count; i++)
+        List<object> tempJoinList = delayUserJoinMessageList;
+        delayUserJoinMessageList = null;
+        for (int i = 0; i < tempJoinList.Count; i++)
         {
-            UserJoin(delayUserJoinMessageList[i]);
+            UserJoin(tempJoinList[i]);
         }
 
-        delayUserJoinMessageList.Clear();
-        delayUserJoinMessageList = null;
+        tempJoinList.Clear();
     }
 
     private void AddUserInfo(UserInfo user)
@@ -1615,9 +1616,9 @@ public class JlhsMain : GameParent, IHSTable
                     int tempCountDingPai = 0;
                     for (int i = 0; i < 4; i++)
                     {
-                        tempCountDingPai++;
                         if ((int)GameView.RolesVO.RolesVO[i].SeatDirection == GameStateManager.GameJudge.LiangPaiDataList[0].SeatDirection)
                             continue;
+                        tempCountDingPai++;
                         GameView.RolesVO.RolesVO[i].CanDingPai = true;
                     }
                     GameStateManager.GameJudge.CountDingPai = tempCountDingPai;
@@ -1645,10 +1646,10 @@ public class JlhsMain : GameParent, IHSTable
                     int tempCountDingPai = 0;
                     for (int i = 0; i < 4; i++)
                     {
-                        tempCountDingPai++;
                         if ((int)GameView.RolesVO.RolesVO[i].SeatDirection == GameStateManager.GameJudge.LiangPaiDataList[0].SeatDirection ||
                             (int)GameView.RolesVO.RolesVO[i].SeatDirection == GameStateManager.GameJudge.LiangPaiDataList[1].SeatDirection)
                             continue;
+                        tempCountDingPai++;
                         GameView.RolesVO.RolesVO[i].CanDingPai = true;
                     }
                     GameStateManager.GameJudge.CountDingPai = tempCountDingPai;
@@ -1796,6 +1797,7 @@ public class JlhsMain : GameParent, IHSTable
         CollapseMessages = null;
 
         GameStateManager.GameJudge.IsReceiveCollapseMessage = false;
+        GameStateManager.GameJudge.HasPlayedCollapsePrefabs = false;
         GameStateManager.GameJudge.IsMeKicked = false;
         GameStateManager.GameJudge.IsOthersKicked = false;
     }
@@ -1840,17 +1842,18 @@ public class JlhsMain : GameParent, IHSTable
         string chatMessages = new string(chatData.msg).Trim('\0');
         string friendInfo = string.Empty;
         // The login "admin" is shown as the system admin. Otherwise the friend's nickname is shown
-        // when found. When not found, friendInfo keeps the last friend login checked.
+        // when found. When not found, the sender's login name is shown.
         if (name.Equals("admin"))
         {
             friendInfo = "系统管理员";
         }
         else
         {
+            friendInfo = name;
             for (int i = 0; i < GlobalClass.MyFriendList.Count; i++)
             {
-                friendInfo = new string(GlobalClass.MyFriendList[i].loginName).Trim('\0');
-                if (friendInfo.Equals(name))
+                string friendLogin = new string(GlobalClass.MyFriendList[i].loginName).Trim('\0');
+                if (friendLogin.Equals(name))
                 {
                     friendInfo = new string(GlobalClass.MyFriendList[i].userNick).Trim('\0');
                     break;
