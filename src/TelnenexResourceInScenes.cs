@@ -549,7 +549,7 @@ public class TelnenexResourceInScenes : IDisposable
 
 
     /// <summary>
-    /// True after Dispose or the finalizer has run, when the lookups are already null.
+    /// True after Dispose has run, when the lookups are already null.
     /// </summary>
     public bool IsDisposed
     {
@@ -570,12 +570,13 @@ public class TelnenexResourceInScenes : IDisposable
     }
 
     /// <summary>
-    /// Both paths run the same cleanup. The flag is set after the first pass, so a repeat call
+    /// Only an explicit Dispose runs the cleanup; the finalizer path skips it, because engine
+    /// calls must stay on the main thread. The flag is set after the first pass, so a repeat call
     /// skips it instead of hitting null lookups.
     /// </summary>
     protected void Dispose(bool Diposing)
     {
-        if (!this.isDisposed)
+        if (!this.isDisposed && Diposing)
         {
             //没有释放就释放
             if (Diposing)
