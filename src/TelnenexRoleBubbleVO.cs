@@ -198,7 +198,7 @@ public class TelnenexRoleBubbleVO : IDisposable {
 				break;
 			case TelnenexRoleBubbleCircleEnum.Pass:
 				Debug.Log("select another gameobject.");
-				bubbleTipChaCard.transform.GetChild(0).GetComponent<UISprite>().spriteName = "Qipao_Pass_{0}";
+				bubbleTipChaCard.transform.GetChild(0).GetComponent<UISprite>().spriteName = string.Format("Qipao_Pass_{0}",DIRECTION);
 				break;
 		}
 		
