@@ -72,8 +72,8 @@ public class JlhsView:IDisposable{
 		if(!this.isDisposed)
 		{
 			main=null;
-			this.RolesVO.Dispose();
-			this.ScenesVO.Dispose();
+			if(this.RolesVO != null) this.RolesVO.Dispose();
+			if(this.ScenesVO != null) this.ScenesVO.Dispose();
 		}
 		this.isDisposed = true;
 	}

@@ -39,8 +39,8 @@ public class TelnenexView:IDisposable{
 		if(!this.isDisposed)
 		{
 			main=null;
-			this.RolesVO.Dispose();
-			this.ScenesVO.Dispose();
+			if(this.RolesVO != null) this.RolesVO.Dispose();
+			if(this.ScenesVO != null) this.ScenesVO.Dispose();
 		}
 		this.isDisposed = true;
 	}
