@@ -70,13 +70,13 @@ public class WebClient
             {
                 if (sb.Length == 0)
                 {
-                    // Keys and values are joined without URL encoding, e.g. {a:"1", b:"2"} gives
+                    // Values are URL-encoded and joined, e.g. {a:"1", b:"2"} gives
                     // "a=1&b=2".
-                    sb.Append(key + "=" + param[key]);
+                    sb.Append(key + "=" + WebUtility.UrlEncode(param[key]));
                 }
                 else
                 {
-                    sb.Append("&" + key + "=" + param[key]);
+                    sb.Append("&" + key + "=" + WebUtility.UrlEncode(param[key]));
                 }
             }
             response = webClient.UploadString(url, sb.ToString());
@@ -126,7 +126,7 @@ public class WebClient
     //file must be less than 2g
     public void UploadFile(string url, string userId, byte[] fileBytes, string paramName, ref string errMsg)
     {
-        webClient.Headers.Add("Content-Type", "image/png");
+        webClient.Headers["Content-Type"] = "image/png";
         try
         {
             // Layout is userId bytes, one '_' byte, then the file bytes; e.g. userId "ab" with 3
