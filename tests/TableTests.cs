@@ -280,6 +280,23 @@ public class TableTests
 	}
 
 	[Fact]
+	public void OddRunOfPairsIsNoDoubleDragonAndIsRefused()
+	{
+		// We lead 3,3,4,4,5,5 and a six: pairs in a row with one card over are no play.
+		TelnenexMain main = Table.Full();
+		Table.Deal("103,203,104,204,105,205,106,308,309,311,312,313,214;");
+		Table.Phase(1);
+		Table.Phase(3);
+		Table.NextTurn(0);
+		for (int i = 0; i < 13; i++)
+			if (new[] { "_3", "_4", "_5", "_6" }.Any(Table.Card(i).transform.Find("num0").GetComponent<UISprite>().spriteName.EndsWith)) Host.Click(Table.Card(i));
+		Host.Click(Table.Button("Button_Chupai"));
+		Assert.Null(Client.LastSent(302, 117));
+		Assert.Empty(main.GameView.RolesVO.RolesVO[0].GetOutCardWill());
+		Assert.Equal(1f, Find("UI_Font_Animation/Tips_Illegal_Card_Rule").GetComponent<UITexture>().alpha);
+	}
+
+	[Fact]
 	public void HintCyclesThroughBeatingPlaysThenPassIsSent()
 	{
 		TelnenexMain main = Table.Playing(Hand, "1|105,");
@@ -313,6 +330,25 @@ public class TableTests
 		Assert.Equal(answer, Client.LastSent(302, 117) != null);
 		Assert.Equal(!answer, Client.LastSent(302, 125) != null);
 		Assert.False(Table.Shown("Button_Chapai") || Table.Shown("Button_Fangqi"));
+	}
+
+	[Fact]
+	public void HintAfterAChaWeCannotAnswerPasses()
+	{
+		// Seat 2 plays a nine, seat 3 chas it with two nines; we hold no nine.
+		TelnenexMain main = Table.Full();
+		Table.Deal("214,103,305,405,111,207,312,104,411,206,113,308,115;");
+		Table.Phase(1);
+		Table.Phase(3);
+		Table.NextTurn(2);
+		Table.Played("2|109,", 12);
+		Table.NextTurn(3);
+		Table.Played("3|209,309,", 11, type: 1);
+		Table.NextTurn(0);
+		Assert.Equal(EnumTelnenexCardType.ChaCard, main.GameStateManager.GameJudge.LastCardType);
+		Host.Click(Table.Button("Button_Tishi"));
+		Assert.Empty(main.GameView.RolesVO.RolesVO[0].GetOutCardWill());
+		Assert.NotNull(Client.LastSent(302, 135));
 	}
 
 	[Fact]
