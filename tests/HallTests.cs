@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading;
 using cn.sharesdk.unity3d;
 using MessageID;
 using MessageStruct;
@@ -27,10 +28,15 @@ public class HallTests
 			nickName = Client.Chars("Nick", 32), myHeadLogo = Client.Chars("images/boy1.png", 128) });
 		Client.Receive(200, (int)AssistantID.MoneyRank, Enumerable.Range(1, 20).SelectMany(i =>
 			DataParse.DataPackage(new TopListResult { money = 1000000 - i, userNick = Client.Chars("rich" + i, 32) })).ToArray());
+		Rooms();
+		return login;
+	}
+
+	static void Rooms()
+	{
 		Client.Receive(200, (int)AssistantID.GameRoomList, new[] { new[] { 1, 50, 0 }, new[] { 2, 500, 20000 }, new[] { 3, 5000, 200000 } }.SelectMany(r =>
 			DataParse.DataPackage(new GameRoomInfo { uRoomID = r[0], uGameID = 10101010, uServicePort = 9000 + r[0], coin = r[1], limitMoney = r[2],
 				szGameRoomName = Client.Chars("", 64), szServiceIP = Client.Chars("127.0.0.1", 32), beginTime = Client.Chars("", 32), endTime = Client.Chars("", 32) })).ToArray());
-		return login;
 	}
 
 	static Transform Room(int i) { return GameObject.Find("FangJianScrollView").transform.GetChild(i); }
@@ -66,6 +72,21 @@ public class HallTests
 		Assert.Equal("HSRoom", Application.loadedLevelName);
 		Assert.Equal(9002, GlobalClass.CurrentRoomInfo.ServicePort);
 		Assert.Equal(3, GlobalClass.LabaCount);
+	}
+
+	// Once the coins pass a greyed room's limit, the next room list brings its button back.
+	[Fact]
+	public void RoomListReopensARoomOnceCoinsRise()
+	{
+		InHall(50000);
+		Assert.False(Room(2).Find("jinruButton").gameObject.activeSelf);
+		Client.Receive(200, (int)AssistantID.UserInfo, new LobbyLoginResult { coin = 250000, bBoy = 1, nickName = Client.Chars("Nick", 32), myHeadLogo = Client.Chars("images/boy1.png", 128) });
+		Rooms();
+		Assert.True(Room(2).Find("jinruButton").gameObject.activeSelf);
+		Enter(2, new RoomLoginInfo { uNameID = 10101010 });
+		Host.Frames(3);
+		Assert.Equal("HSRoom", Application.loadedLevelName);
+		Assert.Equal(9003, GlobalClass.CurrentRoomInfo.ServicePort);
 	}
 
 	[Fact]
@@ -114,6 +135,22 @@ public class HallTests
 		Host.Frames(3);
 		Assert.Equal("HSRoom", Application.loadedLevelName);
 		Assert.True(GlobalClass.CurrentRoomInfo.bMatchRoom);
+	}
+
+	// The match's remaining time counts down on a timer thread that ends at 0; the next remaining
+	// time starts a new one.
+	[Fact]
+	public void MatchCountdownEndsAndANewOneStarts()
+	{
+		InHall(50000);
+		Enter(1, new RoomLoginInfo { uNameID = 10101010 });
+		Host.Frames(3);
+		for (int i = 0; i < 2; i++)
+		{
+			Client.Receive(301, (int)RoomDeskID.DeskID.LeftTime, new LeftTime { lefttime = 1 });
+			Assert.NotNull(GlobalClass.GameTime);
+			Assert.True(SpinWait.SpinUntil(() => GlobalClass.GameTime == null, 5000));
+		}
 	}
 
 	[Fact]
