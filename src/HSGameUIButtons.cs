@@ -510,7 +510,7 @@ public class HSGameUIButtons : MonoBehaviour
     public void PressedAvatar(GameObject obj)
     {
         // The avatar name is expected as a 7-character prefix followed by the seat index, e.g.
-        // "Player2" gives 2, which finds the sibling "Player2_Detail".
+        // "Avatar_2" gives 2, which finds the sibling "Player2_Detail".
         int deskindex = int.Parse(obj.name.Substring(7));
         Debug.Log("Player"+deskindex+"_Detail");
         obj.transform.parent.Find("Player" + deskindex + "_Detail").GetComponent<UIPanel>().alpha = 1;
