@@ -5,7 +5,7 @@ using MessageStruct;
 using UnityEngine;
 using Xunit;
 
-// Table jobs 12-16: leaving, changing desk and inviting, chat at the table, the side panels, and
+// More table jobs: leaving, changing desk and inviting, chat at the table, the side panels, and
 // reconnecting during play.
 public class TableExtrasTests
 {
