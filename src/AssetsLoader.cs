@@ -292,13 +292,13 @@ public class AssetsLoader
         }
 
         /// <summary>
-        /// Divides the running count of increments in Load by 6.
+        /// Divides the running count of increments in Load by 8.
         /// </summary>
         public float LoadingProgress
         {
             get
             {
-                return (this.AllResourcesDone / (float)6);
+                return (this.AllResourcesDone / (float)8);
             }
         }
 
@@ -433,13 +433,13 @@ public class AssetsLoader
         }
 
         /// <summary>
-        /// Divides the running count of increments in Load by 8.
+        /// Divides the running count of increments in Load by 5.
         /// </summary>
         public float LoadingProgress
         {
             get
             {
-                return (this.AllResourcesDone / (float)8);
+                return (this.AllResourcesDone / (float)5);
             }
         }
 

@@ -674,7 +674,7 @@ public class HSLoginUIController :HSCommonUIParent
 		form.AddField ("password", pwd);     
 		form.AddField ("nickname", unick);
 		
-		string httpURL = "http://203.0.113.11/app/andreg.aspx";
+		string httpURL = "https://203.0.113.11/app/andreg.aspx";
 
 		    WWW getdata = new WWW(httpURL,form);
 			

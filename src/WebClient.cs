@@ -10,10 +10,10 @@ public class WebClient
     public delegate void OnUploadFileCompletedEventHandler(object sender, UploadFileCompletedEventArgs completedEvent);
 
     /// <summary>
-    /// One System.Net.WebClient is shared by every instance, so headers, credentials and event
-    /// handlers added through any instance apply to all of them.
+    /// Each instance has its own System.Net.WebClient, so a request on one instance does not meet
+    /// an upload still running on another.
     /// </summary>
-    private static System.Net.WebClient webClient;
+    private System.Net.WebClient webClient;
 
     public WebClient()
     {
@@ -21,15 +21,13 @@ public class WebClient
         {
             webClient = new System.Net.WebClient();
         }
-        // Runs on every construction, resetting credentials on the shared client even when it
-        // already existed.
         webClient.Credentials = CredentialCache.DefaultNetworkCredentials;
     }
 
     //注册上传文件监听事件
     public void AddEventLister(OnUploadProgressChangedHandler OnUploadProgressEventHandler,OnUploadFileCompletedEventHandler OnUploadFileCompletedEventHandler)
     {
-        // Subscribes the caller's handlers to the shared client; each call adds another
+        // Subscribes the caller's handlers to this instance's client; each call adds another
         // subscription, so calling twice delivers every event twice.
         webClient.UploadFileCompleted += new UploadFileCompletedEventHandler(OnUploadFileCompletedEventHandler);
         webClient.UploadProgressChanged += new UploadProgressChangedEventHandler(OnUploadProgressEventHandler);
@@ -246,7 +244,7 @@ public class WebClient
             Common.Log("url = " + url);
             UriBuilder uri = new UriBuilder(url);
 
-            // Returns at once; progress and completion come through the shared client's events.
+            // Returns at once; progress and completion come through this instance's client's events.
             webClient.UploadFileAsync(uri.Uri,filePath);           
         }
         catch (Exception ex)

@@ -295,4 +295,37 @@ public class HallTests
 		Assert.Equal(0f, GameObject.Find("LoginPanel").GetComponent<UIPanel>().alpha);
 		Assert.Equal("60,000", Text("TopPanel/jinbiBG/jinbiLabel"));
 	}
+
+	// A game's resource pack, once every bundle is loaded, reports its progress as exactly 1.
+	[Theory]
+	[InlineData(typeof(AssetsLoader.MJokerRes))]
+	[InlineData(typeof(AssetsLoader.GanbieZhuRes))]
+	public void ResourcePackProgressEndsAtOne(System.Type pack)
+	{
+		Client.Start();
+		IResLoader res = (IResLoader)System.Activator.CreateInstance(pack);
+		for (System.Collections.IEnumerator load = res.Load(); load.MoveNext(); )
+			Host.Frames(1);
+		Assert.Equal(1f, res.LoadingProgress);
+	}
+
+	// A download (an advert's or a logo's) goes through while another client's upload still waits
+	// for its server.
+	[Fact]
+	public void DownloadGoesThroughWhileAnotherUploadRuns()
+	{
+		string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName()) + "/";
+		System.IO.Directory.CreateDirectory(dir + "src");
+		System.IO.File.WriteAllText(dir + "src/ad.png", "image");
+		System.Net.Sockets.TcpListener silent = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+		silent.Start();
+		try
+		{
+			new WebClient().UploadFileAsync("http://127.0.0.1:" + ((System.Net.IPEndPoint)silent.LocalEndpoint).Port + "/up",
+				new System.Collections.Generic.Dictionary<string, string> { { "id", "1" } }, dir + "src/ad.png");
+			string saved = new WebClient().DownloadImage(new System.Uri(dir + "src/ad.png").AbsoluteUri, dir);
+			Assert.Equal("image", System.IO.File.ReadAllText(saved));
+		}
+		finally { silent.Stop(); System.IO.Directory.Delete(dir, true); }
+	}
 }

@@ -8,7 +8,7 @@ using Xunit;
 public class LobbyLoginTests
 {
 	const string VersionUrl = "http://app.game-portal.example/HsAndVer.aspx";
-	const string RegisterUrl = "http://203.0.113.11/app/andreg.aspx";
+	const string RegisterUrl = "https://203.0.113.11/app/andreg.aspx";
 
 	static HSLoginUIController Ui { get { return GameObject.Find("UI Root").GetComponent<HSLoginUIController>(); } }
 
